@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Holds caret offsets and a caret object for an input field.
+/// </summary>
+public class InputFieldCaretFix : MonoBehaviourEx
+{
+    public float fixX;
+    public float fixY;
+    public GameObject caret;
+}
