@@ -29,7 +29,7 @@ public class AudioManager : MonoBehaviourEx
 	
 	string _currentMusic;
 
-	public void CreateRepeatableAudioSource(string audioName, float repeatAfter, float fadeTime, float startDelay, float volume)
+	public void CreateRepeatableAudioSource(string audioName, float repeatAfter = 0f, float fadeTime = 0f, float startDelay = 0f, float volume = 1f)
 	{
 		var repSoundAmbientComponent = gameObject.AddComponent<AmbientAudioSource>();
 		
@@ -64,7 +64,7 @@ public class AudioManager : MonoBehaviourEx
 		}
 	}		
 		
-    public void CreateSoundAudioSource(string audioName, float volume, bool dialog)
+    public void CreateSoundAudioSource(string audioName, float volume = 1f, bool dialog = false)
 	{
 	    bool toCreateSoundAudioSource = true;
         // Creation is skipped when any source here has a clip whose name appears in audioName. For
@@ -82,6 +82,16 @@ public class AudioManager : MonoBehaviourEx
             var repSoundAmbientComponent = gameObject.AddComponent<SoundAudioSource>();
             repSoundAmbientComponent.AddSoundAudioSource(audioName, volume, dialog);
         }
+	}
+
+	/// <summary>
+	/// Form used by the zoom-tool scripts, which always pass 0 for the last three values (by their
+	/// place probably a delay and fade times; nothing names them). SoundAudioSource has no delay or
+	/// fades, so they are not applied.
+	/// </summary>
+	public void CreateSoundAudioSource(string audioName, float volume, bool dialog, float delay, float fadeIn, float fadeOut)
+	{
+		CreateSoundAudioSource(audioName, volume, dialog);
 	}
 	
 	public void DeleteSoundAudioSource (string name)

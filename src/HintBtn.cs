@@ -1,6 +1,5 @@
 using System;
 using DG.Tweening;
-using Melnonix.CPlay.GameData;
 using UnityEngine;
 using UnityEngine.UI;
 

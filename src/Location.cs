@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Design.Serialization;
 using UnityEngine;
-using UnityEngine.Sprites;
 using Random = UnityEngine.Random;
 
 #region LOC06

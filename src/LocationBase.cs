@@ -130,6 +130,18 @@ public class LocationBase : MonoBehaviourEx {
 		}
 	}
 	
+	/// <summary>
+	/// Returns the first object with this name below the location, inactive ones included, or null.
+	/// </summary>
+	protected GameObject GetChild(string name) {
+		foreach (Transform child in GetComponentsInChildren<Transform>(true)) {
+			if (child.name == name) {
+				return child.gameObject;
+			}
+		}
+		return null;
+	}
+	
 	protected virtual void Hint(object sender, EventArgs e) {}
 
 	/// <summary>
@@ -164,7 +176,7 @@ public class LocationBase : MonoBehaviourEx {
 		}
 	}
 
-	protected void FadeIn(string imgName, float length) {
+	protected void FadeIn(string imgName, float length = 0.5f) {
 		foreach (GameObject obj in imagesList) {
 			if (obj != null && obj.gameObject.name == imgName) {
 				foreach (SpriteRenderer sprite in obj.GetComponent<ImageVisibility>().imagesList) {
@@ -180,7 +192,7 @@ public class LocationBase : MonoBehaviourEx {
 		}
 	}
 	
-	protected void FadeOut(string imgName, float length) {
+	protected void FadeOut(string imgName, float length = 0.5f) {
 		foreach (GameObject obj in imagesList) {
 			GameObject item = obj;
 			if (item != null && item.gameObject.name == imgName) {

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using Random = UnityEngine.Random;
-using TeamUtility.IO;
 
 /// <summary>
 /// Base for a mini-game location: collects its child elements, raises OnStart and OnReset on Awake

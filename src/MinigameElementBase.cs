@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-using TeamUtility.IO;
 
 /// <summary>
 /// Marker base for interactive pieces found by MinigameBase.

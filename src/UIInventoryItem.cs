@@ -366,6 +366,16 @@ public class UIInventoryItem : DraggableObjectBase
             ztLight.GetComponent<ZtLight>().ztobject = this.gameObject;
         }
     }
+
+    /// <summary>
+    /// True once this tool's light has been lit by SetZtActive: a tool that was enabled stays
+    /// enabled when the items it needed leave the inventory (put into the tool).
+    /// </summary>
+    public bool IsEnabledZt()
+    {
+        return ztLight != null;
+    }
+
     public void CheckZoomToolAvaliable( bool onDestroyItem = false )
     {
         // With the profile's _zt_plus off, tool items show neither marker, whatever they need.

@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityException: the exception the engine throws for its own errors.
+using System;
+
+namespace UnityEngine
+{
+	public class UnityException : Exception
+	{
+		public UnityException()
+		{
+		}
+
+		public UnityException(string message) : base(message)
+		{
+		}
+	}
+}
