@@ -8,7 +8,7 @@ using UnityEngine;
 /// Unity's part of the start, as the scene files and the Resources folder would give it: the scenes with the
 /// components they are made of, and the prefabs, sounds and films the scripts load. Art is blank.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>The src folder, which plays the part of Unity's Assets folder (Application.dataPath).</summary>
     public static string FindDataPath([CallerFilePath] string here = "")
@@ -20,15 +20,40 @@ public static class Scenes
     public static void Start(string persistentDataPath)
     {
         Host.Reset(FindDataPath(), persistentDataPath);
-        Host.RegisterScene("Menu", typeof(UIMenuController), typeof(AudioManager));
+        Host.RegisterScene("Menu", roots => { AudioData(roots[1]); MenuData(roots[0]); }, typeof(UIMenuController), typeof(AudioManager));
         // Each location, hidden-object scene and mini-game is a scene named like its own component, holding the
         // UI root (whose UIController carries the HUD controllers) and the audio manager.
         foreach (Type type in typeof(LocationBase).Assembly.GetTypes().Where(t => typeof(LocationBase).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(LocationBase)))
-            Host.RegisterScene(type.Name, typeof(UIController), typeof(AudioManager), type);
-        Host.RegisterResource("Prefabs/UI/UI", path => Host.MakePrefab("UI", typeof(UIController)));
+            Host.RegisterScene(type.Name, roots => { UI(roots[0]); AudioData(roots[1]); SceneData(roots[2]); }, typeof(UIController), typeof(AudioManager), type);
+        Host.RegisterResource("Prefabs/UI/UI", path => UI(Host.MakePrefab("UI", typeof(UIController))));
         Host.RegisterResource("Prefabs/Items", path => Host.MakePrefab(Path.GetFileName(path), typeof(UIInventoryItem)));
         Host.RegisterResource("Prefabs/Cutscenes", path => Host.MakePrefab(Path.GetFileName(path), typeof(Cutscene)));
         Host.RegisterResource("audio", path => AudioClip.CreateBlank(Path.GetFileName(path), 1f));
         Host.RegisterResource("Video", path => new MovieTexture());
     }
+
+    static GameObject UI(GameObject root)
+    {
+        UiData(root);
+        HudData(root);
+        CutsceneData(root);
+        return root;
+    }
+
+    static void SceneData(GameObject scene)
+    {
+        LocationData(scene);
+        if (scene.GetComponent<HOBase>() != null) HoData(scene);
+        if (scene.GetComponent<MinigameBase>() != null) MinigameData(scene);
+    }
+
+    // What each scene file would set, filled in by the parts below (each in its own file).
+    static partial void AudioData(GameObject audio);
+    static partial void MenuData(GameObject menu);
+    static partial void UiData(GameObject ui);
+    static partial void HudData(GameObject ui);
+    static partial void CutsceneData(GameObject ui);
+    static partial void LocationData(GameObject location);
+    static partial void HoData(GameObject scene);
+    static partial void MinigameData(GameObject scene);
 }
