@@ -24,12 +24,26 @@ public static partial class Scenes
         // Each location, hidden-object scene and mini-game is a scene named like its own component, holding the
         // UI root (whose UIController carries the HUD controllers) and the audio manager.
         foreach (Type type in typeof(LocationBase).Assembly.GetTypes().Where(t => typeof(LocationBase).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(LocationBase)))
-            Host.RegisterScene(type.Name, roots => { UI(roots[0]); AudioData(roots[1]); SceneData(roots[2]); }, typeof(UIController), typeof(AudioManager), type);
+            RegisterLocation(type.Name, type);
+        // Scenes whose own component is named otherwise.
+        RegisterLocation("Loc_04_MG_Piano", typeof(Loc_04_Piano));
+        RegisterLocation("Loc_09_MG_DressCrafting", typeof(MinigameBase));
         Host.RegisterResource("Prefabs/UI/UI", path => UI(Host.MakePrefab("UI", typeof(UIController))));
-        Host.RegisterResource("Prefabs/Items", path => Host.MakePrefab(Path.GetFileName(path), typeof(UIInventoryItem)));
+        Host.RegisterResource("Prefabs/Items", path => ItemData(UiItemPrefab(Path.GetFileName(path))));
         Host.RegisterResource("Prefabs/Cutscenes", path => Host.MakePrefab(Path.GetFileName(path), typeof(Cutscene)));
         Host.RegisterResource("audio", path => AudioClip.CreateBlank(Path.GetFileName(path), 1f));
         Host.RegisterResource("Video", path => new MovieTexture());
+    }
+
+    static void RegisterLocation(string name, Type type)
+    {
+        Host.RegisterScene(name, roots => { UI(roots[0]); AudioData(roots[1]); SceneData(roots[2]); }, typeof(UIController), typeof(AudioManager), type);
+    }
+
+    static GameObject ItemData(GameObject item)
+    {
+        ZoomToolData(item);
+        return item;
     }
 
     static GameObject UI(GameObject root)
@@ -43,8 +57,8 @@ public static partial class Scenes
     static void SceneData(GameObject scene)
     {
         LocationData(scene);
-        if (scene.GetComponent<HOBase>() != null) HoData(scene);
-        if (scene.GetComponent<MinigameBase>() != null) MinigameData(scene);
+        if (scene.GetComponent<HOBase>() != null || scene.name.Contains("_HO")) HoData(scene);
+        MinigameData(scene);
     }
 
     // What each scene file would set, filled in by the parts below (each in its own file).
@@ -56,4 +70,5 @@ public static partial class Scenes
     static partial void LocationData(GameObject location);
     static partial void HoData(GameObject scene);
     static partial void MinigameData(GameObject scene);
+    static partial void ZoomToolData(GameObject item);
 }

@@ -9,12 +9,13 @@ public class CursorAnimation : MonoBehaviour {
 	//Меняем тип курсора в зависимости от ситуации
 	void Start () 
 	{
-		// In the Menu scene the preset is looked up again after 0.1 s.
+		// In the Menu scene the preset is looked up after 0.1 s, from the menu controller; there is no
+		// UIController there.
 		if(Application.loadedLevelName == "Menu")
 		{
 			StartCoroutine(GetCoursor(0.1f));
 		}
-		if(ProfileManager.Instance.CurrentProfile.use_default_cursor)
+		else if(ProfileManager.Instance.CurrentProfile.use_default_cursor)
 		{
 			Cursor = UIController.Instance.CursorsHardwarePreset;
 		}

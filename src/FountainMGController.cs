@@ -153,12 +153,13 @@ public class FountainMGController : BaseMGController
         AudioManager.Instance.CreateSoundAudioSource("audio/FountainMG_error", 0.8f);
         StartPosMg();
         StartCoroutine(RestartDelay());
+        list.Clear();
         for (int i = 0; i < maxY; i++)
         {
             list.Add(new List<bool>());
             for (int j = 0; j < maxX; j++)
             {
-                list[0].Add(false);
+                list[i].Add(false);
             }
         }
     }

@@ -29,14 +29,13 @@ public class HOItemPair : HOItemBase
 	}
 
 	/// <summary>
-	/// Selecting also renames the item to "PickedItem", and deselecting does not restore the name.
+	/// Selecting keeps the item's name: Find saves the pair's items in the profile by their names.
 	/// </summary>
 	public void Select(bool select)
 	{
 		if (select)
 		{
 			_sprite.sortingOrder = 1000;
-			name = "PickedItem";
 			Anim.Play("HOItem_pairItemSelect");
 		} else
 		{

@@ -16,14 +16,15 @@ public class HOItemPick : ActionZoneBase
     Text _text;
     float _fadeTime = 0.5f;
     /// <summary>
-    /// This counter is static and shared by every instance, so it keeps counting across scene
-    /// reloads within one session.
+    /// This counter is static and shared by every instance; it starts from zero on each entry to
+    /// the scene, when the items start.
     /// </summary>
     public static int _CountItemsGr_1;
 
 	void Start ()
 	{
 		base.Start ();
+        _CountItemsGr_1 = 0;
         _text.GetComponent<Text>();
         _text.color = Color.yellow;
 	}

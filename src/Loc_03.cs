@@ -22,9 +22,9 @@ public class Loc_03 : LocationBase
         {
             AudioManager.Instance.CreateRepeatableAudioSource("audio/Loc_03_back", 0);
 
-            AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_leaves", 20, 30, 0, 10);
+            AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_leaves", 20, 30, 0, 10, 1);
 
-            AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_tension_1", 20, 30, 0, 10);
+            AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_tension_1", 20, 30, 0, 10, 1);
         });
 
         if (!Gamepoint.Checked("loc03_start_bbt"))

@@ -182,8 +182,8 @@ public class Loc_06_HO : LocationBase
                             }
                             else if (Gamepoint.Checked("loc06_HO_01_SetStage_6_Item_1") && Gamepoint.Checked("loc06_HO_01_SetStage_6_Item_2"))
                             {
-                                // Stage 7 uses a single flag. When it is set, only items 12 and 13
-                                // are hidden and CurrentStage is not assigned here.
+                                // Stage 7 uses a single flag. When it is set, every stage item is
+                                // hidden and CurrentStage is not assigned here.
                                 if (!Gamepoint.Checked("loc06_HO_01_SetStage_7_Item_1"))
                                 {
                                     _hotext.CurrentStage = _hotext.GetStage(6);
@@ -202,6 +202,18 @@ public class Loc_06_HO : LocationBase
                                 }
                                 else if (Gamepoint.Checked("loc06_HO_01_SetStage_7_Item_1"))
                                 {
+                                    _stageItem[0].SetActive(false);
+                                    _stageItem[1].SetActive(false);
+                                    _stageItem[2].SetActive(false);
+                                    _stageItem[3].SetActive(false);
+                                    _stageItem[4].SetActive(false);
+                                    _stageItem[5].SetActive(false);
+                                    _stageItem[6].SetActive(false);
+                                    _stageItem[7].SetActive(false);
+                                    _stageItem[8].SetActive(false);
+                                    _stageItem[9].SetActive(false);
+                                    _stageItem[10].SetActive(false);
+                                    _stageItem[11].SetActive(false);
                                     _stageItem[12].SetActive(false);
                                     _stageItem[13].SetActive(false);
                                 }

@@ -202,11 +202,6 @@ public class Loc_08_HO1 : HODefault {
 				GamepointManager.Instance.Check ("loc08_ho01_bell_2_placed");
 				FadeOut ("bell2", 0f);
 				FadeIn ("bell2_place", 0.5f);
-				// Placing bell2 also marks bell1 and bell3 as placed and shows bell1_place, so
-				// after this branch HatCheck always finds all three set.
-				GamepointManager.Instance.Check ("loc08_ho01_bell_1_placed");
-				FadeIn ("bell1_place", 0.5f);
-				GamepointManager.Instance.Check ("loc08_ho01_bell_3_placed");
 			}
 			HatCheck ();
 		} else if (CursorItem ("bell3")) {
@@ -263,13 +258,8 @@ public class Loc_08_HO1 : HODefault {
 
 	public void Pic2Click () {
 		if (!GamepointManager.Instance.Checked ("loc08_ho01_pic_2_clicked")) {
-			// Clicking pic2 sets all three picture gamepoints and fades pic1 too, so PicCheck
-			// passes right here; pic3 is not faded by this path.
-			GamepointManager.Instance.Check ("loc08_ho01_pic_1_clicked");
 			GamepointManager.Instance.Check ("loc08_ho01_pic_2_clicked");
-			GamepointManager.Instance.Check ("loc08_ho01_pic_3_clicked");
 			FadeOut ("pic2", 0.5f);
-			FadeOut ("pic1", 0.5f);
 			PicCheck ();
 		}
 	}

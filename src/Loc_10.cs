@@ -39,8 +39,8 @@ public class Loc_10 : LocationBase
 		AddTimer(0.05f, delegate
 		{
 			AudioManager.Instance.CreateRepeatableAudioSource("audio/Loc_10_back");
-			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_owl", 20f, 30f, 0f, 10f);
-			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_water", 20f, 30f, 0f, 10f);
+			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_owl", 20f, 30f, 0f, 10f, 1f);
+			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_water", 20f, 30f, 0f, 10f, 1f);
 			// If the crystal was already taken, the player is sent straight on to Loc_11; this
 			// runs inside the 0.05 s timer so the redirect comes after the ambience is started.
 			if (Gamepoint.Checked("loc10_MG_Cafe_add_Item_cristal_2"))

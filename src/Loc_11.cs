@@ -24,9 +24,9 @@ public class Loc_11 : LocationBase
 		AddTimer(0.05f, delegate
 		{
 			AudioManager.Instance.CreateRepeatableAudioSource("audio/Loc_11_back");
-			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_space_fx_1", 20f, 30f, 0f, 10f);
-			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_space_fx_2", 20f, 30f, 0f, 10f);
-			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_space_fx_3", 20f, 30f, 0f, 10f);
+			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_space_fx_1", 20f, 30f, 0f, 10f, 1f);
+			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_space_fx_2", 20f, 30f, 0f, 10f, 1f);
+			AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_space_fx_3", 20f, 30f, 0f, 10f, 1f);
 		});
 		if (!Gamepoint.Checked("loc11_id_loc11_first_bbt"))
 		{

@@ -139,7 +139,7 @@ public class Options : MonoBehaviourEx
 
     public void ButtonOptionsOk()
     {
-        // The profile gets the toggle states, while Screen.fullScreen below gets _fullscreen.
+        // The profile and Screen.fullScreen below both get the toggle states.
         ProfileManager.Instance.CurrentProfile.fullscreen = fullscreen.isOn;
         ProfileManager.Instance.CurrentProfile.use_default_cursor = hardwareCursor.isOn;
         ProfileManager.Instance.CurrentProfile.music_volume = musicVolume.value;
@@ -148,7 +148,7 @@ public class Options : MonoBehaviourEx
         ProfileManager.Instance.CurrentProfile.ambients_volume = ambientVolume.value;
         ProfileManager.Instance.CurrentProfile.SaveXml();
 
-        Screen.fullScreen = _fullscreen;
+        Screen.fullScreen = fullscreen.isOn;
 
         // Unlike Cancel, OK leaves the alpha unchanged.
         GetComponent<CanvasGroup>().interactable = false;

@@ -83,12 +83,8 @@ public class UIDifficulty : MonoBehaviour
 
     public void Start()
     {
-        // 0 means none chosen yet; it is stored as 1, so it shows and counts as Easy.
+        // 0 means none chosen yet; it shows as Easy and stays 0 until a choice is made.
         int difficulty = ProfileManager.Instance.CurrentProfile.Difficulty;
-        if (difficulty == 0)
-        {
-            ProfileManager.Instance.CurrentProfile.Difficulty = 1;
-        }
 
         switch (difficulty)
         {

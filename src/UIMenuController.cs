@@ -68,11 +68,14 @@ public class UIMenuController : MonoBehaviourEx {
     public SmartLocalization.LocalizationManager LocalizationManager;
 
     /// <summary>
-    /// Opens the survey link on exit; _survey stays unset if link.txt was missing or empty.
+    /// Opens the survey link on exit; nothing is opened when link.txt was missing or empty.
     /// </summary>
     void OnApplicationQuit()
     {
-        Application.OpenURL(_survey);
+        if (!string.IsNullOrEmpty(_survey))
+        {
+            Application.OpenURL(_survey);
+        }
     }
 
     void Awake()

@@ -61,11 +61,12 @@ public class UIMoviePlayer : MonoBehaviourEx
     }
 
     /// <summary>
-    /// Runs from the button and from FindEnd; after a manual skip FindEnd also finishes and can
-    /// call the callback a second time.
+    /// Runs from the button and from FindEnd; it stops FindEnd, so after a manual skip the callback
+    /// does not run a second time.
     /// </summary>
     public void SkipButton()
     {
+        StopAllCoroutines();
         _skipButton.gameObject.SetActive(false);
         if (UIController.Instance)
         {

@@ -76,8 +76,8 @@ namespace Dijkstra
         }
 
         /// <summary>
-        /// Adds to the profile and saves on every call for a known name. Unknown names change
-        /// nothing and are not saved.
+        /// Adds a known name to the profile once, and saves. Unknown names change nothing and are
+        /// not saved.
         /// </summary>
         public void MakeLocationAvaliable(string locName)
         {
@@ -85,7 +85,10 @@ namespace Dijkstra
                 if (node.Key == locName)
                 {
                     node.Value.Avaliable = true;
-                    ProfileManager.Instance.CurrentProfile.Locations.Add(locName);
+                    // Added once only: MakeLocationUnvaliable removes one entry, and a leftover copy
+                    // would open the location again when the profile is next loaded.
+                    if (!ProfileManager.Instance.CurrentProfile.Locations.Contains(locName))
+                        ProfileManager.Instance.CurrentProfile.Locations.Add(locName);
                     ProfileManager.Instance.CurrentProfile.SaveXml();
                     break;
                 }

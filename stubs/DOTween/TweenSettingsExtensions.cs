@@ -17,10 +17,11 @@ namespace DG.Tweening
 			return t;
 		}
 
-		// Stops the tween; with complete it first sets the end value and calls OnComplete.
+		// Stops the tween; with complete it first sets the end value and calls OnComplete. A tween never made
+		// (null) is ignored, as DOTween ignores an invalid tween.
 		public static void Kill(this Tween t, bool complete = false)
 		{
-			if (!t.active)
+			if (t == null || !t.active)
 				return;
 			if (complete)
 				t.Complete();

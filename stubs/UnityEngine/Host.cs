@@ -159,6 +159,12 @@ namespace UnityEngine
         static void Deliver<T>(GameObject go, PointerEventData.InputButton button, Action<T, PointerEventData> send)
         {
             var data = new PointerEventData(EventSystem.current) { button = button, position = Input.mousePosition };
+            // Unity's raycaster passes over objects under a CanvasGroup that blocks no raycasts.
+            for (Transform t = go.transform; t != null; t = t.parent)
+            {
+                CanvasGroup group = t.gameObject.GetComponent<CanvasGroup>();
+                if (group != null && !group.blocksRaycasts) return;
+            }
             for (Transform t = go.transform; t != null; t = t.parent)
             {
                 if (!t.gameObject.activeInHierarchy) return;

@@ -1,0 +1,91 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The HUD, part 2: texts from the language file; music, ambient loops and one-shot sounds.</summary>
+public class Hud2SoundTextTests
+{
+    static AmbientAudioSource Ambient(string name)
+    {
+        return AudioManager.Instance.ambientAudioSources.FirstOrDefault(a => a._audioName == name);
+    }
+
+    [Fact]
+    public void LabelsAndLookupsShowTheLanguageFilesTextOrTheKey()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        GamepointManager.Instance.Check("loc01_start_intro_1");
+        World.Load<Loc_01>("Loc_01", 1f);
+        Assert.Equal("Would you like to play with the tutorial?", Host.Find("TutorialAskText").GetComponent<Text>().text);
+        var language = UIController.Instance.LocalizationManager.LanguageManager;
+        Assert.Equal("Skip the tutorial", language.GetTextValue("id_popup_tutorial_skip"));
+        Assert.Equal("id_no_such_text", language.GetTextValue("id_no_such_text"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void MusicPlaysThePlaylistInOrderAndKeepsItsTrackIntoTheNextScene()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        World.Load<Loc_07>("Loc_07", 0.2f);
+        AudioManager manager = AudioManager.Instance;
+        AudioSource music = manager.GetComponents<AudioSource>().First(s => s.outputAudioMixerGroup.name == "Music");
+        Assert.Equal("location_theme_1", music.clip.name);
+        Host.Run(1.5f);
+        Assert.Equal("location_theme_2", music.clip.name);
+
+        UIController.Instance.GoTo("Loc_03");
+        Host.Run(1.5f);
+        Assert.Equal("Loc_03", Application.loadedLevelName);
+        Assert.Same(manager, AudioManager.Instance);
+        Assert.Single(Host.Roots(), g => g.GetComponent<AudioManager>() != null);
+        Assert.True(music.isPlaying);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AmbientLoopsPlayForEverOrAtRandomIntervalsAfterTheirDelay()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        GamepointManager.Instance.Check("loc03_dialog_harlequin");
+        World.Load<Loc_03>("Loc_03", 1f);
+        AmbientAudioSource back = Ambient("audio/Loc_03_back");
+        Assert.True(back._audioSource.isPlaying && back._audioSource.loop);
+        Assert.Equal("Ambient", back._audioSource.outputAudioMixerGroup.name);
+        AmbientAudioSource leaves = Ambient("audio/ambience_add_leaves");
+        Assert.False(leaves._audioSource.isPlaying);
+        Host.Run(9.5f);
+        Assert.True(leaves._audioSource.isPlaying);
+        Assert.Equal(1f, leaves._audioSource.volume);
+        Host.Run(1.5f);
+        Assert.False(leaves._audioSource.isPlaying);
+        // The next time comes 20 to 30 seconds after the first.
+        Host.Run(17.5f);
+        Assert.False(leaves._audioSource.isPlaying);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AOneShotSoundPlaysOnItsGroupOnceAndIsRemovedAfterItsClip()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        World.Load<Loc_07>("Loc_07", 0.2f);
+        AudioManager manager = AudioManager.Instance;
+        manager.CreateSoundAudioSource("audio/item_take", 0.8f);
+        manager.CreateSoundAudioSource("audio/item_take", 0.8f);
+        manager.CreateSoundAudioSource("audio/voice_xela_1", 1f, true);
+        Assert.Equal(2, manager.soundAudioSources.Count);
+        Assert.Equal("Effects", manager.soundAudioSources[0]._audioSource.outputAudioMixerGroup.name);
+        Assert.Equal(0.8f, manager.soundAudioSources[0]._audioSource.volume);
+        Assert.Equal("Voice", manager.soundAudioSources[1]._audioSource.outputAudioMixerGroup.name);
+        Host.Run(1.1f);
+        Assert.Empty(manager.soundAudioSources);
+        Assert.Empty(manager.GetComponents<SoundAudioSource>());
+        Assert.Empty(Host.Errors);
+    }
+}
