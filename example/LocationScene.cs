@@ -121,11 +121,13 @@ public static partial class Scenes
         return switcher;
     }
 
-    /// <summary>A zone giving an inventory item (the prefab Resources/Prefabs/Items/itemName); spent once its
-    /// gamepoint is set.</summary>
+    /// <summary>A zone giving an inventory item (the prefab Resources/Prefabs/Items/itemName) and showing its picture,
+    /// which fades out when it is taken; spent once its gamepoint is set.</summary>
     static ItemBase LocItem(GameObject zones, string name, string itemName, Vector2 at, UnityAction onClick, string gamepoint)
     {
         ItemBase item = LocZone<ItemBase>(zones, name, at, onClick, gamepoint);
+        item.gameObject.AddComponent<SpriteRenderer>();
+        item._fadeOutList.Add(item.gameObject);
         item._item = Resources.Load<GameObject>("Prefabs/Items/" + itemName).GetComponent<UIInventoryItem>();
         return item;
     }

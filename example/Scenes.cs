@@ -28,6 +28,8 @@ public static partial class Scenes
         // Scenes whose own component is named otherwise.
         RegisterLocation("Loc_04_MG_Piano", typeof(Loc_04_Piano));
         RegisterLocation("Loc_09_MG_DressCrafting", typeof(MinigameBase));
+        // Hidden-object scenes of two rounds, whose own component switches between the rounds.
+        foreach (Type type in new[] { typeof(Loc_08_HO), typeof(Loc_12_HO), typeof(Loc_15_HO), typeof(Loc_20_HO) }) RegisterLocation(type.Name, type);
         Host.RegisterResource("Prefabs/UI/UI", path => UI(Host.MakePrefab("UI", typeof(UIController))));
         Host.RegisterResource("Prefabs/Items", path => ItemData(UiItemPrefab(Path.GetFileName(path))));
         Host.RegisterResource("Prefabs/Cutscenes", path => Host.MakePrefab(Path.GetFileName(path), typeof(Cutscene)));
@@ -57,6 +59,8 @@ public static partial class Scenes
     static void SceneData(GameObject scene)
     {
         LocationData(scene);
+        LocationsAData(scene);
+        LocationsBData(scene);
         if (scene.GetComponent<HOBase>() != null || scene.name.Contains("_HO")) HoData(scene);
         MinigameData(scene);
     }
@@ -68,6 +72,8 @@ public static partial class Scenes
     static partial void HudData(GameObject ui);
     static partial void CutsceneData(GameObject ui);
     static partial void LocationData(GameObject location);
+    static partial void LocationsAData(GameObject location);
+    static partial void LocationsBData(GameObject location);
     static partial void HoData(GameObject scene);
     static partial void MinigameData(GameObject scene);
     static partial void ZoomToolData(GameObject item);

@@ -202,15 +202,14 @@ public class Loc_01 : LocationBase
                     return;
                 }
             }
-            if (Gamepoint.Checked("loc01_zm02_used_item_veil") && !Gamepoint.Checked("id_Loc_01_use_item_key"))
+            if (Gamepoint.Checked("loc01_zm02_used_item_veil") && !Gamepoint.Checked("loc01_zm02_used_item_key"))
             {
                 UIHintController.Instance.Hint("zn_02");
                 {
                     return;
                 }
             }
-            // Once the key is used this stays the last hint; the zn_02 branch above waits for a
-            // different gamepoint name.
+            // Once the key is used this stays the last hint.
             if (Gamepoint.Checked("loc01_zm02_used_item_key"))
             {
                 UIHintController.Instance.Hint("zn_02");

@@ -661,17 +661,25 @@ public class Loc_01_Minigame : MinigameBase
 		HideTurnPage();
 		TurnPage();
 		
+		// Only the pages still left are turned: from page 2 or 3 fewer than three turns reach the
+		// last spread.
 		AddTimer(1.5f, () =>
 			{
-				HideTurnPage();
-				TurnPage();
+				if (_curPage < _zonesPages.Length)
+				{
+					HideTurnPage();
+					TurnPage();
+				}
 			}
 		);
 		
 		AddTimer(3f, ()=>
 				{
-					HideTurnPage();
-					TurnPage();
+					if (_curPage < _zonesPages.Length)
+					{
+						HideTurnPage();
+						TurnPage();
+					}
 	
 					// Set explicitly because TurnPage may have started from any page and not
 					// reached every branch.

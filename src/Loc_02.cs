@@ -42,9 +42,7 @@ public class Loc_02 : LocationBase
 			Gamepoint.Check("loc02_start_bbt");
 		}
 		
-		// The flag name here is tutorial_step9, which differs from the tutorial_step09 name used
-		// in the scene script.
-		if (ProfileManager.Instance.CurrentProfile.tutorial == 1 && Gamepoint.Checked("tutorial_step9") && !Gamepoint.Checked("tutorial_step10"))
+		if (ProfileManager.Instance.CurrentProfile.tutorial == 1 && Gamepoint.Checked("tutorial_step09") && !Gamepoint.Checked("tutorial_step10"))
 		{
 			UIController.Instance.UITutorial.StartTutorialStep(10);
 		}

@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Desk zoom: a piano key, a note freed with scissors, and a growth potion. The zoom closes by
-/// itself once all three flags are set.
+/// Desk zoom: a piano key and a note freed with scissors. The zoom closes by itself once both
+/// flags are set.
 /// </summary>
 public class Loc_04_z1_Desk : ZoomBase
 {
@@ -14,9 +14,9 @@ public class Loc_04_z1_Desk : ZoomBase
     {
         FadeOut("z1_piano_key", 0.5f);
         Gamepoint.Check("loc04_zm1_piano_key");
-        // Both pickup methods run the same three-flag check, so whichever item is taken last
+        // Both pickup methods run the same two-flag check, so whichever item is taken last
         // closes the zoom.
-        if (Gamepoint.Checked("loc04_zm1_add_Item_note_01") && Gamepoint.Checked("loc04_zm1_piano_key") && Gamepoint.Checked("loc04_zm1_add_Item_growth_potion"))
+        if (Gamepoint.Checked("loc04_zm1_add_Item_note_01") && Gamepoint.Checked("loc04_zm1_piano_key"))
         {
             AddTimer(0.5f, () => { UIController.Instance.UiZoomController.ButtonCloseZoom(); });
         }
@@ -26,7 +26,7 @@ public class Loc_04_z1_Desk : ZoomBase
     {
         FadeOut("z1_notes", 0.5f);
         Gamepoint.Check("loc04_zm1_add_Item_note_01");
-        if (Gamepoint.Checked("loc04_zm1_add_Item_note_01") && Gamepoint.Checked("loc04_zm1_piano_key") && Gamepoint.Checked("loc04_zm1_add_Item_growth_potion"))
+        if (Gamepoint.Checked("loc04_zm1_add_Item_note_01") && Gamepoint.Checked("loc04_zm1_piano_key"))
         {
             AddTimer(0.5f, () => { UIController.Instance.UiZoomController.ButtonCloseZoom(); });
         }

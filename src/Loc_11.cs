@@ -173,9 +173,8 @@ public class Loc_11 : LocationBase
 	{
 		if (Application.loadedLevelName == "Loc_11" && UIController.Instance.UiZoomController.CurrentOpenedZoom == null)
 		{
-			// This reads "loc11_dialog_Queen_start", which no code here sets; StartDialogQ sets
-			// "loc11_dialog_end_Queen_00".
-			if (!Gamepoint.Checked("loc11_dialog_Queen_start"))
+			// Until the first mirror film has played (it enables the mirror zoom).
+			if (!Gamepoint.Checked("loc11_zoom_enabled"))
 			{
 				UIHintController.Instance.Hint("CLICK_VideoQueen_1");
 			}

@@ -39,9 +39,8 @@ public class ZT_Coin : ZoomBase
 
     public void DelItemMetalSponge()
     {
-        // The sponge is destroyed only once both the sword and the coin have used it; otherwise it
-        // stays in the inventory.
-        if (base.Gamepoint.Checked("loc06_ZT_Sword_used_Item_metal_sponge") && base.Gamepoint.Checked("loc07_ZT_Coin_used_Item_metal_sponge"))
+        // The sponge is used up once the coin has been cleaned with it.
+        if (base.Gamepoint.Checked("loc07_ZT_Coin_used_Item_metal_sponge"))
         {
             UIController.Instance.UIInventoryController.CurrentPickedObject.DestroyItem();
         }

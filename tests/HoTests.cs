@@ -361,4 +361,54 @@ public class HoTests
         Assert.True(UIController.Instance.controlEnabled);
         NoErrors();
     }
+
+    [Fact]
+    public void TwoRoundSceneShowsRoundTwoOnceRoundOneIsWon()
+    {
+        World.Start(); HoScratch.Register();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        Enter<Loc_12_HO>("Loc_12_HO");
+        Assert.Null(Host.Find("SetHO_02"));
+        foreach (string item in new[] { "jack", "glove", "clock", "vase" }) { Click("ITEM_" + item); Host.Run(0.6f); }
+        Assert.True(Checked("loc12_HO_01_WIN"));
+        Host.Run(3f);
+        Assert.Equal("Loc_12", Application.loadedLevelName);
+
+        Enter<Loc_12_HO>("Loc_12_HO");
+        Assert.Null(Host.Find("SetHO_01"));
+        foreach (string item in new[] { "ring", "comb", "whistle" }) { Click("ITEM_" + item); Host.Run(0.6f); }
+        Assert.True(Checked("loc12_HO_02_WIN"));
+        Assert.Contains("<hogId>loc12_HO_02</hogId>", ProfileFile());
+        NoErrors();
+    }
+
+    static void AssertHintAt(string target)
+    {
+        UIHintController.Instance.ButtonHint();
+        Host.Run(2f);
+        Transform marker = Assert.Single(UIHintController.Instance.transform.Cast<Transform>(), t => t.name == "Hint(Clone)" && t.gameObject.activeSelf);
+        Vector3 at = Host.Find(target).transform.position;
+        Assert.Equal(at.x, marker.position.x, 3);
+        Assert.Equal(at.y, marker.position.y, 3);
+    }
+
+    [Fact]
+    public void HintInAnHoSceneGoesToTheFirstUnfoundKeywordOrToTheSelectedItemsPartner()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        ProfileManager.Instance.CurrentProfile._hint_slider = 0.5f;
+        Enter<Loc_06_HO>("Loc_06_HO");
+        Click("Stage1_Item1");
+        AssertHintAt("Stage1_Item2");
+
+        GamepointManager.Instance.Check("loc05_zm01_add_Item_little_boot");
+        Enter<Loc_06_HO>("Loc_06_HO");
+        Click("Pair7_b");
+        Host.Run(5f);
+        System.Threading.Thread.Sleep(600);
+        Host.Frame();
+        AssertHintAt("Pair7_a");
+        NoErrors();
+    }
 }

@@ -142,9 +142,33 @@ public class HudTests
     }
 
     [Fact]
+    public void DuringTheTutorialOnlyStepThreeLetsTheHintThroughAndEndsIt()
+    {
+        Play<Loc_07>("Loc_07", p =>
+        {
+            p.tutorial = 1;
+            p.checkedGamepoints.Add("tutorial_step02");
+        });
+        UITutorial tutorial = UIController.Instance.UITutorial;
+        tutorial.StartTutorialStep(4);
+        UIHintController.Instance.ButtonHint();
+        Host.Frame();
+        Assert.Empty(Markers());
+        Assert.True(UIHintController.Instance.isReady());
+
+        tutorial.StartTutorialStep(3);
+        UIHintController.Instance.ButtonHint();
+        Host.Frame();
+
+        Assert.Single(Markers());
+        Assert.Null(tutorial.CurrentTutorialStep);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void HKeyForcesAHintOnlyForTheCheaterAndEditorProfiles()
     {
-        foreach (string name in new[] { "Cheater", "Anna" })
+        foreach (string name in new[] { "Cheater", "editor", "Anna" })
         {
             Play<Loc_07>("Loc_07", name: name);
             UIHintController.Instance.ButtonHint();
@@ -153,7 +177,7 @@ public class HudTests
 
             Input.PressKey(KeyCode.H);
             Host.Frame();
-            Assert.Equal(name == "Cheater" ? 2 : 1, Markers().Length);
+            Assert.Equal(name == "Anna" ? 1 : 2, Markers().Length);
             Assert.Empty(Host.Errors);
         }
     }
@@ -174,6 +198,26 @@ public class HudTests
         Host.Run(1.6f);
 
         AssertAt(Host.Find("GO_Loc_08").transform, Assert.Single(Markers()));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void WithNoExitLeadingToATaskTheHintPulsesTheMapButtonOnceTheMapIsOwned()
+    {
+        // Loc_11's exits name no zone back to Loc_03 or Loc_07.
+        Play<Loc_11>("Loc_11", p =>
+        {
+            p.Locations.AddRange(new[] { "Loc_03", "Loc_07", "Loc_11" });
+            p.checkedGamepoints.AddRange(new[] { "loc11_zoom_enabled", "loc11_zm02_used_Item_cristal_1", "loc11_zm02_used_Item_cristal_2", "loc11_start_moveLoc11_XelaQueen_2_Wow", "loc02_Dialog_Add_Item_map" });
+        });
+        GameObject map = Field<GameObject>(UIController.Instance.UiButtons, "_buttonMap");
+        Assert.False(map.activeSelf);
+
+        UIHintController.Instance.ButtonHint();
+        Host.Run(0.2f);
+
+        Assert.True(map.activeSelf);
+        Assert.Empty(Markers());
         Assert.Empty(Host.Errors);
     }
 
@@ -234,7 +278,7 @@ public class HudTests
         Thread.Sleep(400);
         Host.Frame();
 
-        UIController.Instance.UIMGController.StorySkip();
+        Host.Click(Host.Find("_storySkipBtn"));
         Host.Run(5f);
 
         Assert.True(album.Finished);

@@ -119,6 +119,7 @@ public class LocationTests
         Assert.Same(item._sprite64, item._image.sprite);
         Assert.True(Checked("loc07_add_Item_cristal_2"));
         Assert.False(Host.Find("ITEM_Cristal").GetComponent<ItemBase>().Active);
+        Assert.Equal(0f, Host.Find("ITEM_Cristal").GetComponent<SpriteRenderer>().color.a);
         Assert.Equal("Item_cristal_2", SavedProfile().InventoryList.Single().itemName);
         Assert.Empty(Host.Errors);
     }
@@ -149,9 +150,7 @@ public class LocationTests
         Assert.False(Host.Find("ArrowLeft").GetComponent<Button>().interactable);
         Assert.True(Host.Find("ArrowRight").GetComponent<Button>().interactable);
 
-        Inventory.MoveRight();
-        Inventory.MoveRight();
-        Inventory.MoveRight();
+        for (int i = 0; i < 3; i++) Click("ArrowRight", 0f);
         Host.Run(3f);
         Assert.Equal(x - 166, Inventory._slots[0].TargetPos.x);
         Assert.Equal(x - 166, Inventory._slots[0].SlotTransform.anchoredPosition.x, 0);
@@ -227,10 +226,23 @@ public class LocationTests
         Assert.True(zoom.gameObject.activeInHierarchy);
         Assert.Contains("Loc_07zn_03", ProfileManager.Instance.CurrentProfile.checkedGlints);
 
-        UIController.Instance.UiZoomController.ButtonCloseZoom();
-        Host.Run(0.5f);
+        Click("_closeButton", 0.5f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Null(Host.Find("_closeButton"));
         Assert.False(zoom.gameObject.activeInHierarchy);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ClickingAZoomSwitcherWhileCarryingAnItemOnlyDropsTheItem()
+    {
+        Enter();
+        Click("ITEM_Cristal", 1.5f);
+        Click("Item_cristal_2");
+        Click("zn_01", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Null(Inventory.CurrentPickedObject);
+        Assert.Equal(InventoryItemState.None, Inventory._slots[0].Item.State);
         Assert.Empty(Host.Errors);
     }
 
@@ -277,6 +289,7 @@ public class LocationTests
         Host.Run(0.5f);
         Assert.True(Checked("loc08_HO_WIN_Add_Item_chisel"));
         Assert.Equal("_dialogItems", UIController.Instance.UIDialogsController.CurrentOpenedDialog.name);
+        Assert.Equal("Item_chisel_250", Host.Find("_itemImage").GetComponent<Image>().sprite.name);
         Assert.False(UIController.Instance.controlEnabled);
         Click("_itemClick", 1.5f);
         Assert.True(UIController.Instance.controlEnabled);
@@ -306,6 +319,27 @@ public class LocationTests
         Assert.Equal(1f, harlequin.color.a);
         Assert.True(Checked("loc07_dialog_end"));
         Assert.True(UIController.Instance.controlEnabled);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void UsingTheEmblemFadesTheClosedBasketOutAndTheOpenOneInAfterASecond()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna").InventoryList.Add(new ProfileInventoryItem { itemName = "Item_bike_emblem", count = 1 });
+        World.Load<Loc_07>("Loc_07");
+        Click("zn_01", 0.5f);
+        Click("Item_bike_emblem");
+        Click("USE_BikeEmblem", 0.6f);
+        Assert.Empty(Held());
+        Assert.True(Host.Find("z1_rose").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Host.Find("z1_close").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(Checked("loc07_zm01_used_Item_bike_emblem"));
+        Host.Run(1f);
+        Assert.True(Checked("loc07_zm01_used_Item_bike_emblem"));
+        foreach (string gone in new[] { "z1_rose", "z1_lock_up", "z1_close" })
+            Assert.False(Host.Find(gone).GetComponent<SpriteRenderer>().enabled, gone);
+        Assert.Equal(1f, Host.Find("z1_open").GetComponent<SpriteRenderer>().color.a);
         Assert.Empty(Host.Errors);
     }
 

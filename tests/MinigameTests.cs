@@ -51,7 +51,7 @@ public class MinigameTests
     [Fact]
     public void PianoTunePlayedInOrderWinsAndOpensLoc06()
     {
-        Enter<Loc_04_Piano>("Loc_04_Piano", "loc04_MG_Piano_add_Item_rake", "loc04_MG_Piano_used_Item_key_piano", "loc04_MG_Piano_used_Item_piano_keys");
+        Enter<Loc_04_Piano>("Loc_04_MG_Piano", "loc04_MG_Piano_add_Item_rake", "loc04_MG_Piano_used_Item_key_piano", "loc04_MG_Piano_used_Item_piano_keys");
         Host.Run(2f);
         foreach (int key in new[] { 3, 1, 5, 7 }) Click("Piano Key " + key);
         Assert.True(Checked("loc04_MG_Piano_WIN"));
@@ -126,7 +126,7 @@ public class MinigameTests
     [Fact]
     public void DressCraftingLinesBetweenPartnerPinsWin()
     {
-        Enter<MinigameBase>("MinigameBase");
+        Enter<MinigameBase>("Loc_09_MG_DressCrafting");
         Click("Pin 1"); Click("Pin 3");                 // a wrong line
         Click("Pin 1"); Click("Pin 2");
         Click("Pin 3"); Click("Pin 4");
@@ -144,7 +144,7 @@ public class MinigameTests
     [Fact]
     public void DressCraftingPathThroughEveryKnotWinsAndAWrongKnotStartsOver()
     {
-        Enter<MinigameBase>("MinigameBase");
+        Enter<MinigameBase>("Loc_09_MG_DressCrafting");
         Click("Knot 2"); Click("Knot 4");               // not next to knot 2: over
         Assert.False(Host.Find("Knot 2").GetComponent<DressCraftingMG2Pin>().IsPressed);
         Click("Knot 1"); Click("Knot 2"); Click("Knot 3");

@@ -129,6 +129,15 @@ namespace UnityEngine
                 for (int i = 0; i < array.Length; i++) copy.SetValue(Remap(array.GetValue(i), map), i);
                 return copy;
             }
+            if (value != null && !(value is string) && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false))
+            {
+                // A plain serializable entry is copied by value, its references remapped, as Unity does.
+                object copy = Activator.CreateInstance(value.GetType(), true);
+                for (Type type = value.GetType(); type != null && type != typeof(object); type = type.BaseType)
+                    foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        f.SetValue(copy, Remap(f.GetValue(value), map));
+                return copy;
+            }
             if (value is IList list && value.GetType().IsGenericType)
             {
                 IList copy = (IList)Activator.CreateInstance(value.GetType());

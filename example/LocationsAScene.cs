@@ -1,0 +1,316 @@
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// What the scene files of the locations Loc_01 to Loc_10 set (Loc_07's own scene is LocationData's): each
+/// location's zones (named as its scripts look them up, each event wired to the location's or zoom's handler), its
+/// close-ups with their zones, named images and animators, and the switchers to the next scenes. Plain data.
+/// </summary>
+public static partial class Scenes
+{
+    static partial void LocationsAData(GameObject location)
+    {
+        if (location.GetComponent<Loc_01>() != null) Loc01(location);
+        if (location.GetComponent<Loc_02>() != null) Loc02(location);
+        if (location.GetComponent<Loc_03>() != null) Loc03(location);
+        if (location.GetComponent<Loc_04>() != null) Loc04(location);
+    }
+
+    // ---- Loc_01, the bride's room: drawer (tiara, unicorn head), mirror (veil, key), table (powder box, flowers) ----
+    static void Loc01(GameObject location)
+    {
+        Loc_01 loc = location.GetComponent<Loc_01>();
+        GameObject scene = Host.MakePrefab("Loc_01_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        LocZone<ActionZoneBase>(zones, "Click_Door", new Vector2(-6, 0), loc.BbtDor).glintEnabled = false;
+        LocZone<ActionZoneBase>(zones, "Click_Picture", new Vector2(6, 2), loc.BbtPicture).glintEnabled = false;
+        LocDone(LocSwitcher(zones, "GO_MG", "Loc_01_Minigame", new Vector2(-3, -2)), "loc01_MG_01_Win");
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var drawer = LocZoom<Loc_01_z1_Drawer>(zooms, zones, "zm_01", "zn_01", new Vector2(-3, -1),
+            "loc01_zm01_add_item_tiara", "loc01_zm01_used_item_unicorn_head");
+        GameObject drawerZones = LocChild(drawer.gameObject, "Zones");
+        LocSet(drawer, "_animationAlb", LocChild(drawer.gameObject, "Album").AddComponent<Animator>());
+        LocItem(drawerZones, "ITEM_tiara", "Item_tiara", new Vector2(-1, 0), drawer.AddItemTiara, "loc01_zm01_add_item_tiara");
+        LocZone<ActionZoneBase>(drawerZones, "USE_unicorn_head", new Vector2(1, 0), drawer.UseUnicornHead, "loc01_zm01_used_item_unicorn_head");
+        LocZone<ActionZoneBase>(drawerZones, "Click_Mirror", new Vector2(0, 1), drawer.BbtMirrorZ1).glintEnabled = false;
+
+        var mirror = LocZoom<Loc_01_z2_Mirror>(zooms, zones, "zm_02", "zn_02", new Vector2(0, 1), "loc01_start_moveMirrorWow");
+        GameObject mirrorZones = LocChild(mirror.gameObject, "Zones");
+        GameObject mirrorImages = LocChild(mirror.gameObject, "Images");
+        LocImage(mirrorImages, "bridal_veil_2", true);
+        LocImage(mirrorImages, "bridal_veil_pipt_bg", true);
+        LocImage(mirrorImages, "mirror_frame_part_1", true);
+        LocImage(mirrorImages, "mirror_frame_part_2", false);
+        LocImage(mirrorImages, "z2_head", false);
+        LocImage(mirrorImages, "all_bridal_veil_small", false);
+        LocImage(mirrorImages, "z2_reflection_alex_wonderment", false);
+        // The veil's animation gives control back at its end (its event calls EndAnim on this object).
+        GameObject veilAnim = LocChild(mirror.gameObject, "Fata");
+        LocSet(mirror, "_animZmMirrorFata", veilAnim.AddComponent<Animator>());
+        veilAnim.AddComponent<Loc_01_z2_MirrorEndAnim>();
+        LocSet(mirror, "_pipka", LocChild(mirror.gameObject, "Pipka").AddComponent<SpriteRenderer>());
+        LocItem(mirrorZones, "ITEM_veil", "Item_veil", new Vector2(-1, 1), mirror.AddItemVeil, "loc01_zm02_add_item_veil");
+        LocZone<ActionZoneBase>(mirrorZones, "USE_veil", new Vector2(0, 1), mirror.UsedItemReadyVeil, "loc01_zm02_used_item_veil");
+        LocZone<ActionZoneBase>(mirrorZones, "USE_key", new Vector2(1, -1), mirror.UsedItemKey, "loc01_start_moveMirrorWow");
+        LocZone<ActionZoneBase>(mirrorZones, "Click_Mirror", new Vector2(0, 0), mirror.BbtMirror).glintEnabled = false;
+        LocZone<ActionZoneBase>(mirrorZones, "Click_Dress", new Vector2(0, -2), mirror.BbtDress).glintEnabled = false;
+        LocZone<ActionZoneBase>(mirrorZones, "Click_Veil", new Vector2(-1, 2), mirror.BbtVeil).glintEnabled = false;
+
+        var table = LocZoom<Loc_01_z3_Table>(zooms, zones, "zm_03", "zn_03", new Vector2(3, -1), "loc01_zm03_add_item_tiaraAnDveil");
+        GameObject tableZones = LocChild(table.gameObject, "Zones");
+        GameObject tableImages = LocChild(table.gameObject, "Images");
+        foreach (string shown in new[] { "t_p_sxem", "t_flower", "t_flower_1", "t_flower_1_shadow", "t_flower_2", "t_flower_2_shadow", "t_h_head" })
+            LocImage(tableImages, shown, true);
+        foreach (string hidden in new[] { "z3_tiara", "t_h_tiara", "t_h_bridal_veil", "z3_bridal_veil_2", "z3_puff_box_closed", "t_p_sxem_2",
+            "t_puff_box", "z3_p_4", "t_h_flower", "t_h_flower_1", "t_h_flower_2", "z3_t_flower_0", "z3_t_flower_1", "z3_t_flower_2",
+            "z3_t_flower_3", "z3_t_flower_4" })
+            LocImage(tableImages, hidden, false);
+        // The book's animation gives control back at its end (its event calls EndAnim on this object).
+        GameObject book = LocChild(table.gameObject, "Book");
+        LocSet(table, "_animZmTableBook", book.AddComponent<Animator>());
+        book.AddComponent<Loc_01_z3_BookEndAnim>();
+        for (int i = 0; i < 5; i++)
+            LocSet(table, "_animZmTableFl_" + i, LocChild(table.gameObject, "Flower_" + i).AddComponent<Animator>());
+        LocSet(table, "_animZmTiaraBlick", LocChild(table.gameObject, "TiaraBlink").AddComponent<Animator>());
+        LocZone<ActionZoneBase>(tableZones, "USE_tiaraAnDveil", new Vector2(0, 1), table.UseVeilAnDtiara, "loc01_zm03_used_item_tiara", "loc01_zm03_used_item_veil");
+        LocItem(tableZones, "ITEM_powder_box", "Item_puffbox_closed", new Vector2(-1, 0), table.AddPowderBox, "loc01_zm03_add_item_powder_box");
+        LocZone<ActionZoneBase>(tableZones, "USE_flower", new Vector2(1, 0), table.UseFlower, "loc01_zm03_used_item_flowers");
+        UnityAction[] flowers = { table.AddFlowerAnim_00, table.AddFlowerAnim_01, table.AddFlowerAnim_02, table.AddFlowerAnim_03, table.AddFlowerAnim_04 };
+        for (int i = 0; i < 5; i++)
+            LocZone<ActionZoneBase>(tableZones, "Click_add_flower_" + i, new Vector2(i - 2, -1), flowers[i], "loc01_zm03_add_anim_flowers_0" + (i + 1));
+        LocItem(tableZones, "ITEM_ready_veil", "Item_ready_veil", new Vector2(0, 2), table.AddReadyVeil, "loc01_zm03_add_item_tiaraAnDveil");
+        LocZone<ActionZoneBase>(tableZones, "Click_Magazine", new Vector2(2, 2), table.BbtMagazine).glintEnabled = false;
+        LocZone<ActionZoneBase>(tableZones, "Click_Magazine2", new Vector2(2, -2), table.BbtMagazine2).glintEnabled = false;
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_02, the hall: mirror (powder box), drawer (casket part, sun lock, cap, crystal), table (lock), door ----
+    static void Loc02(GameObject location)
+    {
+        Loc_02 loc = location.GetComponent<Loc_02>();
+        GameObject scene = Host.MakePrefab("Loc_02_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        GameObject particles = LocChild(scene, "HoParticles");
+        particles.AddComponent<ParticleSystem>();
+        LocSet(loc, "_hoParticles", particles);
+        LocSet(loc, "_animatorXela", LocChild(scene, "Xela").AddComponent<Animator>());
+        LocSet(loc, "_last", LocChild(scene, "Last").AddComponent<SpriteRenderer>());
+        LocZone<ActionZoneBase>(zones, "Click_Dor", new Vector2(-6, 0), loc.BbtDor).glintEnabled = false;
+        LocZone<ActionZoneBase>(zones, "Click_Book", new Vector2(6, 2), loc.BbtBook).glintEnabled = false;
+        LocZone<ActionZoneBase>(zones, "Click_Armchair", new Vector2(6, -2), loc.BbtArmchair).glintEnabled = false;
+        LocDone(LocSwitcher(zones, "GO_HO", "Loc_02_HO", new Vector2(-4, -2)), "loc02_HO_01_WIN");
+        LocSwitcher(zones, "GO_Loc_03", "Loc_03", new Vector2(0, 4));
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var mirror = LocZoom<Loc_02_z2_Mirror>(zooms, zones, "zm_02", "zn_02", new Vector2(0, 1), "loc02_zm01_used_Item_PowderBox");
+        // Control is off while the powder's symbols show; the zoom stays open until closed.
+        LocSet(zones.transform.Find("zn_02").GetComponent<ZoomSwitcher>(), "_autoClose", false);
+        GameObject mirrorZones = LocChild(mirror.gameObject, "Zones");
+        GameObject mirrorImages = LocChild(mirror.gameObject, "Images");
+        foreach (string shown in new[] { "Xela", "mirror_harlequin" }) LocImage(mirrorImages, shown, true);
+        foreach (string hidden in new[] { "mirror_craks", "mirror_broken_harlequin", "z2_mirror_broken_harlequins01", "mirror_broken_symbols",
+            "powder_symbols02", "z2_mirror_broken_symbols01" })
+            LocImage(mirrorImages, hidden, false);
+        LocSet(mirror, "_animatorMirror", LocChild(mirror.gameObject, "Mirror").AddComponent<Animator>());
+        LocSet(mirror, "_animatorXela", LocChild(mirror.gameObject, "XelaAnim").AddComponent<Animator>());
+        // The film of the breaking mirror: its end event calls OnVideoEnd.
+        GameObject canvasVideo = LocChild(mirror.gameObject, "CanvasVideo");
+        GameObject video = LocChild(canvasVideo, "Video");
+        video.SetActive(false);
+        LocSet(mirror, "_video", video);
+        LocSet(mirror, "_canvasVideo", canvasVideo);
+        LocSet(mirror, "_first", LocChild(mirror.gameObject, "First").AddComponent<SpriteRenderer>());
+        LocSet(mirror, "_last", LocChild(mirror.gameObject, "Last").AddComponent<SpriteRenderer>());
+        LocZone<ActionZoneBase>(mirrorZones, "Click_wow_mirror", new Vector2(0, 1), mirror.ClickWowMirror, "loc02_zm02_Click_WowMirror");
+        LocZone<ActionZoneBase>(mirrorZones, "USE_powder_box", new Vector2(0, 0), mirror.UsedPowderBox, "loc02_zm01_used_Item_PowderBox");
+        LocZone<ActionZoneBase>(mirrorZones, "Click_Code", new Vector2(1, 1), mirror.ClickCode).glintEnabled = false;
+        LocZone<ActionZoneBase>(mirrorZones, "Click_dress", new Vector2(-1, -1), mirror.ClickBBT_P).glintEnabled = false;
+        LocZone<ActionZoneBase>(mirrorZones, "Click_GoodBye", new Vector2(1, -1), mirror.ClickBBT_GB).glintEnabled = false;
+
+        var drawer = LocZoom<Loc_02_z1_Drawer>(zooms, zones, "zm_01", "zn_01", new Vector2(-2, -1),
+            "loc02_zm01_add_Item_CasketPart", "loc02_zm01_used_Item_SunLock", "loc02_zm01_used_Item_HarlequinCap", "loc02_zm01_add_Item_Cristal_1");
+        // The drawer is also reached through its opened niche once the hidden-object scene is won.
+        LocSet(LocZone<ZoomSwitcher>(zones, "zn_01_02", new Vector2(-2, -2), null, "loc02_zm01_add_Item_Cristal_1"), "_zoom", drawer);
+        GameObject drawerZones = LocChild(drawer.gameObject, "Zones");
+        GameObject drawerImages = LocChild(drawer.gameObject, "Images");
+        foreach (string shown in new[] { "casket_part", "hubcap", "harlequin_pink", "harlequin_blue" }) LocImage(drawerImages, shown, true);
+        foreach (string hidden in new[] { "z1_lock_sun02", "openDoor_HO", "z1_niche", "z1_b_hubcap" }) LocImage(drawerImages, hidden, false);
+        GameObject harlequins = LocChild(drawer.gameObject, "Harlequins");
+        LocSet(drawer, "_animator", harlequins.AddComponent<Animator>());
+        LocSet(drawer, "_partH", new[] { LocChild(harlequins, "Pink"), LocChild(harlequins, "Blue") });
+        LocItem(drawerZones, "ITEM_casket_part", "Item_cascet_part", new Vector2(-1, 0), drawer.AddItemCasketPart, "loc02_zm01_add_Item_CasketPart");
+        LocZone<ActionZoneBase>(drawerZones, "USE_sun_lock", new Vector2(0, 1), drawer.UsedSunLock, "loc02_zm01_used_Item_SunLock");
+        LocZone<ActionZoneBase>(drawerZones, "USE_harlequin_cap", new Vector2(1, 0), drawer.UsedHarlequinCap, "loc02_zm01_used_Item_HarlequinCap");
+        LocItem(drawerZones, "ITEM_cristal", "Item_cristal_1", new Vector2(0, -1), drawer.AddItemCristal, "loc02_zm01_add_Item_Cristal_1");
+
+        var table = LocZoom<Loc_02_z3_Table>(zooms, zones, "zm_03", "zn_03_2", new Vector2(2, -1), "loc02_zm03_add_Item_PianoKeys", "loc02_zm03_used_Item_SunLock");
+        GameObject tableZones = LocChild(table.gameObject, "Zones");
+        GameObject tableImages = LocChild(table.gameObject, "Images");
+        LocImage(tableImages, "box_1", true);
+        foreach (string hidden in new[] { "z3_2", "z3_cap", "lock_sun", "z3_lock_sun", "z3_cover_box", "box_3" }) LocImage(tableImages, hidden, false);
+        LocSet(table, "_zoom", LocChild(table.gameObject, "Box"));
+        LocZone<ActionZoneBase>(tableZones, "USE_cascet_part", new Vector2(0, 0), table.UsedCascetPart, "loc02_zm01_used_Item_CascetPart");
+        // The combination lock: four dials 0..3, opened at 1 2 3 0.
+        LocZone<ActionZoneBase>(tableZones, "Click_code_2", new Vector2(0, -2), null, "loc02_zm03_win_Case");
+        UnityAction[] dials = { table.ClickCombinationLock_0, table.ClickCombinationLock_1, table.ClickCombinationLock_2, table.ClickCombinationLock_3 };
+        var layers = new GameObject[4];
+        var sprites = new Sprite[4];
+        for (int i = 0; i < 4; i++)
+        {
+            layers[i] = LocZone<ActionZoneBase>(tableZones, "CombinationLock_" + i, new Vector2(i - 1.5f, -1), dials[i], "loc02_zm03_win_Case").gameObject;
+            layers[i].GetComponent<ActionZoneBase>().glintEnabled = false;
+            layers[i].AddComponent<SpriteRenderer>();
+            sprites[i] = (Sprite)Activator.CreateInstance(typeof(Sprite), true);
+            sprites[i].name = "lock_" + i;
+        }
+        LocSet(table, "LockLayers", layers);
+        LocSet(table, "LockSprite", sprites);
+        LocSet(table, "LockWinNum", new[] { 1, 2, 3, 0 });
+        LocItem(tableZones, "ITEM_sun_lock", "Item_sun_lock", new Vector2(0, 1), table.AddItemSunLock, "loc02_zm03_used_Item_SunLock");
+        LocItem(tableZones, "ITEM_piano_keys", "Item_piano_keys", new Vector2(2, 1), table.AddItemPianoKeys, "loc02_zm03_add_Item_PianoKeys");
+        LocZone<ActionZoneBase>(tableZones, "Click_Mirror", new Vector2(-2, 2), table.ClickMirrorBbt).glintEnabled = false;
+        LocZone<ActionZoneBase>(tableZones, "Click_NotCode", new Vector2(2, 2), table.ClickNotCodeBbt).glintEnabled = false;
+
+        var door = LocZoom<Loc_02_z4_Door>(zooms, zones, "zm_04", "zn_04_0", new Vector2(0, 3), "loc02_zm04_Click_Handle");
+        GameObject doorZones = LocChild(door.gameObject, "Zones");
+        GameObject doorImages = LocChild(door.gameObject, "Images");
+        LocImage(doorImages, "doorClosed", true);
+        LocImage(doorImages, "doorHandle", false);
+        LocImage(doorImages, "doorOpen", false);
+        LocSet(door, "_animatorHandle", LocChild(door.gameObject, "Handle").AddComponent<Animator>());
+        LocZone<ActionZoneBase>(doorZones, "USE_door_handle", new Vector2(0, 0), door.UseItemDoorHandle, "loc02_zm04_used_Item_door_handle");
+        LocZone<ActionZoneBase>(doorZones, "Click_handle", new Vector2(0, 0.5f), door.ClickHandle, "loc02_zm04_Click_Handle");
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_03, the garden: flowers (piano key, violin, hand), fountain (flute, valve, rake, piano key, bucket),
+    //      the vine by the fountain (herbicide, faucet), the fountain mini-game and the portal to Loc_11 ----
+    static void Loc03(GameObject location)
+    {
+        Loc_03 loc = location.GetComponent<Loc_03>();
+        GameObject scene = Host.MakePrefab("Loc_03_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        GameObject images = LocChild(scene, "Images");
+        LocImage(images, "harlequin", true);
+        LocImage(images, "portal_01", false);
+        LocSet(loc, "_portalAnimator", LocChild(scene, "Portal").AddComponent<Animator>());
+        LocSet(loc, "_waterAnimator", LocChild(scene, "Water").AddComponent<Animator>());
+        Animator light = LocChild(scene, "LightFontan").AddComponent<Animator>();
+        LocSet(loc, "_animatorLightFontamLoc", light);
+        LocZone<ActionZoneBase>(zones, "Dialog_harlequin", new Vector2(4, 0), loc.Dialog_harlequin, "loc03_dialog_harlequin");
+        LocSwitcher(zones, "GO_Loc_02", "Loc_02", new Vector2(0, -4));
+        LocSwitcher(zones, "GO_Loc_04", "Loc_04", new Vector2(6, 2));
+        LocSwitcher(zones, "GO_Loc_11", "Loc_11", new Vector2(0, 2));
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var flowers = LocZoom<Loc_03_z1_Flowers>(zooms, zones, "zm_1", "zn_1", new Vector2(-4, -1),
+            "loc03_zm1_item_piano_key", "loc03_zm1_add_Item_music_violin", "loc03_zm1_add_Item_music_hand");
+        GameObject flowersZones = LocChild(flowers.gameObject, "Zones");
+        GameObject flowersImages = LocChild(flowers.gameObject, "Images");
+        foreach (string shown in new[] { "flowers_dried", "flowers_closed" }) LocImage(flowersImages, shown, true);
+        foreach (string hidden in new[] { "flowers_opened", "hand", "z1_violin", "violin", "z1_hand", "z1_flowers_opened" }) LocImage(flowersImages, hidden, false);
+        LocSet(flowers, "_animator", LocChild(flowers.gameObject, "Flowers").AddComponent<Animator>());
+        LocItem(flowersZones, "ITEM_z1_pianokey", "Item_piano_keys", new Vector2(-1, -1), flowers.ITEM_z1_pianokey, "loc03_zm1_item_piano_key");
+        LocZone<ActionZoneBase>(flowersZones, "USE_ItemWaterBucketFull_1", new Vector2(0, 0), flowers.UseItemWaterBucketFull, "loc03_zm01_used_Item_water_bucket_full");
+        LocItem(flowersZones, "ITEM_music_violin", "Item_music_violin", new Vector2(-1, 1), flowers.AddItemMusicViolin, "loc03_zm1_add_Item_music_violin");
+        LocItem(flowersZones, "ITEM_music_hand", "Item_music_hand", new Vector2(1, 1), flowers.AddItemMusicHand, "loc03_zm1_add_Item_music_hand");
+
+        var fountain = LocZoom<Loc_03_z2_Fontain>(zooms, zones, "zm_2", "zn_2", new Vector2(0, -1), "loc03_MG_Fountain_Win");
+        // Once the fountain game is won, the fountain is reached through a second place, for the bucket.
+        LocSet(LocZone<ZoomSwitcher>(zones, "zn_2_1", new Vector2(0, -2), null, "loc03_zm02_add_item_water_bucket_empty_full"), "_zoom", fountain);
+        GameObject fountainZones = LocChild(fountain.gameObject, "Zones");
+        GameObject fountainImages = LocChild(fountain.gameObject, "Images");
+        for (int i = 1; i < 7; i++) LocImage(fountainImages, "light_0" + i, false);
+        LocImage(fountainImages, "buttons_light_MG", false);
+        LocSet(fountain, "_animatorValve", LocChild(fountain.gameObject, "Valve").AddComponent<Animator>());
+        LocSet(fountain, "_animatorRakeNWater", LocChild(fountain.gameObject, "RakeNWater").AddComponent<Animator>());
+        LocSet(fountain, "_animatorLightFontamLoc", light);
+        ItemBase flute = LocItem(fountainZones, "ITEM_badFlute", "Item_zt_cleaning_flute", new Vector2(-2, 0), fountain.AddItemBadFlute, "loc03_zm02_add_Item_zt_cleaning_flute");
+        ((UnityEngine.UI.Button.ButtonClickedEvent)UiGet(flute, "_zoneMethod")).AddListener(fountain.AddItemZtCleaningFlute);
+        LocZone<ActionZoneBase>(fountainZones, "USE_valve", new Vector2(-1, 1), fountain.UseItemValve, "loc03_zm02_used_Item_valve");
+        LocZone<ActionZoneBase>(fountainZones, "USE_rake", new Vector2(1, 1), fountain.UseItemRake, "loc03_zm02_used_Item_rake");
+        LocItem(fountainZones, "ITEM_Piano_key", "Item_piano_keys", new Vector2(0, 1), fountain.AddItemPianoKey, "loc03_zm2_add_Item_piano_keys");
+        LocDone(LocSwitcher(fountainZones, "GO_MG", "Loc_03_MG_Fountain", new Vector2(0, 0)), "loc03_MG_Fountain_Win");
+        LocZone<ActionZoneBase>(fountainZones, "USE_water_bucket", new Vector2(1, -1), fountain.UseItemWaterBucket, "loc03_zm02_used_item_water_bucket_empty");
+        ItemBase bucket = LocItem(fountainZones, "ITEM_water_bucket_full", "Item_water_bucket_full", new Vector2(1, -2), fountain.AddItemBucket, "loc03_zm02_add_item_water_bucket_empty_full");
+        LocSet(fountain, "_itemBucketFull", bucket);
+        LocZone<ActionZoneBase>(fountainZones, "Click_buttan", new Vector2(-1, -1), fountain.BBT_buttan).glintEnabled = false;
+        LocZone<ActionZoneBase>(fountainZones, "Click_water", new Vector2(-2, -2), fountain.BBT_water).glintEnabled = false;
+
+        var vine = LocZoom<Loc_03_z2_Fontain_mini>(zooms, zones, "zm_3", "zn_3", new Vector2(2, -1), "loc03_zm1_add_Item_fauset");
+        GameObject vineZones = LocChild(vine.gameObject, "Zones");
+        GameObject vineImages = LocChild(vine.gameObject, "Images");
+        var fireflies = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            LocImage(vineImages, "firefly_" + (i + 1), true);
+            fireflies[i] = vineImages.transform.Find("firefly_" + (i + 1)).gameObject;
+        }
+        LocSet(vine, "_fireflies", fireflies);
+        LocSet(vine, "_animator", LocChild(vine.gameObject, "Vine").AddComponent<Animator>());
+        LocSet(vine, "_animatorFireflies", LocChild(vine.gameObject, "Fireflies").AddComponent<Animator>());
+        LocSet(vine, "_particle", LocChild(vine.gameObject, "Particle").AddComponent<ParticleSystem>());
+        LocZone<ActionZoneBase>(vineZones, "USE_item_herbicide", new Vector2(0, 0), vine.UseItemHerbicide, "loc03_zm01_used_Item_herbicide");
+        LocItem(vineZones, "ITEM_fauset", "Item_faucet", new Vector2(0, 1), vine.AddItemFauset, "loc03_zm1_add_Item_fauset");
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_04, the music hall: desk (piano key, notes), wardrobe (book key), the music room and the piano ----
+    static void Loc04(GameObject location)
+    {
+        Loc_04 loc = location.GetComponent<Loc_04>();
+        GameObject scene = Host.MakePrefab("Loc_04_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        LocSet(loc, "_animatorStep", LocChild(scene, "Steps").AddComponent<Animator>());
+        GameObject stepsParticles = LocChild(scene, "StepsParticles");
+        stepsParticles.AddComponent<ParticleSystem>();
+        stepsParticles.SetActive(false);
+        LocSet(loc, "_StepsParticles", stepsParticles);
+        LocSet(loc, "_nisha", LocChild(scene, "Nisha"));
+        LocZone<ActionZoneBase>(zones, "Click_LocClose", new Vector2(6, 3), loc.BbtLocClose).glintEnabled = false;
+        LocZone<ActionZoneBase>(zones, "Click_Board", new Vector2(-6, 3), loc.BbtBoard).glintEnabled = false;
+        LocSwitcher(zones, "GO_MG_music_room", "Loc_04_MG_MusicRoom", new Vector2(-4, 0));
+        LocDone(LocSwitcher(zones, "GO_MG_piano", "Loc_04_MG_Piano", new Vector2(4, 0)), "loc04_MG_Piano_WIN");
+        LocSwitcher(zones, "GO_Loc_03", "Loc_03", new Vector2(0, -4));
+        LocSwitcher(zones, "GO_Loc_05", "Loc_05", new Vector2(-6, 0));
+        LocSwitcher(zones, "GO_Loc_06", "Loc_06", new Vector2(0, 4));
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var desk = LocZoom<Loc_04_z1_Desk>(zooms, zones, "zm_1", "zn_1", new Vector2(-2, -2), "loc04_zm1_piano_key", "loc04_zm1_add_Item_note_01");
+        // The desk closes itself once everything in it is taken.
+        LocSet(zones.transform.Find("zn_1").GetComponent<ZoomSwitcher>(), "_autoClose", false);
+        GameObject deskZones = LocChild(desk.gameObject, "Zones");
+        GameObject deskImages = LocChild(desk.gameObject, "Images");
+        foreach (string shown in new[] { "z1_piano_key", "z1_notes" }) LocImage(deskImages, shown, true);
+        // The scissors' clip gives control back at its end (its event calls EndAnim).
+        LocSet(desk, "_animatorScissors", LocChild(desk.gameObject, "Scissors").AddComponent<Animator>());
+        LocItem(deskZones, "ITEM_piano_key", "Item_piano_keys", new Vector2(-1, 0), desk.ITEM_piano_key, "loc04_zm1_piano_key");
+        LocZone<ActionZoneBase>(deskZones, "Use_Notes", new Vector2(1, 0), desk.UseNotes, "loc04_zm01_used_Item_scissors");
+        LocItem(deskZones, "ITEM_note", "Item_note", new Vector2(1, 1), desk.AddItemNote, "loc04_zm1_add_Item_note_01");
+
+        var wardrobe = LocZoom<Loc_04_z2_Wardrobe>(zooms, zones, "zm_2", "zn_2", new Vector2(-5, 1), "loc04_zm02_used_Item_BookKey");
+        LocSet(zones.transform.Find("zn_2").GetComponent<ZoomSwitcher>(), "_autoClose", false);
+        GameObject wardrobeZones = LocChild(wardrobe.gameObject, "Zones");
+        GameObject wardrobeImages = LocChild(wardrobe.gameObject, "Images");
+        LocImage(wardrobeImages, "door_closed", true);
+        LocImage(wardrobeImages, "z2_book", false);
+        LocImage(wardrobeImages, "z2_open", false);
+        LocZone<ActionZoneBase>(wardrobeZones, "USE_book", new Vector2(0, 0), wardrobe.UseBook, "loc04_zm02_used_Item_BookKey");
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- helpers ----
+
+    /// <summary>Switches the zone off once the given gamepoints are set.</summary>
+    static T LocDone<T>(T zone, params string[] gamepoints) where T : ActionZoneBase
+    {
+        ((System.Collections.Generic.List<string>)UiGet(zone, "_disableGamepoints")).AddRange(gamepoints);
+        return zone;
+    }
+}

@@ -1,0 +1,268 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Locations Loc_01 to Loc_10 played to their last step, zone by zone, with the hints along the way.</summary>
+public class LocationsATests : IDisposable
+{
+    readonly TextWriter _console = Console.Out;
+    readonly StringWriter _log = new StringWriter();
+
+    public LocationsATests() { Console.SetOut(_log); }
+
+    public void Dispose() { Console.SetOut(_console); }
+
+    // ---- helpers ----
+
+    static T Enter<T>(string scene, params string[] gamepoints) where T : Component
+    {
+        return Enter<T>(scene, new string[0], gamepoints);
+    }
+
+    /// <summary>A fresh profile holding the given items (carried from earlier locations) and gamepoints, in the scene.</summary>
+    static T Enter<T>(string scene, string[] items, params string[] gamepoints) where T : Component
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        ProfileManager.Instance.CurrentProfile.checkedGamepoints.AddRange(gamepoints);
+        foreach (string item in items)
+            ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = item, count = 1 });
+        return World.Load<T>(scene, 1.2f);
+    }
+
+    static UIInventoryController Inventory { get { return UIController.Instance.UIInventoryController; } }
+
+    static void Click(string name, float seconds = 0.1f)
+    {
+        GameObject go = Host.Find(name);
+        Assert.True(go != null, "no active object " + name);
+        Host.Click(go);
+        Host.Run(seconds);
+    }
+
+    /// <summary>Picks the item up from the inventory and clicks it on the zone.</summary>
+    static void Use(string item, string zone, float seconds = 0.1f)
+    {
+        Click(item);
+        Assert.True(Inventory.CurrentPickedObject != null && Inventory.CurrentPickedObject.name == item, "not carrying " + item);
+        Click(zone, seconds);
+    }
+
+    static void Close(float seconds = 0.6f)
+    {
+        UIController.Instance.UiZoomController.ButtonCloseZoom();
+        Host.Run(seconds);
+    }
+
+    static bool Checked(string gamepoint) { return GamepointManager.Instance.Checked(gamepoint); }
+
+    static string[] Held() { return Inventory._slots.Where(s => s.Item != null).Select(s => s.Item.name).ToArray(); }
+
+    /// <summary>Asks for a hint (its charge refilled) and returns the zone or item the marker was sent to.</summary>
+    string Hint()
+    {
+        UIHintController.Instance._lastHintTime = DateTime.UtcNow.AddMinutes(-10);
+        Host.Run(0.1f);
+        _log.GetStringBuilder().Clear();
+        UIHintController.Instance.ButtonHint();
+        Host.Run(0.1f);
+        string line = _log.ToString().Split('\n').Select(l => l.Trim()).LastOrDefault(l => l.StartsWith("hint_"));
+        Host.Run(5f);
+        return line;
+    }
+
+    // ---- Loc_01 ----
+
+    [Fact]
+    public void Loc01FromTheTiaraToTheKeyInTheMirrorLeadsToLoc02()
+    {
+        Enter<Loc_01>("Loc_01", "loc01_start_intro_1", "tutorial_step0");
+        Assert.Equal("hint_to_zone zn_01", Hint());
+        Click("zn_01", 0.5f);
+        Click("ITEM_tiara", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone zn_02", Hint());
+        Click("zn_02", 0.5f);
+        Click("ITEM_veil", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone zn_03", Hint());
+        Click("zn_03", 0.5f);
+        Use("Item_tiara", "USE_tiaraAnDveil");
+        Use("Item_veil", "USE_tiaraAnDveil");
+        Assert.False(UIController.Instance.controlEnabled);
+        Host.Find("Book").GetComponent<Loc_01_z3_BookEndAnim>().EndAnim();
+        Click("ITEM_powder_box", 1.5f);
+        Assert.Equal(new[] { "Item_puffbox_closed" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Loc01Tmp()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        ProfileManager.Instance.CurrentProfile.checkedGamepoints.AddRange(new[] { "loc01_start_intro_1", "tutorial_step0", "loc01_zm01_add_item_tiara", "loc01_zm02_add_item_veil",
+            "loc01_zm03_used_item_tiara", "loc01_zm03_used_item_veil", "loc01_zm03_add_item_powder_box", "loc01_zt01_open", "loc01_zt01_add_item_unicorn_head", "loc01_zt01_add_item_PowderBox",
+            "loc01_zm01_used_item_unicorn_head", "loc01_MG_01_Win" });
+        ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_key", count = 1 });
+        ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_flowers", count = 1 });
+        World.Load<Loc_01>("Loc_01", 1.2f);
+        Assert.Equal("hint_to_zone zn_03", Hint());
+        Click("zn_03", 0.5f);
+        Use("Item_flowers", "USE_flower", 1f);
+        for (int i = 0; i < 5; i++) Click("Click_add_flower_" + i, 0.6f);
+        Host.Run(1.5f);
+        Assert.True(UIController.Instance.controlEnabled);
+        Click("ITEM_ready_veil", 1.5f);
+        Host.Run(1f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_02", Hint());
+        Click("zn_02", 0.5f);
+        Use("Item_ready_veil", "USE_veil", 1f);
+        Host.Find("Fata").GetComponent<Loc_01_z2_MirrorEndAnim>().EndAnim();
+        Host.Run(3f);
+        Assert.Equal("hint_item Item_key to_zone USE_key", Hint());
+        Use("Item_key", "USE_key", 1f);
+        Host.Click(Host.Find("_skipButton"));
+        Host.Run(3f);
+        Assert.Equal("Loc_02", Application.loadedLevelName);
+        Assert.True(Checked("loc01_start_moveMirrorWow"));
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_02 ----
+
+    [Fact]
+    public void Loc02FromTheMirrorThroughTheLockAndTheHiddenObjectsToTheDoorHandle()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_puffbox_opened", count = 1 });
+        World.Load<Loc_02>("Loc_02", 1.2f);
+        Assert.True(Checked("loc02_start_bbt"));
+        Assert.Equal("hint_to_zone zn_02", Hint());
+        Click("zn_02", 1f);
+        Assert.True(Checked("loc02_zm02_Click_WowMirror"));
+        Assert.False(UIController.Instance.controlEnabled);
+        Host.Find("zm_02").GetComponent<Loc_02_z2_Mirror>().OnVideoEnd();   // the film's end event
+        Host.Run(1f);
+        Assert.Equal("hint_to_zone zn_02", Hint());
+        Click("zn_02", 0.5f);
+        Use("Item_puffbox_opened", "USE_powder_box");
+        Host.Find("zm_02").GetComponent<Loc_02_z2_Mirror>().EndAnim();   // the powder clip's end event
+        Close();
+
+        Assert.Equal("hint_to_zone zn_01", Hint());
+        Click("zn_01", 0.5f);
+        Click("ITEM_casket_part", 1.5f);
+        Assert.Equal("hint_to_zone ITEM_cristal", Hint());
+        Click("ITEM_cristal", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone zn_03_2", Hint());
+        Click("zn_03_2", 0.5f);
+        Use("Item_cascet_part", "USE_cascet_part");
+        Assert.Equal("hint_to_zone Click_code_2", Hint());
+        foreach (int dial in new[] { 0, 1, 1, 2, 2, 2, 3, 3, 3, 3 }) Click("CombinationLock_" + dial);
+        Assert.True(Checked("loc02_zm03_win_Case"));
+        Click("ITEM_piano_keys", 1.5f);
+        Click("ITEM_sun_lock", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_01", Hint());
+        Click("zn_01", 0.5f);
+        Use("Item_sun_lock", "USE_sun_lock", 2f);
+        Assert.True(Host.Find("HoParticles").activeSelf);
+
+        Assert.Equal("hint_to_zone GO_HO", Hint());
+        Click("GO_HO", 2f);
+        Assert.Equal("Loc_02_HO", Application.loadedLevelName);
+        foreach (string item in new[] { "fan", "cup", "mask", "star", "shoe", "bell" }) Click("HO_" + item, 0.6f);
+        Host.Run(3f);
+        Assert.Equal("Loc_02", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.Contains("Item_harlequin_cap", Held());
+        Assert.Equal("hint_to_zone zn_01", Hint());
+        Click("zn_01", 0.5f);
+        Use("Item_harlequin_cap", "USE_harlequin_cap", 1.5f);
+        Assert.Equal("Dialogue_loc02_harlequin_01(Clone)", UIController.Instance.UICutsceneController._currentCutscene.name);
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_03 ----
+
+    [Fact]
+    public void Loc03FromTheHarlequinThroughTheVineAndTheFountainGameToThePortal()
+    {
+        Enter<Loc_03>("Loc_03", new[] { "Item_herbicide", "Item_rake" }, "loc04_MG_MusicRoom_add_Item_Herbicide", "loc04_MG_Piano_add_Item_rake");
+        Host.Run(1f);
+        Assert.False(UIController.Instance.controlEnabled);
+        UIController.Instance.UICutsceneController.NextStep();
+        UIController.Instance.UICutsceneController.NextStep();
+        Host.Run(1f);
+        Assert.True(Checked("loc03_dialog_harlequin"));
+        Assert.Contains("Loc_04", ProfileManager.Instance.CurrentProfile.Locations);
+        Assert.True(UIController.Instance.controlEnabled);
+
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Click("ITEM_z1_pianokey", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("zn_2", 0.5f);
+        Click("ITEM_badFlute", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone zn_3", Hint());
+        Click("zn_3", 0.5f);
+        Use("Item_herbicide", "USE_item_herbicide", 3.5f);
+        Click("ITEM_fauset", 1.5f);
+        Host.Run(1f);
+        Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("zn_2", 0.5f);
+        Use("Item_faucet", "USE_valve", 2f);
+        Use("Item_rake", "USE_rake", 3f);
+        Click("ITEM_Piano_key", 1.5f);
+        Assert.Equal("hint_to_zone GO_MG", Hint());
+        Click("GO_MG", 2f);
+        Assert.Equal("Loc_03_MG_Fountain", Application.loadedLevelName);
+        Click("Arrow Right", 0.6f);
+        Click("Arrow Right", 5f);
+        Assert.Equal("Loc_03", Application.loadedLevelName);
+        Assert.True(Checked("loc03_Portal_Opened"));
+        Assert.Equal("hint_to_zone GO_Loc_11", Hint());
+        Click("GO_Loc_11", 2f);
+        Assert.Equal("Loc_11", Application.loadedLevelName);
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_04 ----
+
+    [Fact]
+    public void Loc04TheDeskGivesTheKeyAndTheNoteAndTheBookKeyOpensTheWayToLoc05()
+    {
+        Enter<Loc_04>("Loc_04", new[] { "Item_scissors", "Item_book_key" }, "loc04_MG_MusicRoom_add_Item_Herbicide", "loc04_MG_Piano_add_Item_rake",
+            "loc04_MG_Piano_used_Item_piano_keys", "loc04_MG_Piano_used_Item_key_piano", "loc04_MG_Piano_WIN", "loc06_add_ItemScissors", "loc06_zm02_add_Item_BookKey");
+        Assert.True(Checked("loc04_first_bbt"));
+        Assert.True(Host.Find("StepsParticles") != null);   // back from the won piano: the stairs rise
+        Assert.True(Checked("loc04_AnimationsStepsRiseOff"));
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Click("ITEM_piano_key", 1.5f);
+        Assert.Equal("hint_item Item_scissors to_zone Use_Notes", Hint());
+        Use("Item_scissors", "Use_Notes", 1f);
+        Assert.False(UIController.Instance.controlEnabled);
+        Host.Find("zm_1").GetComponent<Loc_04_z1_Desk>().EndAnim();   // the scissors' clip ends
+        Assert.Contains("Item_scissors", Held());                       // still needed in Loc_05 and Loc_06
+        Click("ITEM_note", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);   // everything taken: the desk closes
+
+        Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("zn_2", 0.5f);
+        Use("Item_book_key", "USE_book", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Contains("Loc_05", ProfileManager.Instance.CurrentProfile.Locations);
+        Click("GO_Loc_05", 2f);
+        Assert.Equal("Loc_05", Application.loadedLevelName);
+        Assert.Empty(Host.Errors);
+    }
+}

@@ -1,0 +1,155 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>The zoom tools: opened by a click on their inventory item, played through their close-up.</summary>
+public class ZoomToolTests
+{
+    readonly ITestOutputHelper _out;
+    public ZoomToolTests(ITestOutputHelper output) { _out = output; }
+
+    static bool Checked(string gamepoint) { return GamepointManager.Instance.Checked(gamepoint); }
+
+    /// <summary>Enters the location with these items in the saved inventory, then clicks the tool item.</summary>
+    static ZoomBase OpenTool(string scene, string tool, string[] items, params string[] gamepoints)
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        foreach (string g in gamepoints) GamepointManager.Instance.Check(g);
+        ProfileManager.Instance.CurrentProfile.InventoryList = new[] { tool }.Concat(items)
+            .Select(n => new ProfileInventoryItem { itemName = n, count = 1 }).ToList();
+        Host.LoadScene(scene);
+        Host.Run(0.6f);
+        Click(tool);
+        Host.Run(0.5f);
+        return UIController.Instance.UiZoomController.CurrentOpenedZoom;
+    }
+
+    static void Click(string name)
+    {
+        GameObject go = Host.Find(name);
+        Assert.True(go != null, "no active " + name);
+        Host.Click(go);
+        Host.Frame();
+    }
+
+    static List<string> Inventory()
+    {
+        return UIController.Instance.UIInventoryController._slots.Where(s => s.Item != null).Select(s => s.Item.name).ToList();
+    }
+
+    void Clean()
+    {
+        foreach (string e in Host.Errors) _out.WriteLine(e);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CoinCleanedWithTheSpongeIsTakenAndTheToolAndSpongeAreUsedUp()
+    {
+        var zoom = OpenTool("Loc_07", "Item_coin_zt", new[] { "Item_metal_sponge" }, "loc02_zm03_add_Item_metal_sponge");
+        Assert.IsType<ZT_Coin>(zoom);
+        Click("Item_metal_sponge");
+        Click("USE_ItemMetalSponge");
+        Assert.True(Checked("loc07_ZT_Coin_used_Item_metal_sponge"));
+        Assert.DoesNotContain("Item_metal_sponge", Inventory());
+        Assert.Null(UIController.Instance.UIInventoryController.CurrentPickedObject);
+        ((ZT_Coin)zoom).AddAvtoClickItem();            // the cleaning animation's end
+        Host.Run(2.5f);
+        Assert.True(Checked("loc07_ZT_Coin_add_Item_coin"));
+        Assert.Equal(new[] { "Item_coin" }, Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void PowderBoxOpenedGivesTheUnicornHeadAndThenTheBoxItself()
+    {
+        var zoom = OpenTool("Loc_01", "Item_powderBox_zt", new string[0], "loc01_start_intro_1", "tutorial_step0");
+        Assert.IsType<ZT_PowderBox>(zoom);
+        Click("USE_open_puffbox");
+        Assert.True(Checked("loc01_zt01_open"));
+        Click("ITEM_unicorn_head");
+        Host.Run(2.5f);
+        Assert.True(Checked("loc01_zt01_add_item_unicorn_head"));
+        Assert.True(Checked("loc01_zt01_add_item_PowderBox"));
+        Assert.Equal(new[] { "Item_unicorn_head", "Item_puffbox_opened" }, Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void OarThreeClicksUseTheToolUpAndClose()
+    {
+        var zoom = OpenTool("Loc_18", "Item_oar_zt", new string[0]);
+        Assert.IsType<ZT_oar>(zoom);
+        Click("ClickOar_1"); Click("ClickOar_2");
+        Assert.True(Checked("loc18_zt_oar_second_click"));
+        Assert.NotNull(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Click("ClickOar_3");
+        Host.Run(0.5f);
+        Assert.True(Checked("loc18_zt_oar_third_click"));
+        Assert.Empty(Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void MagnetOpenedWithTheRibbonGivesTheLongMagnet()
+    {
+        var zoom = OpenTool("Loc_08", "Item_zt_magnet", new[] { "Item_coolRibbon" });
+        Assert.IsType<ZT_magnet>(zoom);
+        Click("CLICK_Magnet");
+        Assert.True(Checked("loc08_ZT_Magnet_Click"));
+        Click("Item_coolRibbon");
+        Click("USE_ItemCoolRibbon");
+        Host.Run(2.5f);
+        Assert.True(Checked("loc08_ZT_Magnet_add_LongMagnet"));
+        Assert.True(Checked("loc07_ZT_Magnet_add_LongMagnet"));
+        Assert.Equal(new[] { "Item_longMagnet" }, Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void HelmetGrownWithThePotionIsTakenAndThePotionKeptForTheSword()
+    {
+        var zoom = OpenTool("Loc_06", "Item_littleHelmet_zt", new[] { "Item_growth_potion" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
+        Assert.IsType<ZT_Helmet>(zoom);
+        Assert.Equal(0.5f, Host.Find("Helmet").transform.localScale.x);
+        Click("Item_growth_potion");
+        Click("USE_ItemGrowthPotion");
+        Assert.True(Checked("loc06_ZT_Helmet_used_item_growth_potion"));
+        ((ZT_Helmet)zoom).EndAnim();                   // the growth animation's events
+        ((ZT_Helmet)zoom).AddAvtoClickItem();
+        Host.Run(2.5f);
+        Assert.True(Checked("loc06_ZT_Helmet_add_item_helmet"));
+        Assert.Equal(new[] { "Item_growth_potion", "Item_helmet" }, Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void SwordGrownFirstLeavesThePotionForTheHelmet()
+    {
+        var zoom = OpenTool("Loc_06", "Item_littleSword_zt", new[] { "Item_growth_potion", "Item_littleHelmet_zt" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
+        Assert.IsType<ZT_Sword>(zoom);
+        Click("Item_growth_potion");
+        Click("USE_ItemGrowthPotion");
+        Assert.True(Checked("loc06_ZT_Sword_used_item_growth_potion"));
+        Host.Run(6f);                                   // the sword grows and is taken after 4.5 s
+        Assert.True(Checked("loc06_ZT_Sword_add_item_sword"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal(new[] { "Item_growth_potion", "Item_littleHelmet_zt", "Item_sword" }, Inventory());
+        Click("Item_littleHelmet_zt");
+        Host.Run(0.5f);
+        Click("Item_growth_potion");
+        Click("USE_ItemGrowthPotion");
+        Assert.True(Checked("loc06_ZT_Helmet_used_item_growth_potion"));
+        Host.Run(1.5f);
+        Assert.DoesNotContain("Item_growth_potion", Inventory());
+        Clean();
+    }
+}
