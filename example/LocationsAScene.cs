@@ -15,6 +15,8 @@ public static partial class Scenes
         if (location.GetComponent<Loc_02>() != null) Loc02(location);
         if (location.GetComponent<Loc_03>() != null) Loc03(location);
         if (location.GetComponent<Loc_04>() != null) Loc04(location);
+        if (location.GetComponent<Loc_05>() != null) Loc05(location);
+        if (location.GetComponent<Loc_06>() != null) Loc06(location);
     }
 
     // ---- Loc_01, the bride's room: drawer (tiara, unicorn head), mirror (veil, key), table (powder box, flowers) ----
@@ -301,6 +303,154 @@ public static partial class Scenes
         LocImage(wardrobeImages, "z2_book", false);
         LocImage(wardrobeImages, "z2_open", false);
         LocZone<ActionZoneBase>(wardrobeZones, "USE_book", new Vector2(0, 0), wardrobe.UseBook, "loc04_zm02_used_Item_BookKey");
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_05: the chest (hidden objects), globe, knight and mirror zooms, the broken mirror and the portal ----
+    static void Loc05(GameObject location)
+    {
+        Loc_05 loc = location.GetComponent<Loc_05>();
+        GameObject scene = Host.MakePrefab("Loc_05_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        GameObject images = LocChild(scene, "Images");
+        LocImage(images, "chest_lid_1", true);
+        foreach (string hidden in new[] { "chest_lid_3", "glass_portal", "cristal", "mirrorportal1" }) LocImage(images, hidden, false);
+        // The light and the mirror's pieces shown when the mirror part goes in.
+        LocImage(images, "light", false);
+        LocImage(images, "mirror_pieces", false);
+        images.transform.Find("light").gameObject.AddComponent<ObjectFader>();
+        images.transform.Find("mirror_pieces").gameObject.AddComponent<ObjectFader>();
+        LocSet(loc, "_objectFaderInLight", new System.Collections.Generic.List<ObjectFader> { images.transform.Find("light").GetComponent<ObjectFader>() });
+        LocSet(loc, "_objectFaderInMirror", new System.Collections.Generic.List<ObjectFader> { images.transform.Find("mirror_pieces").GetComponent<ObjectFader>() });
+        GameObject particles = LocChild(scene, "HoParticles");
+        particles.AddComponent<ParticleSystem>();
+        LocSet(loc, "_hoParticles", particles);
+        // One animator plays the light and the portal opening (its clip is shared with the mirror zoom).
+        Animator portal = LocChild(scene, "Portal").AddComponent<Animator>();
+        LocSet(loc, "_animation", portal);
+        LocSet(loc, "_animationPortal", LocChild(scene, "PortalToSquare").AddComponent<Animator>());
+        LocZone<ActionZoneBase>(zones, "CLICK_OPEN_HO", new Vector2(-4, -2), loc.GoHo, "loc05_Click_Open_Go");
+        LocDone(LocSwitcher(zones, "GO_HO", "Loc_05_HO", new Vector2(-4, -1)), "loc05_HO_01_WIN");
+        LocItem(zones, "ITEM_screwdriver", "Item_screwdriver", new Vector2(5, -3), loc.AddItemScrewdriver, "loc05_add_Item_screwdriver");
+        LocZone<ActionZoneBase>(zones, "Use_Mirror_0", new Vector2(0, 1), loc.UseItemMirror, "loc05_used_Item_mirror_puzzle_part");
+        LocZone<ActionZoneBase>(zones, "GO_Loc_07_Teleport", new Vector2(0, 2), loc.Teleport_to_Square);
+        LocZone<ActionZoneBase>(zones, "Click_portal", new Vector2(1, 2), loc.BbtGoPortal).glintEnabled = false;
+        LocDone(LocSwitcher(zones, "GO_MG_Books", "Loc_05_MG_Books", new Vector2(4, 0)), "loc05_MG_Books_add_Item_rose_fabric", "loc05_MG_Books_add_Item_brideTop");
+        LocSwitcher(zones, "GO_Loc_04", "Loc_04", new Vector2(0, -4));
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var globe = LocZoom<Loc_05_z1_Globe>(zooms, zones, "zm_1", "zn_1", new Vector2(-2, 0),
+            "loc05_zm01_add_item_mirror_puzzle_part", "loc05_zm01_add_Item_little_boot", "loc05_zm01_add_brideBottom");
+        GameObject globeZones = LocChild(globe.gameObject, "Zones");
+        GameObject globeImages = LocChild(globe.gameObject, "Images");
+        foreach (string shown in new[] { "globe", "USE_globe_01" }) LocImage(globeImages, shown, true);
+        foreach (string hidden in new[] { "z1_open", "z1_item_mirror_puzzle_part", "z1_item_little_boot", "globe_open", "USE_globe_02" }) LocImage(globeImages, hidden, false);
+        // The scissors' clip: control comes back on the zoom's timer.
+        LocSet(globe, "_animation", LocChild(globe.gameObject, "Scissors").AddComponent<Animator>());
+        LocZone<ActionZoneBase>(globeZones, "Use_Globe", new Vector2(0, 0), globe.UsedGlobe, "loc05_zm01_used_Item_globe");
+        LocItem(globeZones, "ITEM_mirror_globe", "Item_mirror_puzzle_part", new Vector2(-1, 1), globe.AddItemMirror_globe, "loc05_zm01_add_item_mirror_puzzle_part");
+        LocItem(globeZones, "ITEM_little_boot", "Item_little_boot", new Vector2(1, 1), globe.AddItemLittleBoot, "loc05_zm01_add_Item_little_boot");
+        LocZone<ActionZoneBase>(globeZones, "Use_scissors", new Vector2(0, -1), globe.UsedScissors, "loc05_zm01_used_Item_scissors");
+        LocItem(globeZones, "ITEM_brideBottom", "Item_brideBottom", new Vector2(0, -2), globe.AddItemBrideBottom, "loc05_zm01_add_brideBottom");
+
+        var knight = LocZoom<Loc_05_z2_knight>(zooms, zones, "zm_2", "zn_2", new Vector2(2, 0), "loc05_zm02_add_Item_mirror");
+        GameObject knightZones = LocChild(knight.gameObject, "Zones");
+        LocImage(LocChild(knight.gameObject, "Images"), "z2_fingers", false);
+        LocZone<ActionZoneBase>(knightZones, "Use_item_sword", new Vector2(-1, 0), knight.UsedSword, "loc05_zm02_used_Item_sword");
+        LocZone<ActionZoneBase>(knightZones, "Use_item_helmet", new Vector2(0, 1), knight.UsedHelmet, "loc05_zm02_used_Item_helmet");
+        LocItem(knightZones, "ITEM_mirror", "Item_mirror_puzzle_part", new Vector2(1, 0), knight.AddItemMirror, "loc05_zm02_add_Item_mirror");
+        LocZone<ActionZoneBase>(knightZones, "Click_mirror", new Vector2(1, -1), knight.BbtMirror).glintEnabled = false;
+
+        var mirror = LocZoom<Loc_05_z3_mirror>(zooms, zones, "zm_3", "zn_3", new Vector2(0, 0), "loc05_used_Item_silverPowder");
+        LocSet(zones.transform.Find("zn_3").GetComponent<ZoomSwitcher>(), "_autoClose", false);
+        GameObject mirrorZones = LocChild(mirror.gameObject, "Zones");
+        LocImage(LocChild(mirror.gameObject, "Images"), "z3_words", false);
+        LocSet(mirror, "_animation", portal);
+        LocSet(mirror, "_animationSilverPowder", LocChild(mirror.gameObject, "SilverPowder").AddComponent<Animator>());
+        LocSet(mirror, "_particle", LocChild(mirror.gameObject, "Particle").AddComponent<ParticleSystem>());
+        LocZone<ActionZoneBase>(mirrorZones, "USE_SilverPowder", new Vector2(0, 0), mirror.UseItemSilverPowder, "loc05_used_Item_silverPowder");
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_06, the stage room: toys (hidden objects, two rounds), window sill, chair and bed zooms ----
+    static void Loc06(GameObject location)
+    {
+        Loc_06 loc = location.GetComponent<Loc_06>();
+        GameObject scene = Host.MakePrefab("Loc_06_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        GameObject images = LocChild(scene, "Images");
+        LocImage(images, "harlequine", true);
+        GameObject particles = LocChild(scene, "HoParticles");
+        particles.AddComponent<ParticleSystem>();
+        LocSet(loc, "_hoParticles", particles);
+        UnityAction[] toys = { loc.ClickHoDrag_1, loc.ClickHoDrag_2, loc.ClickHoDrag_3 };
+        for (int i = 1; i <= 3; i++)
+        {
+            LocImage(images, "toy_" + i, true);
+            LocImage(images, "toy_" + i + "_02", false);
+            LocZone<ActionZoneBase>(zones, "Click_toy_" + i, new Vector2(i - 6, -3), toys[i - 1], "loc06_ClickHo_Item_" + i);
+        }
+        LocDone(LocSwitcher(zones, "GO_HO_01", "Loc_06_HO", new Vector2(-4, -2)), "loc06_HO_01_WIN");
+        LocDone(LocSwitcher(zones, "GO_HO_02", "Loc_06_HO", new Vector2(-4, -1)), "loc06_HO_02_WIN");
+        LocItem(zones, "ITEM_water_bucket_empty", "Item_water_bucket_empty", new Vector2(5, -3), loc.AddItemWaterBucketEmpty, "loc06_add_ItemWaterBucketEmpty");
+        LocItem(zones, "ITEM_Scissors", "Item_scissors", new Vector2(6, -2), loc.AddItemScissors, "loc06_add_ItemScissors");
+        LocSwitcher(zones, "GO_Loc_04", "Loc_04", new Vector2(0, -4));
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var sill = LocZoom<Loc_06_z1_windowstill>(zooms, zones, "zm_1", "zn_1", new Vector2(-2, 2), "loc06_zm01_add_Item_net", "loc06_zm01_add_Item_mirror_puzzle_part");
+        GameObject sillZones = LocChild(sill.gameObject, "Zones");
+        GameObject sillImages = LocChild(sill.gameObject, "Images");
+        foreach (string hidden in new[] { "z1_without_cap", "z1_cap", "z1_mirrow", "glass_without_cap" }) LocImage(sillImages, hidden, false);
+        LocSet(sill, "_animatorScrewdriver", LocChild(sill.gameObject, "Screwdriver").AddComponent<Animator>());
+        LocItem(sillZones, "ITEM_net", "Item_net", new Vector2(-1, 0), sill.AddItemNet, "loc06_zm01_add_Item_net");
+        LocZone<ActionZoneBase>(sillZones, "Use_screwdriver", new Vector2(0, 0), sill.UsedScrewdriver, "loc06_zm02_used_Item_screwdriver");
+        LocZone<ActionZoneBase>(sillZones, "CLICK_telescope", new Vector2(1, 0), sill.ClockTelescope, "loc06_zm01_CLICK_telescope");
+        LocItem(sillZones, "ITEM_mirror_puzzle_part", "Item_mirror_puzzle_part", new Vector2(1, 1), sill.AddItemMirrorPuzzlePart, "loc06_zm01_add_Item_mirror_puzzle_part");
+        LocZone<ActionZoneBase>(sillZones, "Click_telescop", new Vector2(1, -1), sill.BbtTelescop).glintEnabled = false;
+
+        var chair = LocZoom<Loc_06_z2_chair>(zooms, zones, "zm_2", "zn_2", new Vector2(2, 0), "loc06_zm02_add_Item_cleaner", "loc06_zm02_add_Item_BookKey");
+        // The chair and the bed close themselves once everything in them is taken.
+        LocSet(zones.transform.Find("zn_2").GetComponent<ZoomSwitcher>(), "_autoClose", false);
+        GameObject chairZones = LocChild(chair.gameObject, "Zones");
+        GameObject chairImages = LocChild(chair.gameObject, "Images");
+        LocImage(chairImages, "z2_wires1", true);
+        LocImage(chairImages, "z2_wires2", false);
+        LocSet(chair, "_animatorScissors", LocChild(chair.gameObject, "Scissors").AddComponent<Animator>());
+        LocItem(chairZones, "ITEM_cleaner", "Item_cleaner", new Vector2(-1, 0), chair.AddItemCleaner, "loc06_zm02_add_Item_cleaner");
+        LocZone<ActionZoneBase>(chairZones, "USE_clippers", new Vector2(0, 0), chair.UsedClippers, "loc06_zm02_used_Item_clippers");
+        LocItem(chairZones, "ITEM_item_note", "Item_note", new Vector2(0, 1), chair.AddItemNote, "loc06_zm02_add_Item_Note");
+        LocItem(chairZones, "ITEM_book_key", "Item_book_key", new Vector2(1, 1), chair.AddItemBookKey, "loc06_zm02_add_Item_BookKey");
+
+        var bed = LocZoom<Loc_06_z3_bed>(zooms, zones, "zm_3", "zn_3", new Vector2(4, 1), "loc06_zm03_add_Item_book_1", "loc06_zm03_add_Item_littleSword_zt");
+        LocSet(zones.transform.Find("zn_3").GetComponent<ZoomSwitcher>(), "_autoClose", false);
+        GameObject bedZones = LocChild(bed.gameObject, "Zones");
+        GameObject bedImages = LocChild(bed.gameObject, "Images");
+        LocImage(bedImages, "bed_01", true);
+        LocImage(bedImages, "z3_little_boot", false);
+        LocImage(bedImages, "blanket_open", false);
+        LocSet(bed, "_openBlanket", new System.Collections.Generic.List<ObjectFader> { bedImages.transform.Find("blanket_open").gameObject.AddComponent<ObjectFader>() });
+        LocItem(bedZones, "ITEM_item_book_1", "Item_book_mg", new Vector2(-1, 0), bed.AddItemBook_1, "loc06_zm03_add_Item_book_1");
+        LocZone<ActionZoneBase>(bedZones, "Click_blanket", new Vector2(0, 0), bed.ClickBlanket, "loc06_zm03_Click_blanket");
+        // The small card opens the big one (with its narration), a click on the big one closes it.
+        GameObject card = LocZone<ActionZoneBase>(bedZones, "z3_item_card", new Vector2(1, 0), () => bed.NarrativeOpen("loc06_narrative"), "loc06_zm03_click_NarrativeOpen").gameObject;
+        GameObject cardBig = LocZone<ActionZoneBase>(bedZones, "z3_card_big", new Vector2(1, 1), bed.NarrativeClose, "loc06_zm03_click_NarrativeClose").gameObject;
+        foreach (GameObject picture in new[] { card, cardBig })
+        {
+            SpriteRenderer sprite = picture.AddComponent<SpriteRenderer>();
+            sprite.color = new Color(1, 1, 1, picture == card ? 1 : 0);
+            sprite.enabled = picture == card;
+            picture.AddComponent<ImageVisibility>().image = sprite;
+        }
+        LocSet(bed, "_narrativeSpMini", new System.Collections.Generic.List<GameObject> { card });
+        LocSet(bed, "_narrativeSpBig", new System.Collections.Generic.List<GameObject> { cardBig });
+        LocSet(bed, "_narrativeId_BBT", "id_loc06_zm03_Narrative");
+        LocSet(bed, "_narrativeVarOpen", "loc06_zm03_click_NarrativeOpen");
+        LocSet(bed, "_narrativeVarClose", "loc06_zm03_click_NarrativeClose");
+        LocZone<ActionZoneBase>(bedZones, "USE_item_little_boot", new Vector2(0, -1), bed.UsedItemLittleBoot, "loc06_zm03_used_item_little_boot");
+        LocItem(bedZones, "ITEM_littleSword_zt", "Item_littleSword_zt", new Vector2(1, -1), bed.AddItemLittleSword_zt, "loc06_zm03_add_Item_littleSword_zt");
+        LocZone<ActionZoneBase>(bedZones, "Click_BBT", new Vector2(-1, 1), bed.BBT).glintEnabled = false;
 
         LocMoveIn(scene, location);
     }

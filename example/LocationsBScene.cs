@@ -168,6 +168,8 @@ public static partial class Scenes
         var vine = LbZoom<Loc_15_z1_school_vine>(scene, "zm_01", "zn_01", "loc15_zm01_used_item_torch");
         LbImages(vine.gameObject, "fence1", "-fence2", "z1_main", "z1_onFire", "-z1_fire_bucket_handle");
         GameObject vineZones = LbZones(vine.gameObject);
+        LbZone(vineZones, "USE_fire_bucket_handle", vine.UseItemFireBucketHandle, "loc15_zm01_used_fire_bucket_handle");
+        LocItem(vineZones, "ITEM_fire_bucket", "Item_fire_bucket", LbAt(vineZones), vine.AddItemFireBucket, "loc15_zm01_add_item_fire_bucket");
         LbZone(vineZones, "USE_lit_torch", vine.UseItemTorch, "loc15_zm01_used_item_torch");
 
         var golf = LbZoom<Loc_15_z2_golf>(scene, "zm_02", "zn_02", "loc15_zm02_used_item_bugspray", "loc15_zm02_add_item_button", "loc15_zm02_add_item_flag");

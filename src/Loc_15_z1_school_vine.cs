@@ -39,20 +39,18 @@ public class Loc_15_z1_school_vine : ZoomBase
         if (CursorItem("Item_fire_bucket_handle"))
         {
             FadeIn("z1_fire_bucket_handle", 0.5f);
-            // Flags in this zoom carry a loc18 prefix, and other scenes must query these exact
-            // names.
-            Gamepoint.Check("loc18_zm01_used_fire_bucket_handle");
+            Gamepoint.Check("loc15_zm01_used_fire_bucket_handle");
             UIController.Instance.UIInventoryController.CurrentPickedObject.DestroyItem();
         }
     }
 
     public void AddItemFireBucket()
     {
-        Gamepoint.Check("loc18_zm01_add_item_fire_bucket");
+        Gamepoint.Check("loc15_zm01_add_item_fire_bucket");
     }
 
     public void AddItemLamp()
     {
-        Gamepoint.Check("loc18_zm01_add_item_lamp");
+        Gamepoint.Check("loc15_zm01_add_item_lamp");
     }
 }

@@ -84,9 +84,8 @@ public class ZT_Sword : ZoomBase
             this._animatorSword.enabled = true;
             this._animatorSword.Play("Loc_ZT_LittleSword_sword");
             UIController.Instance.controlEnabled = false;
-            // This destroys the potion at once, bypassing the shared-use check in
-            // DelItemGrowthPotion.
-            UIController.Instance.UIInventoryController.CurrentPickedObject.DestroyItem();
+            // The potion is shared with the helmet close-up: it is used up only once both have used it.
+            this.DelItemGrowthPotion();
             // The 4.5 s delay covers the growth animation; input comes back and the sword is
             // collected automatically.
             base.AddTimer(4.5f, delegate

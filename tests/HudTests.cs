@@ -202,14 +202,14 @@ public class HudTests
     }
 
     [Fact]
-    public void WithNoExitLeadingToATaskTheHintPulsesTheMapButtonOnceTheMapIsOwned()
+    public void WithNoTaskLeftOnTheMapTheHintPulsesTheMapButtonOnceTheMapIsOwned()
     {
-        // Loc_11's exits name no zone back to Loc_03 or Loc_07.
-        Play<Loc_11>("Loc_11", p =>
+        Play<Loc_07>("Loc_07", p =>
         {
-            p.Locations.AddRange(new[] { "Loc_03", "Loc_07", "Loc_11" });
-            p.checkedGamepoints.AddRange(new[] { "loc11_zoom_enabled", "loc11_zm02_used_Item_cristal_1", "loc11_zm02_used_Item_cristal_2", "loc11_start_moveLoc11_XelaQueen_2_Wow", "loc02_Dialog_Add_Item_map" });
+            p.Locations.Add("Loc_07");
+            p.checkedGamepoints.Add("loc02_Dialog_Add_Item_map");
         });
+        Check(Loc07Done);
         GameObject map = Field<GameObject>(UIController.Instance.UiButtons, "_buttonMap");
         Assert.False(map.activeSelf);
 
@@ -384,7 +384,7 @@ public class HudTests
         tasks.AddTask("id_Task_05");
         Host.Click(tasksButton);
         Assert.True(Field<GameObject>(tasks, "_taskList").activeSelf);
-        Assert.Equal("Find out where the mirror leads.\nid_Task_05", Field<Text>(tasks, "_taskListText").text);
+        Assert.Equal("Find out where the mirror leads.\n" + SmartLocalization.LanguageManager.Instance.GetTextValue("id_Task_05"), Field<Text>(tasks, "_taskListText").text);
         Assert.Empty(Host.Errors);
     }
 

@@ -214,6 +214,29 @@ public class LocationTests
         Assert.Empty(Host.Errors);
     }
 
+    [Fact]
+    public void ASpellIsCarriedAsAMagicCursorAndSettlesInItsHolder()
+    {
+        Enter("loc01_cs01");
+        GameObject spell = Host.Find("first");
+        Vector2 at = spell.GetComponent<RectTransform>().anchoredPosition;
+        Click("first");
+        Assert.Same(spell.GetComponent<UIInventoryItem>(), Inventory.CurrentPickedObject);
+        Assert.Equal("_cursorMagic1", Cursor.CurrentTexture.name);
+        Input.mousePosition = new Vector3(300, 300, 0);
+        Host.Run(0.2f);
+        Assert.Equal(at, spell.GetComponent<RectTransform>().anchoredPosition);
+
+        Input.PressMouseButton(1);
+        Host.Run(0.3f);
+        Assert.Null(Inventory.CurrentPickedObject);
+        Assert.Equal(InventoryItemState.None, spell.GetComponent<UIInventoryItem>().State);
+        Assert.Same(Inventory._magicHolder, spell.transform.parent);
+        Assert.Equal("_cursorDefault", Cursor.CurrentTexture.name);
+        Assert.Null(Host.Find("second"));
+        Assert.Empty(Host.Errors);
+    }
+
     // ---- zooms ----
 
     [Fact]
@@ -277,6 +300,22 @@ public class LocationTests
         Assert.Equal(new[] { "Item_cristal_2" }, Held());
         Assert.Equal("Loc_08", SavedProfile().currentScene);
         Assert.True(ui.controlEnabled);
+    }
+
+    [Fact]
+    public void ComingBackTheTakenItemIsHeldOnceAndItsZoneStaysSpent()
+    {
+        Enter();
+        Click("ITEM_Cristal", 1.5f);
+        Click("GO_Loc_08", 2.5f);
+        UIController.Instance.GoTo("Loc_07");
+        Host.Run(2.5f);
+        Assert.Equal("Loc_07", Application.loadedLevelName);
+        Assert.Equal(new[] { "Item_cristal_2" }, Held());
+        Assert.False(Host.Find("ITEM_Cristal").GetComponent<ItemBase>().Active);
+        Click("ITEM_Cristal", 1.5f);
+        Assert.Equal(new[] { "Item_cristal_2" }, Held());
+        Assert.Empty(Host.Errors);
     }
 
     // ---- the item dialog ----

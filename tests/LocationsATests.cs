@@ -265,4 +265,114 @@ public class LocationsATests : IDisposable
         Assert.Equal("Loc_05", Application.loadedLevelName);
         Assert.Empty(Host.Errors);
     }
+
+    // ---- Loc_05 ----
+
+    [Fact]
+    public void Loc05FromTheChestThroughGlobeKnightAndMirrorToThePortalToTheSquare()
+    {
+        Enter<Loc_05>("Loc_05", new[] { "Item_globe", "Item_scissors", "Item_sword", "Item_helmet", "Item_silverPowder", "Item_mirror_puzzle_part" },
+            "loc04_MG_MusicRoom_add_Item_globe", "loc06_add_ItemScissors", "loc06_ZT_Sword_add_item_sword", "loc06_HO_WIN_Add_item_littleHelmet_zt",
+            "loc06_zm01_add_Item_mirror_puzzle_part", "loc06_ZT_Bride_add_Item_silverPowder");
+        Host.Click(Host.Find("_skipButton"));   // the mirror smashes; the film reloads the location
+        Host.Run(4f);
+        Assert.True(Checked("loc05_moveLoc05MirrorSmashWowBBT"));
+        Assert.Equal("hint_to_zone CLICK_OPEN_HO", Hint());
+        Click("CLICK_OPEN_HO");
+        Assert.True(Host.Find("HoParticles") != null);
+        Assert.Equal("hint_to_zone GO_HO", Hint());
+        Click("GO_HO", 2f);
+        Assert.Equal("Loc_05_HO", Application.loadedLevelName);
+        foreach (string item in new[] { "ITEM_spider", "ITEM_bell", "ITEM_key", "ITEM_item_hammer", "sandglass" }) Click(item, 0.6f);
+        Host.Run(1.5f);
+        Click("ITEM_sandglass", 4f);
+        Assert.Equal("Loc_05", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.True(Checked("loc05_HO_01_WIN_Add_Item_mirror"));
+
+        Assert.Equal("hint_to_zone ITEM_screwdriver", Hint());
+        Click("ITEM_screwdriver", 1.5f);
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Use("Item_globe", "Use_Globe", 1f);
+        Click("ITEM_mirror_globe", 1.5f);
+        Click("ITEM_little_boot", 1.5f);
+        Use("Item_scissors", "Use_scissors", 4f);
+        Click("ITEM_brideBottom", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("zn_2", 0.5f);
+        Use("Item_sword", "Use_item_sword");
+        Use("Item_helmet", "Use_item_helmet", 1f);
+        Click("ITEM_mirror", 2f);
+        Assert.Equal("hint_item Item_mirror_puzzle_part to_zone Use_Mirror_0", Hint());
+        Use("Item_mirror_puzzle_part", "Use_Mirror_0", 2f);
+        Assert.Equal("hint_to_zone zn_3", Hint());
+        Click("zn_3", 0.5f);
+        Use("Item_silverPowder", "USE_SilverPowder", 5.5f);
+        Assert.True(Checked("loc05_Go_portal_light"));
+        Assert.Contains("Loc_07", ProfileManager.Instance.CurrentProfile.Locations);
+        Assert.Equal("hint_to_zone GO_Loc_07_Teleport", Hint());
+        Click("GO_Loc_07_Teleport", 4f);
+        Assert.Equal("Loc_07", Application.loadedLevelName);
+        Assert.True(Checked("loc05_teleport_to_Square"));
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_06 ----
+
+    [Fact]
+    public void Loc06BothHiddenObjectRoundsAndTheSillChairAndBedZoomsEndOnTheMap()
+    {
+        Enter<Loc_06>("Loc_06", new[] { "Item_screwdriver", "Item_little_boot" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt",
+            "loc05_add_Item_screwdriver", "loc05_zm01_add_Item_little_boot");
+        Assert.True(Checked("loc06_start_bbt"));
+        Assert.Equal("hint_to_zone GO_HO_01", Hint());
+        Click("GO_HO_01", 2f);
+        for (int s = 1; s <= 7; s++) { Click("Stage" + s + "_Item1"); Click("Stage" + s + "_Item2"); }
+        Host.Run(3f);
+        Assert.Equal("Loc_06", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.Contains("Item_helmet", Held());
+        Assert.Equal("hint_to_zone GO_HO_02", Hint());
+        Click("GO_HO_02", 2f);
+        for (int p = 0; p < 12; p++) { Click("Pair" + p + "_a"); Click("Pair" + p + "_b"); }
+        Host.Run(3f);
+        Assert.Equal("Loc_06", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.True(Checked("loc06_HO_WIN_Add_Item_book_2"));
+
+        Assert.Equal("hint_to_zone ITEM_water_bucket_empty", Hint());
+        Click("ITEM_water_bucket_empty", 1.5f);
+        Assert.Equal("hint_to_zone ITEM_Scissors", Hint());
+        Click("ITEM_Scissors", 1.5f);
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Click("ITEM_net", 1.5f);
+        Use("Item_screwdriver", "Use_screwdriver", 3.5f);
+        Click("CLICK_telescope");
+        Click("ITEM_mirror_puzzle_part", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("zn_2", 0.5f);
+        Click("ITEM_cleaner", 1.5f);
+        Use("Item_scissors", "USE_clippers", 4.5f);
+        Click("ITEM_item_note", 1.5f);
+        Click("ITEM_book_key", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_3", Hint());
+        Click("zn_3", 0.5f);
+        Click("ITEM_item_book_1", 1.5f);
+        Click("Click_blanket");
+        Click("z3_item_card", 0.6f);
+        Assert.True(Host.Find("z3_card_big").GetComponent<SpriteRenderer>().enabled);
+        Click("z3_card_big", 0.6f);
+        Use("Item_little_boot", "USE_item_little_boot");
+        Click("ITEM_littleSword_zt", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.StartsWith("hint_", Hint() ?? "hint_map");
+        Assert.Equal(new[] { "Item_helmet", "Item_book_mg", "Item_water_bucket_empty", "Item_scissors", "Item_net", "Item_mirror_puzzle_part",
+            "Item_cleaner", "Item_note", "Item_book_key", "Item_littleSword_zt" }, Held());
+        Assert.Empty(Host.Errors);
+    }
 }

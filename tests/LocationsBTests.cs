@@ -60,6 +60,9 @@ public class LocationsBTests
         return zone;
     }
 
+    /// <summary>Whether the location's picture of that name shows (also one in a closed zoom).</summary>
+    static bool Shown(string image) { return LocationBase.Instance.imagesList.Single(i => i.name == image).GetComponent<SpriteRenderer>().enabled; }
+
     /// <summary>Takes the item the "item received" dialog shows.</summary>
     static void TakeDialogItem() { Click("_itemClick", 1.5f); }
 
@@ -130,7 +133,7 @@ public class LocationsBTests
         Click("CLICK_z1_open");
         Click("CLICK_z1_up", 2f);
         Assert.True(Checked("loc12_zm01_click_z1_up"));
-        Assert.True(Host.Find("lamps").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Shown("lamps"));
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
 
         Click("zn_02", 0.5f);
@@ -143,7 +146,7 @@ public class LocationsBTests
         Use("Item_confetti", "USE_item_confetti");
         Click("CLICK_door");
         Click("CLICK_handle", 2f);
-        Assert.False(Host.Find("crows").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(Shown("crows"));
 
         Click("GO_HO", 2.5f);
         foreach (string item in new[] { "jack", "glove", "clock", "vase" }) { Click("ITEM_" + item); Host.Run(0.6f); }
@@ -173,7 +176,7 @@ public class LocationsBTests
 
         Use("Item_planks", "CLICK_bridge", 1f);
         Assert.True(Checked("loc13_click_bridge"));
-        Assert.True(Host.Find("boards").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Shown("boards"));
 
         Click("zn_03", 0.5f);
         Click("ITEM_garden_trimmer", 1.5f);
@@ -186,7 +189,7 @@ public class LocationsBTests
         Click("zn_02", 0.5f);
         Use("Item_jack", "USE_jack", 3f);
         Assert.True(Checked("loc12_used_item_jack"));
-        Assert.False(Host.Find("stone").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(Shown("stone"));
         Assert.Equal(new[] { "Item_tape", "Item_garden_trimmer", "Item_spoon", "Item_crossbowbolt" }, Held());
         Assert.Empty(Host.Errors);
     }
@@ -213,12 +216,224 @@ public class LocationsBTests
 
         Use("Item_gas", "USE_gas_on_generator", 1f);
         Use("Item_tape", "USE_tape_on_cable4", 1f);
-        Assert.True(Host.Find("fg_cable4_on").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Shown("fg_cable4_on"));
         for (int i = 1; i <= 5; i++) Click("CLICK_cable" + i);
         Click("ITEM_jerrycan", 1.5f);
         Click("ITEM_crossbow", 1.5f);
         Assert.True(Checked("loc14_use_gas_on_generator") && Checked("loc14_use_tape_on_cable4") && Checked("loc14_click_cable5"));
         Assert.Equal(new[] { "Item_hole_puncher", "Item_coin50", "Item_fire_bucket_handle", "Item_old_torch", "Item_jerrycan", "Item_crossbow" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_15 ----
+
+    [Fact]
+    public void Loc15_TheRopeTheVineTheGolfCourseTheHiddenObjectsAndTheLeverDriveTheCarAway()
+    {
+        Enter<Loc_15>(new[] { "Item_lamp", "Item_fire_bucket_handle", "Item_lit_torch", "Item_bugspray", "Item_thread_loop" });
+        Assert.Equal("zn_02", Hint());
+        Click("zn_04", 0.5f);
+        Click("ITEM_razor", 1.5f);
+        Click("ITEM_coin", 1.5f);
+        Use("Item_lamp", "USE_lamps", 1f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Use("Item_razor", "USE_razor", 1.5f);
+        Assert.True(Checked("loc15_add_item_rope"));
+
+        // The vine's steps are the vine's own: they leave the skeleton in Loc_18 untouched.
+        Click("zn_01", 0.5f);
+        Use("Item_fire_bucket_handle", "USE_fire_bucket_handle");
+        Click("ITEM_fire_bucket", 1.5f);
+        Use("Item_lit_torch", "USE_lit_torch", 4.5f);
+        Assert.True(Checked("loc15_zm01_used_item_torch"));
+        Assert.True(Shown("fence2"));
+        Assert.False(Checked("loc18_zm01_used_fire_bucket_handle") || Checked("loc18_zm01_add_item_fire_bucket"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+
+        Click("zn_02", 0.5f);
+        Use("Item_bugspray", "USE_bugspray");
+        Click("ITEM_button", 1.5f);
+        Click("ITEM_flag", 1.5f);
+        Assert.True(Checked("loc15_zm02_used_item_bugspray"));
+
+        Click("GO_HO", 2.5f);
+        foreach (string zone in new[] { "CLICK_1_newspaper1", "CLICK_1_newspaper2", "knife", "orange", "ITEM_cap", "ITEM_bird", "ITEM_orange_half" }) { Click(zone); Host.Run(0.6f); }
+        Host.Run(3f);
+        TakeDialogItem();
+        Click("GO_HO", 2.5f);
+        foreach (string item in new[] { "ring", "comb", "whistle" }) { Click("ITEM_" + item); Host.Run(0.6f); }
+        Host.Run(3f);
+        TakeDialogItem();
+        Assert.True(Checked("loc15_HO_2_WIN_Add_Item_Cart_Handle"));
+
+        Click("zn_03", 0.5f);
+        Use("Item_thread_loop", "USE_thread_loop");
+        Click("CLICK_door");
+        Click("ITEM_handle", 1.5f);
+        Click("CLICK_lever", 1f);
+        Assert.Equal("Loc_15_anim_car", Host.FindComponent(typeof(Loc_15)).GetComponent<Animation>().LastPlayed);
+        Assert.Equal(new[] { "Item_coin25", "Item_rope", "Item_fire_bucket", "Item_button", "Item_flag", "Item_photo_parts", "Item_cart_handle", "Item_cabinet_handle" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_16 ----
+
+    [Fact]
+    public void Loc16_TheSprayOpensTheHiddenObjectsAndTheTreeCornerFireplaceAndChairGiveTheGasAndTheThreeGateShards()
+    {
+        Enter<Loc_16>(new[] { "Item_cleaner_spray", "Item_spoon", "Item_hose", "Item_jerrycan", "Item_photo_parts", "Item_battery", "Item_water_bucket", "Item_old_torch", "Item_statuette", "Item_photo3" });
+        Click("ITEM_naildrawer", 1.5f);
+        Use("Item_cleaner_spray", "USE_cleaner_spray", 2f);
+        Assert.True(Shown("GO_HO"));
+        Click("GO_HO", 2.5f);
+        Click("GO_Loc_16", 2.5f);
+        TakeDialogItem();
+        Assert.True(Checked("loc16_HO_WIN_Add_Item_Bugspray"));
+
+        Click("zn_01", 0.5f);
+        Click("ITEM_spring", 1.5f);
+        Use("Item_spoon", "USE_spoon", 2f);
+        Click("ITEM_resin", 1.5f);
+        Use("Item_hose", "USE_hose_and_jerrycan");
+        Use("Item_jerrycan", "USE_hose_and_jerrycan", 2.5f);
+        Assert.True(Shown("z1_jerrycan_full"));
+        Click("ITEM_gas", 1.5f);
+
+        Click("zn_02", 0.5f);
+        Use("Item_photo_parts", "USE_photo_parts", 1.5f);
+        Click("ITEM_gate_shard_1", 1.5f);
+        Use("Item_battery", "USE_battery", 1.5f);
+        foreach (string item in new[] { "ITEM_flashlight", "ITEM_eye", "ITEM_lamp" }) Click(item, 1.5f);
+
+        Click("zn_03", 0.5f);
+        Use("Item_water_bucket", "USE_water_bucket_and_old_torch", 2.5f);
+        Click("ITEM_statuette_pieces", 1.5f);
+        Use("Item_old_torch", "USE_water_bucket_and_old_torch", 2.5f);
+        Click("ITEM_lit_torch", 1.5f);
+        Use("Item_statuette", "USE_statuette", 1.5f);
+        Click("ITEM_button", 1.5f);
+        Click("ITEM_gate_shard_2", 1.5f);
+
+        Click("zn_04", 0.5f);
+        Use("Item_photo3", "USE_photo3", 1.5f);
+        Click("ITEM_gate_shard_3", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal(new[] { "Item_naildrawer", "Item_bugspray", "Item_spring", "Item_resin", "Item_gas", "Item_gate_shard_1", "Item_flashlight", "Item_eye", "Item_lamp",
+            "Item_statuette_pieces", "Item_lit_torch", "Item_button", "Item_gate_shard_2", "Item_gate_shard_3" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_17 ----
+
+    [Fact]
+    public void Loc17_TheCartTheLadderAndTheThreeShardsOpenTheParkingGate()
+    {
+        Enter<Loc_17>(new[] { "Item_wrench", "Item_golf_club", "Item_gate_shard_1", "Item_gate_shard_2", "Item_gate_shard_3" });
+        Assert.Equal("zn_02", Hint());
+        Click("zn_02", 0.5f);
+        Click("CLICK_cover", 0.6f);
+        Click("ITEM_green_lamp", 1.5f);
+        Use("Item_wrench", "USE_wrench");
+        Click("ITEM_cleaner", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+
+        Click("zn_01", 0.5f);
+        Use("Item_golf_club", "USE_golf_club", 5.5f);
+        Assert.True(Shown("stairs2"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+
+        Click("zn_03", 0.5f);
+        for (int i = 1; i <= 3; i++) Use("Item_gate_shard_" + i, "USE_gate_shard_" + i, 0.6f);
+        Host.Run(2f);
+        Assert.True(Checked("loc17_ParkingGate_opened"));
+        Assert.True(Shown("z3_door_opened_1"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.False(Host.Find("zn_03").GetComponent<ZoomSwitcher>().Active);
+        Assert.Equal(new[] { "Item_green_lamp", "Item_cleaner_spray" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_18 ----
+
+    [Fact]
+    public void Loc18_TheSkeletonAndTheCabinetsSafeGiveTheFireBucketAndTheOar()
+    {
+        Enter<Loc_18>(new[] { "Item_eye", "Item_fire_bucket_handle", "Item_cabinet_handle", "Item_button" });
+        Assert.Equal("zn_02", Hint());
+        Click("zn_01", 0.5f);
+        Click("ITEM_crowbar", 1.5f);
+        Use("Item_eye", "USE_eye");
+        Use("Item_fire_bucket_handle", "USE_fire_bucket_handle");
+        Click("ITEM_fire_bucket", 1.5f);
+        Click("ITEM_lamp", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+
+        Click("zn_02", 0.5f);
+        Use("Item_cabinet_handle", "USE_cabinet_handle");
+        Click("CLICK_cabinet_door", 0.6f);
+        Click("ITEM_photo_parts", 1.5f);
+        Use("Item_button", "USE_safe_buttons");
+        foreach (string button in new[] { "Red", "Red", "Pink", "Green", "Green" }) Click("SafeButton" + button, 0.3f);
+        Assert.True(Checked("loc18_zm02_safe_win"));
+        Click("ITEM_oar", 1.5f);
+        Assert.True(Checked("loc18_zm02_add_item_oar"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal(new[] { "Item_crowbar", "Item_fire_bucket", "Item_lamp", "Item_photo3", "Item_oar_zt" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_19 ----
+
+    [Fact]
+    public void Loc19_TheFireBucketTheIslandAndTheOarInTheOldBoat()
+    {
+        Enter<Loc_19>(new[] { "Item_fire_bucket", "Item_flashlight", "Item_oar_full" });
+        Use("Item_fire_bucket", "USE_fire_bucket", 1f);
+        Click("ITEM_water_bucket", 1.5f);
+        Click("ITEM_fishing_line", 1.5f);
+        Click("zn_02", 0.5f);
+        Click("ITEM_battery", 1.5f);
+        Use("Item_flashlight", "USE_flashlight", 1f);
+        Click("ITEM_photo", 1.5f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Click("zn_01", 0.5f);
+        Click("ITEM_wrench", 1.5f);
+        Use("Item_oar_full", "USE_oar", 1f);
+        Assert.True(Checked("loc19_zm1_used_item_oar"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal(new[] { "Item_water_bucket", "Item_fishing_line", "Item_battery", "Item_photo_parts", "Item_wrench" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_20 ----
+
+    [Fact]
+    public void Loc20_BothHiddenObjectRoundsGiveTheFusePartAndTheCraneGrabber()
+    {
+        Enter<Loc_20>(new string[0]);
+        Click("zn_01", 0.5f);
+        Assert.IsType<Loc_20_z1_boat>(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        UIController.Instance.UiZoomController.ButtonCloseZoom();
+        Host.Run(0.5f);
+        Click("GO_HO", 2.5f);
+        string[] items = { "garter", "pump", "beads", "dice", "cream", "pen", "wiper", "scarf", "stickers", "rabbit_ear", "steering_wheel", "broom" };
+        string[] zones = { "shtora", "ball", "busi", "kosti", "koffee", "bumaga", "gryaz_stekl", "veshalka", "chemod", "zayac", "rul", "pautina" };
+        var slots = UIController.Instance.UIHODragController.UIitemsSprites();
+        for (int i = 0; i < 12; i++)
+        {
+            Host.Click(slots.First(s => s.gameObject.activeSelf && s.name == items[i]).gameObject);
+            Host.Frame();
+            Click("ZONE_" + zones[i]);
+        }
+        Host.Run(3f);
+        TakeDialogItem();
+        Click("GO_HO", 2.5f);
+        foreach (string item in new[] { "ring", "comb", "whistle" }) { Click("ITEM_" + item); Host.Run(0.6f); }
+        Host.Run(3f);
+        TakeDialogItem();
+        Assert.True(Checked("loc20_HO_02_WIN_Add_Item_crane_grabber"));
+        Assert.False(Host.Find("GO_HO").GetComponent<LocationSwitcher>().Active);
+        Assert.Equal(new[] { "Item_fuse_part", "Item_crane_grabber" }, Held());
         Assert.Empty(Host.Errors);
     }
 }

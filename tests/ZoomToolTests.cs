@@ -22,6 +22,7 @@ public class ZoomToolTests
             .Select(n => new ProfileInventoryItem { itemName = n, count = 1 }).ToList();
         Host.LoadScene(scene);
         Host.Run(0.6f);
+        System.Console.WriteLine("DBG " + Application.loadedLevelName + " ctl " + UIController.Instance.controlEnabled + " inv " + string.Join(",", Inventory()) + " " + string.Join("\n", Host.Errors));
         Click(tool);
         Host.Run(0.5f);
         return UIController.Instance.UiZoomController.CurrentOpenedZoom;
@@ -150,6 +151,70 @@ public class ZoomToolTests
         Assert.True(Checked("loc06_ZT_Helmet_used_item_growth_potion"));
         Host.Run(1.5f);
         Assert.DoesNotContain("Item_growth_potion", Inventory());
+        Clean();
+    }
+
+    [Fact]
+    public void BrideCasketOpenedWithTheBottomPartGivesTheSilverPowder()
+    {
+        var zoom = OpenTool("Loc_06", "Item_brideCasket_zt", new[] { "Item_brideBottom" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
+        Assert.IsType<ZT_Bride>(zoom);
+        Click("Item_brideBottom");
+        Click("USE_Item_brideBottom");
+        Assert.True(Checked("loc06_ZT_Bride_used_item_Item_brideBottom"));
+        Click("CLICK_close_narativ");                   // the note is not open yet
+        Assert.False(Checked("loc06_ZT_Bride_ClickCloseNarativ"));
+        Click("CLICK_open_narativ");
+        Click("CLICK_close_narativ");
+        Assert.True(Checked("loc06_ZT_Bride_ClickCloseNarativ"));
+        ((ZT_Bride)zoom).AddAvtoClickItem();           // the casket animation's end
+        Host.Run(2.5f);
+        Assert.True(Checked("loc06_ZT_Bride_add_Item_silverPowder"));
+        Assert.True(Checked("loc05_ZT_Bride_add_Item_silverPowder"));
+        Assert.Equal(new[] { "Item_silverPowder" }, Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void FluteSoapedAndSpongedGivesTheFlute()
+    {
+        var zoom = OpenTool("Loc_05", "Item_dirtyFlute_zt", new[] { "Item_cleaner" });
+        Assert.IsType<ZT_flute_cleaning>(zoom);
+        Click("Item_cleaner");
+        Click("USE_Item_cleaner");
+        Assert.True(Checked("loc05_ZT_Flute_Item_cleaner"));
+        Assert.False(UIController.Instance.controlEnabled);
+        ((ZT_flute_cleaning)zoom).EndAnim();           // the soap animation's end, which also shows the sponge
+        Host.Find("ZT_flute_cleaning").transform.Find("Zones/zt_sponge_soap").gameObject.SetActive(true);
+        Click("zt_Drag_sponge");
+        Click("USE_DragSponge");
+        Assert.True(Checked("loc05_ZT_Flute_zt_Drag_sponge"));
+        ((ZT_flute_cleaning)zoom).EndAnim();           // the sponge animation's events
+        ((ZT_flute_cleaning)zoom).AddAvtoClickFlute();
+        Host.Run(2.5f);
+        Assert.True(Checked("loc05_ZT_Flute_Cleaning_add_Item_MusicViolin"));
+        Assert.Equal(new[] { "Item_music_flute" }, Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void BasketTakesItsThingsTurnsBackTheNetAndIsTakenFull()
+    {
+        var zoom = OpenTool("Loc_10", "Item_zt_FullBasket", new[] { "Item_net", "Item_canLight" }, "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05");
+        Assert.IsType<ZT_bigBasket>(zoom);
+        Click("Item_net");
+        Click("USE_Item_hoopNet");
+        Host.Run(1.5f);
+        Assert.Contains("Item_net", Inventory());
+        Click("Item_canLight");
+        Click("USE_Item_canLight");
+        Assert.True(Checked("loc10_ZT_bigBasket_used_Item_candleLighter"));
+        Host.Run(2.5f);
+        Assert.True(Checked("loc10_ZT_bigBasket_add_item_FullBasket"));
+        Assert.Equal(new[] { "Item_net", "Item_fullBasket" }, Inventory());
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
 }

@@ -125,6 +125,11 @@ namespace UnityEngine
 		public float b;
 		public float a;
 
+		public override string ToString()
+		{
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+		}
+
 		public Color(float r, float g, float b, float a)
 		{
 			this.r = r;
