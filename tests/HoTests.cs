@@ -345,8 +345,16 @@ public class HoTests
         NoErrors();
     }
 
+    static void MouseUpOn(string name)
+    {
+        Input.mousePosition = Host.Find(name).transform.position;
+        Input.PressMouseButton(0);
+        Host.Frame();
+        Host.Run(1.2f);
+    }
+
     [Fact]
-    public void Loc05HoHammerBreaksTheSandglassOnlyWhenCarried()
+    public void Loc05HoHammerBreaksTheSandglassThenShardsMakeTheMirrorToFind()
     {
         World.Start();
         ProfileManager.Instance.CreateNewProfile("Anna");
@@ -357,15 +365,30 @@ public class HoTests
         Click("sandglass");
         Assert.True(Checked("loc05_HO_01_used_item_hammer"));
         Assert.Null(UIController.Instance.UIInventoryController.CurrentPickedObject);
-        Host.Run(1.5f);
-        Assert.True(UIController.Instance.controlEnabled);
+
+        // Finding a shard's item lights its particle; placing the shard puts it out.
+        MouseUpOn("ITEM_item_spider");
+        Assert.True(Checked("loc05_HO_01_ITEM_item_spider"));
+        Assert.True(Host.Find("particle_1") != null);
+        MouseUpOn("mirror_place_1");
+        Assert.True(Checked("loc05_HO_01_mirror_1"));
+        Assert.Null(Host.Find("particle_1"));
+        for (int i = 2; i <= 13; i++) if (i != 12) MouseUpOn("mirror_place_" + i);
+        Assert.True(Checked("loc05_HO_01_mirror_GO"));
+        Assert.Null(Host.Find("USE_mirror"));
+
+        foreach (string item in new[] { "item_spider", "sandglass", "item_glasses", "item_bell", "item_leaf", "item_watch_open", "item_pawn", "item_note", "item_tree", "item_candle", "item_rope", "item_butterfly" })
+        { Click("ITEM_" + item); Host.Run(0.6f); }
+        Assert.False(Checked("loc05_HO_01_WIN"));
+        Click("ITEM_mirror");
+        Assert.True(Checked("loc05_HO_01_WIN"));
         NoErrors();
     }
 
     [Fact]
     public void TwoRoundSceneShowsRoundTwoOnceRoundOneIsWon()
     {
-        World.Start(); HoScratch.Register();
+        World.Start();
         ProfileManager.Instance.CreateNewProfile("Anna");
         Enter<Loc_12_HO>("Loc_12_HO");
         Assert.Null(Host.Find("SetHO_02"));

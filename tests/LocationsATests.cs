@@ -50,6 +50,14 @@ public class LocationsATests : IDisposable
         Click(zone, seconds);
     }
 
+    /// <summary>Puts items brought from another location into the inventory, as the UI restores saved ones.</summary>
+    static void Carry(params string[] items)
+    {
+        foreach (string item in items)
+            Inventory.AddToInventory(new ProfileInventoryItem { itemName = item, count = 1 }, Inventory._slots.FindIndex(s => s.Item == null));
+        Host.Run(0.1f);
+    }
+
     static void Close(float seconds = 0.6f)
     {
         UIController.Instance.UiZoomController.ButtonCloseZoom();
@@ -324,8 +332,7 @@ public class LocationsATests : IDisposable
     [Fact]
     public void Loc06BothHiddenObjectRoundsAndTheSillChairAndBedZoomsEndOnTheMap()
     {
-        Enter<Loc_06>("Loc_06", new[] { "Item_screwdriver", "Item_little_boot" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt",
-            "loc05_add_Item_screwdriver", "loc05_zm01_add_Item_little_boot");
+        Enter<Loc_06>("Loc_06", "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
         Assert.True(Checked("loc06_start_bbt"));
         Assert.Equal("hint_to_zone GO_HO_01", Hint());
         Click("GO_HO_01", 2f);
@@ -334,14 +341,6 @@ public class LocationsATests : IDisposable
         Assert.Equal("Loc_06", Application.loadedLevelName);
         Click("_itemClick", 1.5f);
         Assert.Contains("Item_helmet", Held());
-        Assert.Equal("hint_to_zone GO_HO_02", Hint());
-        Click("GO_HO_02", 2f);
-        for (int p = 0; p < 12; p++) { Click("Pair" + p + "_a"); Click("Pair" + p + "_b"); }
-        Host.Run(3f);
-        Assert.Equal("Loc_06", Application.loadedLevelName);
-        Click("_itemClick", 1.5f);
-        Assert.True(Checked("loc06_HO_WIN_Add_Item_book_2"));
-
         Assert.Equal("hint_to_zone ITEM_water_bucket_empty", Hint());
         Click("ITEM_water_bucket_empty", 1.5f);
         Assert.Equal("hint_to_zone ITEM_Scissors", Hint());
@@ -349,10 +348,7 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone zn_1", Hint());
         Click("zn_1", 0.5f);
         Click("ITEM_net", 1.5f);
-        Use("Item_screwdriver", "Use_screwdriver", 3.5f);
-        Click("CLICK_telescope");
-        Click("ITEM_mirror_puzzle_part", 2f);
-        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Close();
         Assert.Equal("hint_to_zone zn_2", Hint());
         Click("zn_2", 0.5f);
         Click("ITEM_cleaner", 1.5f);
@@ -367,12 +363,92 @@ public class LocationsATests : IDisposable
         Click("z3_item_card", 0.6f);
         Assert.True(Host.Find("z3_card_big").GetComponent<SpriteRenderer>().enabled);
         Click("z3_card_big", 0.6f);
+        Close();
+
+        // Back from Loc_05 with its screwdriver and little boot.
+        GamepointManager.Instance.Check("loc05_add_Item_screwdriver");
+        GamepointManager.Instance.Check("loc05_zm01_add_Item_little_boot");
+        Carry("Item_screwdriver", "Item_little_boot");
+        Assert.Equal("hint_to_zone GO_HO_02", Hint());
+        Click("GO_HO_02", 2f);
+        for (int p = 0; p < 12; p++) { Click("Pair" + p + "_a"); Click("Pair" + p + "_b"); }
+        Host.Run(3f);
+        Assert.Equal("Loc_06", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.True(Checked("loc06_HO_WIN_Add_Item_book_2"));
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Use("Item_screwdriver", "Use_screwdriver", 3.5f);
+        Click("CLICK_telescope");
+        Click("ITEM_mirror_puzzle_part", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_3", Hint());
+        Click("zn_3", 0.5f);
         Use("Item_little_boot", "USE_item_little_boot");
         Click("ITEM_littleSword_zt", 2f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
-        Assert.StartsWith("hint_", Hint() ?? "hint_map");
-        Assert.Equal(new[] { "Item_helmet", "Item_book_mg", "Item_water_bucket_empty", "Item_scissors", "Item_net", "Item_mirror_puzzle_part",
-            "Item_cleaner", "Item_note", "Item_book_key", "Item_littleSword_zt" }, Held());
+        string map = Hint();   // nothing left here: the map hint (an exit on the way to the next task, if any)
+        Assert.True(map == null || map.StartsWith("hint_to_zone GO_"), map);
+        Assert.Equal(new[] { "Item_helmet", "Item_water_bucket_empty", "Item_scissors", "Item_net", "Item_cleaner", "Item_note", "Item_book_key", "Item_book_mg",
+            "Item_mirror_puzzle_part", "Item_littleSword_zt" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_07 (its scene is LocationData's) ----
+
+    [Fact]
+    public void Loc07TheBushesBringTheHarlequinWhoseBasketLeadsToLoc10AndTheZoomsGiveTheirItemsLater()
+    {
+        Enter<Loc_07>("Loc_07", "loc05_teleport_to_Square");
+        Assert.Equal("hint_to_zone ITEM_Cristal", Hint());
+        Click("ITEM_Cristal", 1.5f);
+        Assert.Equal("hint_to_zone Click_ClickBush1", Hint());
+        Click("Click_ClickBush1", 1.1f);
+        Assert.Equal("hint_to_zone Click_ClickBush2", Hint());
+        Click("Click_ClickBush2", 1.7f);
+        Assert.True(Checked("loc07_dialog_end"));
+        Assert.Equal("hint_to_zone GO_WOW_harlequin", Hint());
+        Click("GO_WOW_harlequin", 2f);
+        Assert.Equal("Loc_10", Application.loadedLevelName);
+        Assert.Contains("Loc_10", ProfileManager.Instance.CurrentProfile.Locations);
+
+        // Back with the basket handed over and the things found in Loc_08 and Loc_09.
+        GamepointManager.Instance.Check("loc07_harlequin_Basket");
+        foreach (string gamepoint in new[] { "loc08_HO_WIN_Add_Item_chisel", "loc09_zm01_add_Item_banknote", "loc08_ZT_Magnet_add_LongMagnet", "loc09_zm03_add_Item_wateringPotEmpty" })
+            GamepointManager.Instance.Check(gamepoint);
+        World.Load<Loc_07>("Loc_07", 1.2f);
+        Carry("Item_bike_emblem", "Item_banknote", "Item_longMagnet", "Item_WateringPotEmpty");
+        Assert.Equal("hint_to_zone zn_01", Hint());
+        Click("zn_01", 0.5f);
+        Click("ITEM_CoolRibon", 1.5f);
+        Use("Item_bike_emblem", "USE_BikeEmblem", 2f);
+        Click("ITEM_Fabric", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_02", Hint());
+        Click("zn_02", 0.5f);
+        Use("Item_banknote", "USE_Banknote", 2f);
+        Click("ITEM_DressDesign", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone zn_03", Hint());
+        Click("zn_03", 0.5f);
+        Click("ITEM_BrideEmblem", 1.5f);
+        Use("Item_longMagnet", "USE_LongMagnet", 2f);
+        Host.Find("zm_03").GetComponent<Loc_07_z3_Drain>().EndAnim();   // the magnet's clip ends
+        Click("ITEM_SouvenirKey", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_04", Hint());
+        Click("zn_04", 0.5f);
+        Click("ITEM_Coin_zt", 1.5f);
+        Use("Item_WateringPotEmpty", "USE_WateringPotEmpty", 5f);
+        Assert.True(Checked("loc07_zm04_add_item_WateringPot"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_02", Hint());
+        Click("zn_02", 0.5f);
+        Use("Item_WateringPot", "USE_Net", 4f);
+        Host.Find("zm_02").GetComponent<Loc_07_z2_Newspaper>().EndAnim();
+        Click("ITEM_Net", 2f);
+        Assert.True(Checked("loc07_zm02_add_item_hoopNet"));
+        Assert.Equal(new[] { "Item_cristal_2", "Item_coolRibon", "Item_fabric", "Item_dressDesign", "Item_brideEmblem", "Item_souvenirKey", "Item_coin_zt", "Item_hoopNet" }, Held());
         Assert.Empty(Host.Errors);
     }
 }

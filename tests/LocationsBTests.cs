@@ -436,4 +436,67 @@ public class LocationsBTests
         Assert.Equal(new[] { "Item_fuse_part", "Item_crane_grabber" }, Held());
         Assert.Empty(Host.Errors);
     }
+
+    // ---- rules the chains rest on ----
+
+    static string Bubble() { return Host.Find("_bbtText").GetComponent<UnityEngine.UI.Text>().text; }
+
+    [Fact]
+    public void Loc11_TheLastFilmWaitsForBothCrystalsTheMirrorTakesOnlyACrystalAndThePortalHoldsInputMeanwhile()
+    {
+        Loc_11 loc = Enter<Loc_11>(new[] { "Item_jack", "Item_cristal_2" }, "loc11_dialog_end_Queen_00", "loc11_zoom_enabled", "loc11_zm02_used_Item_cristal_1",
+            "loc11_dialog_Queen_start", "loc11_dialog_Queen_CLICK_start", "loc11_dialog_1_Queen_Add_item_key_pianino", "loc10_MG_Cafe_Win", "loc10_MG_Cafe_add_Item_cristal_2");
+        Assert.Equal("Loc_11", Application.loadedLevelName);
+        Click("CLICK_VideoQueen_2", 0.5f);
+        Assert.Equal("The mirror still lacks its crystals.", Bubble());
+        Assert.Null(UIController.Instance.UICutsceneController._currentCutscene);
+        Assert.False(Checked("loc11_start_moveLoc11_XelaQueen_2_Wow"));
+
+        Click("zn_2", 0.5f);
+        Use("Item_jack", "USE_cristal_3_2");
+        Assert.Equal("Only a crystal fits here.", Bubble());
+        Assert.Equal("Item_jack", UIController.Instance.UIInventoryController.CurrentPickedObject.name);
+        Assert.False(Checked("loc11_zm02_used_Item_cristal_2"));
+        Input.PressMouseButton(1);
+        Host.Run(1.5f);
+
+        Use("Item_cristal_2", "USE_cristal_3_2", 1f);
+        Assert.True(loc._PortallEffect.activeSelf);
+        Assert.False(UIController.Instance.controlEnabled);
+        Host.Run(4f);
+        Assert.True(UIController.Instance.controlEnabled);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal(new[] { "Item_jack" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Loc17_TheGateTakesTheShardsInAnyOrderAndRefusesOneInTheWrongSlot()
+    {
+        Enter<Loc_17>(new[] { "Item_gate_shard_1", "Item_gate_shard_2", "Item_gate_shard_3" });
+        Click("zn_03", 0.5f);
+        Use("Item_gate_shard_3", "USE_gate_shard_3", 0.6f);
+        Use("Item_gate_shard_1", "USE_gate_shard_2", 0.6f);
+        Assert.Equal("Another piece of the key belongs here.", Bubble());
+        Assert.False(Checked("loc17_zm03_used_Item_gateShard2"));
+        Click("USE_gate_shard_1", 0.6f);
+        Assert.False(Checked("loc17_ParkingGate_opened"));
+        Use("Item_gate_shard_2", "USE_gate_shard_2", 2f);
+        Assert.True(Checked("loc17_ParkingGate_opened"));
+        Assert.Empty(Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AHiddenObjectWinGivesItsItemOnceThoughTheLocationIsEnteredAgain()
+    {
+        Enter<Loc_16>(new string[0], "loc16_HO_WIN");
+        TakeDialogItem();
+        UIController.Instance.GoTo("Loc_16");
+        Host.Run(3f);
+        Assert.Equal("Loc_16", Application.loadedLevelName);
+        Assert.Null(UIController.Instance.UIDialogsController.CurrentOpenedDialog);
+        Assert.Equal(new[] { "Item_bugspray" }, Held());
+        Assert.Empty(Host.Errors);
+    }
 }

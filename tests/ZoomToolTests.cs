@@ -22,7 +22,6 @@ public class ZoomToolTests
             .Select(n => new ProfileInventoryItem { itemName = n, count = 1 }).ToList();
         Host.LoadScene(scene);
         Host.Run(0.6f);
-        System.Console.WriteLine("DBG " + Application.loadedLevelName + " ctl " + UIController.Instance.controlEnabled + " inv " + string.Join(",", Inventory()) + " " + string.Join("\n", Host.Errors));
         Click(tool);
         Host.Run(0.5f);
         return UIController.Instance.UiZoomController.CurrentOpenedZoom;
@@ -179,14 +178,14 @@ public class ZoomToolTests
     [Fact]
     public void FluteSoapedAndSpongedGivesTheFlute()
     {
-        var zoom = OpenTool("Loc_05", "Item_dirtyFlute_zt", new[] { "Item_cleaner" });
+        var zoom = OpenTool("Loc_05", "Item_dirtyFlute_zt", new[] { "Item_cleaner" }, "loc05_moveLoc05MirrorSmashWow");
         Assert.IsType<ZT_flute_cleaning>(zoom);
         Click("Item_cleaner");
         Click("USE_Item_cleaner");
         Assert.True(Checked("loc05_ZT_Flute_Item_cleaner"));
         Assert.False(UIController.Instance.controlEnabled);
         ((ZT_flute_cleaning)zoom).EndAnim();           // the soap animation's end, which also shows the sponge
-        Host.Find("ZT_flute_cleaning").transform.Find("Zones/zt_sponge_soap").gameObject.SetActive(true);
+        zoom.transform.Find("Zones/zt_sponge_soap").gameObject.SetActive(true);
         Click("zt_Drag_sponge");
         Click("USE_DragSponge");
         Assert.True(Checked("loc05_ZT_Flute_zt_Drag_sponge"));
@@ -202,7 +201,7 @@ public class ZoomToolTests
     [Fact]
     public void BasketTakesItsThingsTurnsBackTheNetAndIsTakenFull()
     {
-        var zoom = OpenTool("Loc_10", "Item_zt_FullBasket", new[] { "Item_net", "Item_canLight" }, "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05");
+        var zoom = OpenTool("Loc_09", "Item_zt_FullBasket", new[] { "Item_net", "Item_canLight" }, "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05");
         Assert.IsType<ZT_bigBasket>(zoom);
         Click("Item_net");
         Click("USE_Item_hoopNet");
