@@ -17,6 +17,9 @@ public static partial class Scenes
         if (location.GetComponent<Loc_04>() != null) Loc04(location);
         if (location.GetComponent<Loc_05>() != null) Loc05(location);
         if (location.GetComponent<Loc_06>() != null) Loc06(location);
+        if (location.GetComponent<Loc_08>() != null) Loc08(location);
+        if (location.GetComponent<Loc_09>() != null) Loc09(location);
+        if (location.GetComponent<Loc_10>() != null) Loc10(location);
     }
 
     // ---- Loc_01, the bride's room: drawer (tiara, unicorn head), mirror (veil, key), table (powder box, flowers) ----
@@ -451,6 +454,161 @@ public static partial class Scenes
         LocZone<ActionZoneBase>(bedZones, "USE_item_little_boot", new Vector2(0, -1), bed.UsedItemLittleBoot, "loc06_zm03_used_item_little_boot");
         LocItem(bedZones, "ITEM_littleSword_zt", "Item_littleSword_zt", new Vector2(1, -1), bed.AddItemLittleSword_zt, "loc06_zm03_add_Item_littleSword_zt");
         LocZone<ActionZoneBase>(bedZones, "Click_BBT", new Vector2(-1, 1), bed.BBT).glintEnabled = false;
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_08, the shops: the info stand (magnet, nail file, mitten), the souvenir shop door, two hidden-object
+    //      rounds and the dress-shop door mini-game ----
+    static void Loc08(GameObject location)
+    {
+        Loc_08 loc = location.GetComponent<Loc_08>();
+        GameObject scene = Host.MakePrefab("Loc_08_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        GameObject particles = LocChild(scene, "HoParticles");
+        particles.AddComponent<ParticleSystem>();
+        LocSet(loc, "_hoParticles", particles);
+        LocDone(LocSwitcher(zones, "GO_HO_1", "Loc_08_HO", new Vector2(-4, -1)), "loc08_HO_01_WIN");
+        LocDone(LocSwitcher(zones, "GO_HO_2", "Loc_08_HO", new Vector2(-4, -2)), "loc08_HO_02_WIN");
+        LocDone(LocSwitcher(zones, "GO_MG_ShopDoor", "Loc_08_MG_DressShopDoor", new Vector2(4, 0)), "loc08_MG_DressShopDoor_WIN");
+        LocSwitcher(zones, "GO_Loc_07", "Loc_07", new Vector2(-6, -3));
+        LocSwitcher(zones, "GO_Loc_09", "Loc_09", new Vector2(6, 0));
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var info = LocZoom<Loc_08_z1_Info>(zooms, zones, "zm_1", "zn_1", new Vector2(-2, 1),
+            "loc08_zm01_add_item_zt_magnet", "loc08_zm01_add_Item_nailfile", "loc08_zm01_add_Item_mitten");
+        GameObject infoZones = LocChild(info.gameObject, "Zones");
+        LocSet(info, "_animatorNail", LocChild(info.gameObject, "Nail").AddComponent<Animator>());
+        LocSet(info, "_animatorHeater", LocChild(info.gameObject, "Heater").AddComponent<Animator>());
+        LocSet(info, "_animatorMitten", LocChild(info.gameObject, "Mitten").AddComponent<Animator>());
+        LocItem(infoZones, "ITEM_zt_magnet", "Item_zt_magnet", new Vector2(-1, 0), info.AddItemZtMagnetr, "loc08_zm01_add_item_zt_magnet");
+        LocZone<ActionZoneBase>(infoZones, "CLICK_bag", new Vector2(0, -1), info.ClickBag, "loc08_zm01_Click_Bag");
+        LocItem(infoZones, "ITEM_item_Nailfile", "Item_nailfile", new Vector2(0, -2), info.AddItemNailfile, "loc08_zm01_add_Item_nailfile");
+        LocZone<ActionZoneBase>(infoZones, "USE_item_Cord", new Vector2(1, 0), info.UsedCord, "loc08_zm01_used_Item_cord");
+        LocZone<ActionZoneBase>(infoZones, "Click_cord", new Vector2(1, -1), info.BbtCord, "loc08_zm01_used_Item_cord").glintEnabled = false;
+        LocItem(infoZones, "ITEM_item_mitten", "Item_mitten", new Vector2(1, 1), info.AddItemMitten, "loc08_zm01_add_Item_mitten");
+
+        var door = LocZoom<Loc_08_z2_Souvenir_Shop_Door>(zooms, zones, "zm_2", "zn_2", new Vector2(2, 1), "loc08_zm02_used_Item_souvenirKey");
+        GameObject doorZones = LocChild(door.gameObject, "Zones");
+        GameObject doorImages = LocChild(door.gameObject, "Images");
+        LocImage(doorImages, "door2_close", true);
+        LocImage(doorImages, "z2_key1", false);
+        LocImage(doorImages, "z2_key2", false);
+        LocSet(door, "_animatorDoors", LocChild(door.gameObject, "Doors").AddComponent<Animator>());
+        LocZone<ActionZoneBase>(doorZones, "USE_item_SouvenirKey", new Vector2(0, 0), door.UsedSouvenirKey, "loc08_zm02_used_Item_souvenirKey");
+        LocZone<ActionZoneBase>(doorZones, "Click_nailfile", new Vector2(0, -1), door.BbtNailfile).glintEnabled = false;
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_09, the dress shop: wine, counter (banknote, towel), showcase (ring box), storeroom (watering pot,
+    //      cord) and the dress-crafting table ----
+    static void Loc09(GameObject location)
+    {
+        Loc_09 loc = location.GetComponent<Loc_09>();
+        GameObject scene = Host.MakePrefab("Loc_09_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        LocItem(zones, "ITEM_wine", "Item_wine", new Vector2(5, -2), loc.AddItemWine, "loc09_add_Item_wine");
+        LocDone(LocSwitcher(zones, "GO_MG_ShopDoor", "Loc_09_MG_DressCrafting", new Vector2(0, 2)), "loc09_MG_DressCrafting_WIN");
+        LocSwitcher(zones, "GO_Loc_08", "Loc_08", new Vector2(-6, -3));
+        GameObject zooms = LocChild(scene, "Zooms");
+
+        var counter = LocZoom<Loc_09_z1_Counter>(zooms, zones, "zm_1", "zn_1", new Vector2(-3, 0), "loc09_zm01_add_Item_banknote", "loc09_zm01_add_Item_towel");
+        GameObject counterZones = LocChild(counter.gameObject, "Zones");
+        LocImage(LocChild(counter.gameObject, "Images"), "z1_towel", false);
+        LocItem(counterZones, "ITEM_banknote", "Item_banknote", new Vector2(-1, 0), counter.AddItemBanknote, "loc09_zm01_add_Item_banknote");
+        LocZone<ActionZoneBase>(counterZones, "USE_mitten", new Vector2(1, 0), counter.UsedItemMitten, "loc09_zm01_used_Item_mitten");
+        LocItem(counterZones, "ITEM_towel", "Item_towel", new Vector2(1, 1), counter.AddItemTowel, "loc09_zm01_add_Item_towel");
+
+        var showcase = LocZoom<Loc_09_z2_Showcase>(zooms, zones, "zm_2", "zn_2", new Vector2(0, 0), "loc09_zm02_add_Item_ringBox");
+        GameObject showcaseZones = LocChild(showcase.gameObject, "Zones");
+        GameObject showcaseImages = LocChild(showcase.gameObject, "Images");
+        LocImage(showcaseImages, "z2_showcase_closed", true);
+        LocImage(showcaseImages, "z2_ring_box", false);
+        LocZone<ActionZoneBase>(showcaseZones, "USE_brideEmblem", new Vector2(0, 0), showcase.UsedItemBrideEmblem, "loc09_zm02_used_Item_brideEmblem");
+        LocItem(showcaseZones, "ITEM_ringBox", "Item_ringBox", new Vector2(0, 1), showcase.AddItemRingBox, "loc09_zm02_add_Item_ringBox");
+
+        var storeroom = LocZoom<Loc_09_z3_Storeroom>(zooms, zones, "zm_3", "zn_3", new Vector2(3, 0), "loc09_zm03_add_Item_wateringPotEmpty", "loc09_zm03_add_Item_cord");
+        GameObject storeroomZones = LocChild(storeroom.gameObject, "Zones");
+        LocImage(LocChild(storeroom.gameObject, "Images"), "z3_cord", false);
+        LocItem(storeroomZones, "ITEM_wateringPotEmpty", "Item_WateringPotEmpty", new Vector2(-1, 0), storeroom.AddItemWateringPotEmpty, "loc09_zm03_add_Item_wateringPotEmpty");
+        LocZone<ActionZoneBase>(storeroomZones, "USE_nailfile", new Vector2(1, 0), storeroom.UsedItemNailfile, "loc09_zm03_used_Item_nailfile");
+        LocItem(storeroomZones, "ITEM_cord", "Item_cord", new Vector2(1, 1), storeroom.AddItemCord, "loc09_zm03_add_Item_cord");
+
+        LocMoveIn(scene, location);
+    }
+
+    // ---- Loc_10, the café: the harlequin's basket, then the café's own text chain: the full basket's things
+    //      (in the scene, dark) each used on its place, the ring opens the cage and the crystal leads to Loc_11 ----
+    static readonly string[][] CafeSteps =
+    {
+        // scene item, its place, the handler's name, its gamepoint
+        new[] { "item_lighter_dark", "USE_item_lighter_dark_1", "UsedItemCanLight", "canLight" },
+        new[] { "item_net", "USE_item_net", "UsedItemNet", "net" },
+        new[] { "Item_Moon_Light", "USE_item_moon", "UsedItemMoon", "moon" },
+        new[] { "item_watering_can", "USE_item_watering_can", "UsedItemDried", "dried" },
+        new[] { "item_coin_light", "USE_item_coin", "UsedItemCoin", "coin" },
+        new[] { "item_dress_dark", "USE_item_dress_dark", "UsedItemDress", "dress" },
+        new[] { "item_wine_dark", "USE_item_wine_dark", "UsedItemWine", "wine" },
+        new[] { "item_ring_dark", "USE_item_ring_dark", "UsedItemRing", "ring" },
+    };
+
+    static void Loc10(GameObject location)
+    {
+        Loc_10 loc = location.GetComponent<Loc_10>();
+        GameObject scene = Host.MakePrefab("Loc_10_scene");
+        GameObject zones = LocChild(scene, "Zones");
+        GameObject images = LocChild(scene, "Images");
+        LocImage(images, "harlequins", true);
+        foreach (string shown in new[] { "back_dark", "light_out_of_door", "items_Cristall", "Close_Birdcage" }) LocImage(images, shown, true);
+        foreach (string hidden in new[] { "Item_Moon_dark", "item_dress_darkL", "Xela_character1", "Ryan_Mask_Light", "moon", "Item_Flovers_Light",
+            "lights_machine", "Alex_dress", "item_ringbox", "Alex_character1", "Open_Birdcage", "Cristall_down" })
+            LocImage(images, hidden, false);
+        // What the café's script switches by name.
+        for (int i = 1; i <= 3; i++) LocChild(images, "back_dark" + i).AddComponent<SpriteRenderer>();
+        LocChild(scene, "PSBugs").AddComponent<ParticleSystem>();
+        foreach (string magic in new[] { "PSMagic", "PSMagic_late" })
+        {
+            GameObject particles = LocChild(scene, magic);
+            particles.AddComponent<ParticleSystem>();
+            particles.SetActive(false);
+        }
+        LocSet(loc, "_animator", LocChild(scene, "Cafe").AddComponent<Animator>());
+        LocSet(loc, "_effectAnimator", LocChild(scene, "Effect").AddComponent<Animator>());
+        // The café's text: five stages, shown (and the inventory hidden) only while its chain runs.
+        GameObject text = LocChild(scene, "HOText");
+        text.SetActive(false);
+        HOText hotext = text.AddComponent<HOText>();
+        hotext.GamePointName = "loc10_MG_Cafe";
+        var stages = (System.Collections.Generic.List<HOText.HOTextStage>)UiGet(hotext, "_stages");
+        for (int i = 0; i < 5; i++)
+            stages.Add(new HOText.HOTextStage { Text = "id_loc10_HO_stage_" + i, KeyWordItems = new System.Collections.Generic.List<HOText.HOKeyWordItem>() });
+        // The blank one the scene was given in its place would wake (hiding the inventory) and answer hints.
+        HOText blank = (HOText)UiGet(loc, "_hotext");
+        if (blank != null) UnityEngine.Object.DestroyImmediate(blank.gameObject);
+        LocSet(loc, "_hotext", hotext);
+
+        LocZone<ActionZoneBase>(zones, "USE_GO_MG", new Vector2(0, 0), loc.UsedItemFullBasket, "loc10_used_Item_fullBasket");
+        GameObject things = LocChild(scene, "Things");
+        for (int i = 0; i < CafeSteps.Length; i++)
+        {
+            GameObject thing = LocChild(things, CafeSteps[i][0]);
+            thing.transform.localPosition = new Vector3(i - 4, -3, 0);
+            SpriteRenderer sprite = thing.AddComponent<SpriteRenderer>();
+            thing.AddComponent<ImageVisibility>().image = sprite;
+            thing.AddComponent<PolygonCollider2D>();
+            thing.AddComponent<DraggableItem>();
+            var handler = (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), loc, CafeSteps[i][2]);
+            LocZone<ActionZoneBase>(zones, CafeSteps[i][1], new Vector2(i - 4, 2), handler, "loc10_used_Item_" + CafeSteps[i][3]).glintEnabled = false;
+        }
+        LocItem(zones, "ITEM_cristall", "Item_cristal_2", new Vector2(0, 3), loc.AddCristallLoc, "loc10_MG_Cafe_add_Item_cristal_2");
+        LocZone<ActionZoneBase>(zones, "Click_cristall", new Vector2(0, 4), loc.BbtCristall, "loc10_MG_Cafe_Win").glintEnabled = false;
+        UnityAction[] remarks = { loc.BBT_Click_man, loc.BBT_Click_female, loc.BBT_Click_waiter, loc.BBT_Click_machine, loc.BBT_Click_candles, loc.BBT_Click_flowers };
+        string[] remarkZones = { "Click_man", "Click_female", "Click_waiter", "Click_machine", "Click_candles", "Click_flowers" };
+        for (int i = 0; i < remarks.Length; i++)
+            LocZone<ActionZoneBase>(zones, remarkZones[i], new Vector2(i - 3, 5), remarks[i]).glintEnabled = false;
+        LocZone<ActionZoneBase>(zones, "Click_harlequin", new Vector2(5, 0), loc.ClickDialog, "loc10_ADD_item_zt_FullBasket");
+        LocSwitcher(zones, "GO_Loc_07", "Loc_07", new Vector2(-6, -3));
 
         LocMoveIn(scene, location);
     }

@@ -36,10 +36,6 @@ public class Loc_01_Minigame : MinigameBase
 	void Start() 
 	{
 		base.Start ();
-
-		
-		// Reset on every entry so the skip slider never carries over from a previous visit.
-		ProfileManager.Instance.CurrentProfile._skip_slider = 0f;
 		
 		//TUTORIAL E - start
 		if (GamepointManager.Instance.Checked("tutorial_step04") 

@@ -106,17 +106,15 @@ public class ZT_bigBasket : ZoomBase
         {
             if (base.Gamepoint.Checked("loc08_HO_WIN_Add_Item_candlelighter") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_candleLighter"))
             {
-                // The hinted inventory names differ from the flags being checked; the mapping
-                // stays as the code has it.
                 UIHintController.Instance.HintInventory("Item_canLight", "USE_Item_canLight");
             }
             else if (base.Gamepoint.Checked("loc06_zm01_add_Item_net") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_hoopNet"))
             {
-                UIHintController.Instance.HintInventory("Item_moon", "USE_Item_hoopNet");
+                UIHintController.Instance.HintInventory("Item_hoopNet", "USE_Item_hoopNet");
             }
             else if (base.Gamepoint.Checked("loc07_zm02_add_item_hoopNet") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_WateringPot"))
             {
-                UIHintController.Instance.HintInventory("Item_flowers_cafe", "USE_Item_wateringPot");
+                UIHintController.Instance.HintInventory("Item_WateringPot", "USE_Item_wateringPot");
             }
             else if (base.Gamepoint.Checked("loc09_ADD_item_Dress") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_dress"))
             {
@@ -124,11 +122,11 @@ public class ZT_bigBasket : ZoomBase
             }
             else if (base.Gamepoint.Checked("loc09_zm01_add_Item_towel") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_towel"))
             {
-                UIHintController.Instance.HintInventory("Item_mask", "USE_Item_towel");
+                UIHintController.Instance.HintInventory("Item_towel", "USE_Item_towel");
             }
             else if (base.Gamepoint.Checked("loc07_ZT_Coin_add_Item_coin") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_coin"))
             {
-                UIHintController.Instance.HintInventory("item_vinyl_record", "USE_Item_coin");
+                UIHintController.Instance.HintInventory("Item_coin", "USE_Item_coin");
             }
             else if (base.Gamepoint.Checked("loc09_add_Item_wine") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_wine"))
             {

@@ -35,6 +35,39 @@ public class HoTests
         return GamepointManager.Instance.Checked(gamepoint);
     }
 
+    static object Field(object target, string name)
+    {
+        for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f != null) return f.GetValue(target);
+        }
+        return null;
+    }
+
+    static string Shown(object controller)
+    {
+        return ((UnityEngine.UI.Text)Field(controller, "_textField")).text;
+    }
+
+    static void MouseUpOn(string name)
+    {
+        Input.mousePosition = Host.Find(name).transform.position;
+        Input.PressMouseButton(0);
+        Host.Frame();
+        Host.Run(1.2f);
+    }
+
+    static void AssertHintAt(string target)
+    {
+        UIHintController.Instance.ButtonHint();
+        Host.Run(2f);
+        Transform marker = Assert.Single(UIHintController.Instance.transform.Cast<Transform>(), t => t.name == "Hint(Clone)" && t.gameObject.activeSelf);
+        Vector3 at = Host.Find(target).transform.position;
+        Assert.Equal(at.x, marker.position.x, 3);
+        Assert.Equal(at.y, marker.position.y, 3);
+    }
+
     [Fact]
     public void ListSceneCrossesOffFoundItemsSavesThemAndWinsBackToTheLocation()
     {
@@ -60,21 +93,6 @@ public class HoTests
         Assert.Equal("Loc_02", Application.loadedLevelName);
         Assert.True(Checked("loc02_HO_WIN_Add_Item_harlequin_cap"));
         NoErrors();
-    }
-
-    static object Field(object target, string name)
-    {
-        for (System.Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            var f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
-            if (f != null) return f.GetValue(target);
-        }
-        return null;
-    }
-
-    static string Shown(object controller)
-    {
-        return ((UnityEngine.UI.Text)Field(controller, "_textField")).text;
     }
 
     [Fact]
@@ -263,7 +281,7 @@ public class HoTests
     }
 
     [Fact]
-    public void SetTwoScenesAndPlainStubScenesFollowTheirFlags()
+    public void StubHoScenesCountEnteringAsTheWin()
     {
         World.Start();
         ProfileManager.Instance.CreateNewProfile("Anna");
@@ -345,14 +363,6 @@ public class HoTests
         NoErrors();
     }
 
-    static void MouseUpOn(string name)
-    {
-        Input.mousePosition = Host.Find(name).transform.position;
-        Input.PressMouseButton(0);
-        Host.Frame();
-        Host.Run(1.2f);
-    }
-
     [Fact]
     public void Loc05HoHammerBreaksTheSandglassThenShardsMakeTheMirrorToFind()
     {
@@ -366,9 +376,11 @@ public class HoTests
         Assert.True(Checked("loc05_HO_01_used_item_hammer"));
         Assert.Null(UIController.Instance.UIInventoryController.CurrentPickedObject);
 
-        // Finding a shard's item lights its particle; placing the shard puts it out.
+        // A shard's found item lights its particle at the next click (the flag is set a second later); placing the
+        // shard puts it out.
         MouseUpOn("ITEM_item_spider");
         Assert.True(Checked("loc05_HO_01_ITEM_item_spider"));
+        MouseUpOn("ITEM_item_bell");
         Assert.True(Host.Find("particle_1") != null);
         MouseUpOn("mirror_place_1");
         Assert.True(Checked("loc05_HO_01_mirror_1"));
@@ -403,16 +415,6 @@ public class HoTests
         Assert.True(Checked("loc12_HO_02_WIN"));
         Assert.Contains("<hogId>loc12_HO_02</hogId>", ProfileFile());
         NoErrors();
-    }
-
-    static void AssertHintAt(string target)
-    {
-        UIHintController.Instance.ButtonHint();
-        Host.Run(2f);
-        Transform marker = Assert.Single(UIHintController.Instance.transform.Cast<Transform>(), t => t.name == "Hint(Clone)" && t.gameObject.activeSelf);
-        Vector3 at = Host.Find(target).transform.position;
-        Assert.Equal(at.x, marker.position.x, 3);
-        Assert.Equal(at.y, marker.position.y, 3);
     }
 
     [Fact]

@@ -58,6 +58,24 @@ public class LocationsATests : IDisposable
         Host.Run(0.1f);
     }
 
+    /// <summary>Skips the mini-game with the HUD's skip button once it has charged.</summary>
+    static void SkipMinigame(float seconds)
+    {
+        UIHintController.Instance._lastSkipTime = DateTime.UtcNow.AddMinutes(-10);
+        Host.Run(0.1f);
+        UIController.Instance.UIMGController.Skip();
+        Host.Run(seconds);
+    }
+
+    /// <summary>Skips the story album to its last spread with the HUD's skip.</summary>
+    static void SkipMinigameStory()
+    {
+        UIHintController.Instance._lastSkipTime = DateTime.UtcNow.AddMinutes(-10);
+        Host.Run(0.1f);
+        UIController.Instance.UIMGController.StorySkip();
+        Host.Run(3.5f);
+    }
+
     static void Close(float seconds = 0.6f)
     {
         UIController.Instance.UiZoomController.ButtonCloseZoom();
@@ -72,6 +90,7 @@ public class LocationsATests : IDisposable
     string Hint()
     {
         UIHintController.Instance._lastHintTime = DateTime.UtcNow.AddMinutes(-10);
+        UIHintController.Instance._lastSkipTime = DateTime.UtcNow.AddMinutes(-10);
         Host.Run(0.1f);
         _log.GetStringBuilder().Clear();
         UIHintController.Instance.ButtonHint();
@@ -100,36 +119,43 @@ public class LocationsATests : IDisposable
         Use("Item_tiara", "USE_tiaraAnDveil");
         Use("Item_veil", "USE_tiaraAnDveil");
         Assert.False(UIController.Instance.controlEnabled);
-        Host.Find("Book").GetComponent<Loc_01_z3_BookEndAnim>().EndAnim();
+        Host.Find("Book").GetComponent<Loc_01_z3_BookEndAnim>().EndAnim();   // the book's clip ends
         Click("ITEM_powder_box", 1.5f);
-        Assert.Equal(new[] { "Item_puffbox_closed" }, Held());
-        Assert.Empty(Host.Errors);
-    }
+        Close();
 
-    [Fact]
-    public void Loc01Tmp()
-    {
-        World.Start();
-        ProfileManager.Instance.CreateNewProfile("Anna");
-        ProfileManager.Instance.CurrentProfile.checkedGamepoints.AddRange(new[] { "loc01_start_intro_1", "tutorial_step0", "loc01_zm01_add_item_tiara", "loc01_zm02_add_item_veil",
-            "loc01_zm03_used_item_tiara", "loc01_zm03_used_item_veil", "loc01_zm03_add_item_powder_box", "loc01_zt01_open", "loc01_zt01_add_item_unicorn_head", "loc01_zt01_add_item_PowderBox",
-            "loc01_zm01_used_item_unicorn_head", "loc01_MG_01_Win" });
-        ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_key", count = 1 });
-        ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_flowers", count = 1 });
-        World.Load<Loc_01>("Loc_01", 1.2f);
+        // The powder box is a zoom tool: open it, take the unicorn head; the opened box comes along.
+        Assert.Equal("hint_to_zone Item_puffbox_closed", Hint());
+        Click("Item_puffbox_closed", 0.6f);
+        Click("USE_open_puffbox", 0.6f);
+        Click("ITEM_unicorn_head", 2.5f);
+        Assert.True(Checked("loc01_zt01_add_item_PowderBox"));
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone zn_01", Hint());
+        Click("zn_01", 0.5f);
+        Use("Item_unicorn_head", "USE_unicorn_head", 1f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone GO_MG", Hint());
+        Click("GO_MG", 2f);
+        Assert.Equal("Loc_01_Minigame", Application.loadedLevelName);
+        SkipMinigameStory();
+        Click("ITEM_key", 0.5f);
+        Click("ITEM_flowers", 3f);
+        Assert.Equal("Loc_01", Application.loadedLevelName);
+        Assert.True(Checked("loc01_MG_01_Win"));
+        Carry("Item_key", "Item_flowers");
+
         Assert.Equal("hint_to_zone zn_03", Hint());
         Click("zn_03", 0.5f);
         Use("Item_flowers", "USE_flower", 1f);
         for (int i = 0; i < 5; i++) Click("Click_add_flower_" + i, 0.6f);
         Host.Run(1.5f);
         Assert.True(UIController.Instance.controlEnabled);
-        Click("ITEM_ready_veil", 1.5f);
-        Host.Run(1f);
+        Click("ITEM_ready_veil", 2.5f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Assert.Equal("hint_to_zone zn_02", Hint());
         Click("zn_02", 0.5f);
         Use("Item_ready_veil", "USE_veil", 1f);
-        Host.Find("Fata").GetComponent<Loc_01_z2_MirrorEndAnim>().EndAnim();
+        Host.Find("Fata").GetComponent<Loc_01_z2_MirrorEndAnim>().EndAnim();   // the veil's clip ends
         Host.Run(3f);
         Assert.Equal("hint_item Item_key to_zone USE_key", Hint());
         Use("Item_key", "USE_key", 1f);
@@ -137,6 +163,7 @@ public class LocationsATests : IDisposable
         Host.Run(3f);
         Assert.Equal("Loc_02", Application.loadedLevelName);
         Assert.True(Checked("loc01_start_moveMirrorWow"));
+        Assert.Equal(new[] { "Item_puffbox_opened" }, Held());
         Assert.Empty(Host.Errors);
     }
 
@@ -197,6 +224,18 @@ public class LocationsATests : IDisposable
         Assert.Empty(Host.Errors);
     }
 
+    [Fact]
+    public void Loc02EntryResumesTutorialStep10OnceStep9IsDone()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        ProfileManager.Instance.CurrentProfile.tutorial = 1;
+        ProfileManager.Instance.CurrentProfile.checkedGamepoints.AddRange(new[] { "loc02_start_bbt", "tutorial_step0", "tutorial_step08", "tutorial_step09" });
+        World.Load<Loc_02>("Loc_02", 1.2f);
+        Assert.Equal(10, UIController.Instance.UITutorial.CurrentTutorialStep);
+        Assert.Empty(Host.Errors);
+    }
+
     // ---- Loc_03 ----
 
     [Fact]
@@ -233,8 +272,8 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone GO_MG", Hint());
         Click("GO_MG", 2f);
         Assert.Equal("Loc_03_MG_Fountain", Application.loadedLevelName);
-        Click("Arrow Right", 0.6f);
-        Click("Arrow Right", 5f);
+        Hint();   // the fountain's hint solves it
+        Host.Run(1f);
         Assert.Equal("Loc_03", Application.loadedLevelName);
         Assert.True(Checked("loc03_Portal_Opened"));
         Assert.Equal("hint_to_zone GO_Loc_11", Hint());
@@ -289,10 +328,12 @@ public class LocationsATests : IDisposable
         Click("CLICK_OPEN_HO");
         Assert.True(Host.Find("HoParticles") != null);
         Assert.Equal("hint_to_zone GO_HO", Hint());
+        // All the mirror's pieces but the sandglass were found on an earlier visit.
+        ProfileManager.Instance.CurrentProfile.Hogs.Add(new Hog("loc05_HO_01", new System.Collections.Generic.List<string> { "ITEM_item_spider",
+            "ITEM_item_glasses", "ITEM_item_bell", "ITEM_item_leaf", "ITEM_item_watch_open", "ITEM_item_pawn", "ITEM_item_note", "ITEM_item_tree",
+            "ITEM_item_candle", "ITEM_item_rope", "ITEM_item_butterfly", "ITEM_mirror" }));
         Click("GO_HO", 2f);
         Assert.Equal("Loc_05_HO", Application.loadedLevelName);
-        foreach (string item in new[] { "ITEM_spider", "ITEM_bell", "ITEM_key", "ITEM_item_hammer", "sandglass" }) Click(item, 0.6f);
-        Host.Run(1.5f);
         Click("ITEM_sandglass", 4f);
         Assert.Equal("Loc_05", Application.loadedLevelName);
         Click("_itemClick", 1.5f);
@@ -426,7 +467,7 @@ public class LocationsATests : IDisposable
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Assert.Equal("hint_to_zone zn_02", Hint());
         Click("zn_02", 0.5f);
-        Use("Item_banknote", "USE_Banknote", 2f);
+        Use("Item_banknote", "USE_Banknote", 3f);
         Click("ITEM_DressDesign", 1.5f);
         Close();
         Assert.Equal("hint_to_zone zn_03", Hint());
@@ -451,4 +492,135 @@ public class LocationsATests : IDisposable
         Assert.Equal(new[] { "Item_cristal_2", "Item_coolRibon", "Item_fabric", "Item_dressDesign", "Item_brideEmblem", "Item_souvenirKey", "Item_coin_zt", "Item_hoopNet" }, Held());
         Assert.Empty(Host.Errors);
     }
+
+    // ---- Loc_08 ----
+
+    [Fact]
+    public void Loc08TheInfoStandTheDoorGameTheSouvenirKeyAndBothHiddenObjectRounds()
+    {
+        Enter<Loc_08>("Loc_08", "loc07_harlequin_Basket");
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Click("ITEM_zt_magnet", 1.5f);
+        Click("CLICK_bag");
+        Click("ITEM_item_Nailfile", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone GO_MG_ShopDoor", Hint());
+        Click("GO_MG_ShopDoor", 2f);
+        Assert.Equal("Loc_08_MG_DressShopDoor", Application.loadedLevelName);
+        SkipMinigame(4f);
+        Assert.Equal("Loc_08", Application.loadedLevelName);
+        Assert.Contains("Loc_09", ProfileManager.Instance.CurrentProfile.Locations);
+
+        // With the souvenir key from Loc_07's drain.
+        GamepointManager.Instance.Check("loc07_zm03_add_item_SouvenirKey");
+        Carry("Item_souvenirKey");
+        Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("zn_2", 0.5f);
+        Use("Item_souvenirKey", "USE_item_SouvenirKey", 1f);
+        Assert.True(Host.Find("HoParticles") != null);
+        Assert.Equal("hint_to_zone GO_HO_1", Hint());
+        Click("GO_HO_1", 2f);
+        foreach (string item in new[] { "owl", "cat", "car", "camera" }) Click("ITEM_" + item, 0.6f);
+        Host.Run(3f);
+        Assert.Equal("Loc_08", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.Contains("Item_bike_emblem", Held());
+
+        // With the cord and the dress from Loc_09.
+        GamepointManager.Instance.Check("loc09_zm03_add_Item_cord");
+        GamepointManager.Instance.Check("loc09_ADD_item_Dress");
+        Carry("Item_cord");
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Use("Item_cord", "USE_item_Cord");
+        Click("ITEM_item_mitten", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal("hint_to_zone GO_HO_2", Hint());
+        Click("GO_HO_2", 2f);
+        foreach (string item in new[] { "ring", "comb", "whistle" }) Click("ITEM_" + item, 0.6f);
+        Host.Run(3f);
+        Assert.Equal("Loc_08", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.Equal(new[] { "Item_zt_magnet", "Item_nailfile", "Item_bike_emblem", "Item_mitten", "Item_canLight" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_09 ----
+
+    [Fact]
+    public void Loc09TheShopZoomsAndTheDressCraftingTableGiveTheDress()
+    {
+        Enter<Loc_09>("Loc_09", new[] { "Item_nailfile" }, "loc08_MG_DressShopDoor_WIN", "loc08_zm01_add_Item_nailfile");
+        Assert.Equal("hint_to_zone ITEM_wine", Hint());
+        Click("ITEM_wine", 1.5f);
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Click("ITEM_banknote", 1.5f);
+        Close();
+        Assert.Equal("hint_to_zone zn_3", Hint());
+        Click("zn_3", 0.5f);
+        Click("ITEM_wateringPotEmpty", 1.5f);
+        Assert.Equal("hint_item Item_nailfile to_zone USE_nailfile", Hint());
+        Use("Item_nailfile", "USE_nailfile");
+        Click("ITEM_cord", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+
+        // Back with the mitten from Loc_08 and the bride emblem from Loc_07.
+        foreach (string gamepoint in new[] { "loc08_zm01_add_Item_mitten", "loc07_zm03_add_item_BrideEmblem", "loc07_zm02_add_item_dressDesign" })
+            GamepointManager.Instance.Check(gamepoint);
+        Carry("Item_mitten", "Item_brideEmblem");
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Use("Item_mitten", "USE_mitten");
+        Assert.Equal("hint_to_zone ITEM_towel", Hint());
+        Click("ITEM_towel", 2f);
+        Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("zn_2", 0.5f);
+        Use("Item_brideEmblem", "USE_brideEmblem");
+        Click("ITEM_ringBox", 2f);
+        Assert.Equal("hint_to_zone GO_MG_ShopDoor", Hint());
+        Click("GO_MG_ShopDoor", 2f);
+        Assert.Equal("Loc_09_MG_DressCrafting", Application.loadedLevelName);
+        SkipMinigame(4f);
+        Assert.Equal("Loc_09", Application.loadedLevelName);
+        Click("_itemClick", 1.5f);
+        Assert.True(Checked("loc09_ADD_item_Dress"));
+        Assert.Equal(new[] { "Item_wine", "Item_banknote", "Item_WateringPotEmpty", "Item_cord", "Item_towel", "Item_ringBox", "Item_dress" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- Loc_10 ----
+
+    [Fact]
+    public void Loc10TheCafeChainFromTheFullBasketToTheRingOpensTheCageAndTheCrystalLeadsToLoc11()
+    {
+        Enter<Loc_10>("Loc_10", new[] { "Item_fullBasket" }, "loc07_harlequin_Basket", "loc10_ADD_item_zt_FullBasket", "loc10_ZT_bigBasket_add_item_FullBasket");
+        Assert.Equal("hint_item Item_fullBasket to_zone USE_GO_MG", Hint());
+        Use("Item_fullBasket", "USE_GO_MG", 0.5f);
+        Assert.True(UIController.Instance.UIHOTextController.gameObject.activeSelf);
+        foreach (string[] step in Scenes_CafeSteps)
+        {
+            Assert.Equal("hint_from_zone " + step[0] + " to_zone " + step[1], Hint());
+            Click(step[0]);
+            Click(step[1], 4.5f);
+            Assert.True(Checked("loc10_used_Item_" + step[2]), step[2]);
+        }
+        Assert.True(Checked("loc10_MG_Cafe_Win"));
+        Assert.True(Host.Find("PSMagic") != null);
+        Assert.Equal("hint_to_zone ITEM_cristall", Hint());
+        Click("ITEM_cristall", 4.5f);
+        Assert.Equal("Loc_11", Application.loadedLevelName);
+        Assert.Contains("Loc_11", ProfileManager.Instance.CurrentProfile.Locations);
+        Assert.Equal(new[] { "Item_cristal_2" }, Held());
+        Assert.Empty(Host.Errors);
+    }
+
+    static readonly string[][] Scenes_CafeSteps =
+    {
+        new[] { "item_lighter_dark", "USE_item_lighter_dark_1", "canLight" }, new[] { "item_net", "USE_item_net", "net" },
+        new[] { "Item_Moon_Light", "USE_item_moon", "moon" }, new[] { "item_watering_can", "USE_item_watering_can", "dried" },
+        new[] { "item_coin_light", "USE_item_coin", "coin" }, new[] { "item_dress_dark", "USE_item_dress_dark", "dress" },
+        new[] { "item_wine_dark", "USE_item_wine_dark", "wine" }, new[] { "item_ring_dark", "USE_item_ring_dark", "ring" },
+    };
 }

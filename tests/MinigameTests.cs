@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -13,11 +14,20 @@ public class MinigameTests
 
     static T Enter<T>(string scene, params string[] gamepoints) where T : Component
     {
+        return EnterWith<T>(scene, new string[0], gamepoints);
+    }
+
+    /// <summary>Enters the scene with these gamepoints checked and these items in the saved inventory.</summary>
+    static T EnterWith<T>(string scene, string[] items, params string[] gamepoints) where T : Component
+    {
         World.Start();
         ProfileManager.Instance.CreateNewProfile("Anna");
         foreach (string g in gamepoints) GamepointManager.Instance.Check(g);
+        ProfileManager.Instance.CurrentProfile.InventoryList = items.Select(n => new ProfileInventoryItem { itemName = n, count = 1 }).ToList();
         return World.Load<T>(scene, 0.6f);
     }
+
+    static void Use(string item, string zone) { Click(item); Click(zone); Host.Run(1.2f); }
 
     static void Click(string name)
     {
@@ -37,10 +47,10 @@ public class MinigameTests
     public void FountainPathThroughTheBulbToTheEndWinsAndLeadsBackToLoc03()
     {
         Enter<Loc_03_MG_Fountain>("Loc_03_MG_Fountain");
-        Click("Arrow Right");
+        Click("Arrow_Right");
         Host.Run(0.6f);
         // every arrow turned a quarter: the one that showed Right now shows Down
-        Click("Arrow Right");
+        Click("Arrow_Right");
         Host.Run(2f);
         Assert.True(Checked("loc03_MG_Fountain_Win"));
         Host.Run(3f);
@@ -51,9 +61,18 @@ public class MinigameTests
     [Fact]
     public void PianoTunePlayedInOrderWinsAndOpensLoc06()
     {
-        Enter<Loc_04_Piano>("Loc_04_MG_Piano", "loc04_MG_Piano_add_Item_rake", "loc04_MG_Piano_used_Item_key_piano", "loc04_MG_Piano_used_Item_piano_keys");
+        EnterWith<Loc_04_Piano>("Loc_04_MG_Piano", new[] { "Item_piano_keys", "Item_key_piano" });
+        Click("ITEM_rake");
+        Host.Run(1.2f);
+        Use("Item_piano_keys", "USE_piano_key_0");
+        Assert.False(Host.Find("Piano_Key_1").transform.Find("PressedState").gameObject.activeSelf);
+        Use("Item_key_piano", "USE_key_piano");        // the second key item starts the tune: the keys flash
+        Assert.True(Host.Find("Piano_Key_1").transform.Find("PressedState").gameObject.activeSelf);
         Host.Run(2f);
-        foreach (int key in new[] { 3, 1, 5, 7 }) Click("Piano Key " + key);
+        Click("Piano_Key_3"); Click("Piano_Key_2");     // a wrong note: the keys lock, blink, and the tune starts over
+        Assert.False(Host.Find("Piano_Key_3").GetComponent<ActionZoneBase>().Active);
+        Host.Run(3.2f);
+        foreach (int key in new[] { 3, 1, 5, 7 }) Click("Piano_Key_" + key);
         Assert.True(Checked("loc04_MG_Piano_WIN"));
         Host.Run(3f);
         Assert.Equal("Loc_04", Application.loadedLevelName);
@@ -64,15 +83,19 @@ public class MinigameTests
     [Fact]
     public void MusicRoomStandsTurnedToTheirSymbolsWin()
     {
-        Enter<Loc_04_MG_MusicRoom>("Loc_04_MG_MusicRoom", "loc04_MG_MusicRoom_used_Item_note_1", "loc04_MG_MusicRoom_used_Item_note_2",
-            "loc04_MG_MusicRoom_used_Item_music_flute", "loc04_MG_MusicRoom_used_Item_music_violin", "loc04_MG_MusicRoom_START");
-        Click("Stand 1 Next"); Click("Stand 1 Next");
-        Click("Stand 2 Next");
+        EnterWith<Loc_04_MG_MusicRoom>("Loc_04_MG_MusicRoom", new[] { "Item_music_hand", "Item_music_violin", "Item_music_flute", "Item_note" });
+        Use("Item_music_hand", "USE_hand"); Use("Item_music_violin", "USE_violin"); Use("Item_music_flute", "USE_pod");
+        Assert.Null(Host.Find("Stand_1_Next"));
+        Use("Item_note", "USE_note_1");
+        Assert.True(Checked("loc04_MG_MusicRoom_START"));
+        Click("Stand_1_Next"); Click("Stand_1_Next");
+        Click("Stand_2_Next");
         Assert.False(Checked("loc04_MG_MusicRoom_WIN"));
-        Click("Stand 3 Prev");
+        Click("Stand_3_Prev");
         Assert.True(Checked("loc04_MG_MusicRoom_WIN"));
-        Host.FindComponent(typeof(Loc_04_MG_MusicRoom)).GetComponent<Loc_04_MG_MusicRoom>().AddItemGlobe();
+        Click("ITEM_globe");
         Host.Run(3f);
+        Assert.True(Checked("loc04_MG_MusicRoom_add_Item_globe"));
         Assert.Equal("Loc_04", Application.loadedLevelName);
         Clean();
     }
@@ -80,13 +103,20 @@ public class MinigameTests
     [Fact]
     public void BooksSortedWinAndBothRewardsLeadBackToLoc05()
     {
-        var books = Enter<Loc_05_MG_Books>("Loc_05_MG_Books", "loc05_MG_Books_used_Item_book_1");
+        EnterWith<Loc_05_MG_Books>("Loc_05_MG_Books", new[] { "Item_book_mg" });
+        Use("Item_book_mg", "USE_Book");               // not before the growth potion is taken
+        Assert.False(Checked("loc05_MG_Books_used_Item_book_1"));
+        Click("ITEM_growth_potion");
+        Host.Run(1.2f);
+        Use("Item_book_mg", "USE_Book");
+        Assert.True(Checked("loc05_MG_Books_used_Item_book_1"));
         // places 2 0 4 1 3: swap books 1,2 -> 0 2 4 1 3; 3,4 -> 0 2 1 4 3; 2,3 -> 0 1 2 4 3; 4,5 -> sorted
-        foreach (var pair in new[] { (1, 2), (3, 4), (2, 3), (4, 5) }) { Click("Book " + pair.Item1); Click("Book " + pair.Item2); }
+        foreach (var pair in new[] { (1, 2), (3, 4), (2, 3), (4, 5) }) { Click("Book_" + pair.Item1); Click("Book_" + pair.Item2); }
         Assert.True(Checked("loc05_MG_Book_Win"));
-        books.AddItemBrideTop();
-        books.AddItemRoseFabric();
+        Click("ITEM_brideTop");
+        Click("ITEM_rose_fabric");
         Host.Run(3f);
+        Assert.Contains(UIController.Instance.UIInventoryController._slots, s => s.Item != null && s.Item.name == "Item_rose_fabric");
         Assert.Equal("Loc_05", Application.loadedLevelName);
         Clean();
     }
@@ -108,7 +138,7 @@ public class MinigameTests
         // shards at x 0, 2, 4 go to slots 3 units up; the handles (x 6, 8) fill the left and right slot
         MouseClick(0, 0); MouseClick(0.1f, 3.1f);
         MouseClick(2, 0); MouseClick(1f, 3f);          // too far: back to its place
-        Assert.Equal(new Vector3(2, 0, 0), Host.Find("Shard 2").transform.position);
+        Assert.Equal(new Vector3(2, 0, 0), Host.Find("Shard_2").transform.position);
         MouseClick(2, 0); MouseClick(2, 3);
         MouseClick(4, 0); MouseClick(4, 3);
         MouseClick(8, 0); MouseClick(6, 3);
@@ -127,14 +157,14 @@ public class MinigameTests
     public void DressCraftingLinesBetweenPartnerPinsWin()
     {
         Enter<MinigameBase>("Loc_09_MG_DressCrafting");
-        Click("Pin 1"); Click("Pin 3");                 // a wrong line
-        Click("Pin 1"); Click("Pin 2");
-        Click("Pin 3"); Click("Pin 4");
+        Click("Pin_1"); Click("Pin_3");                 // a wrong line
+        Click("Pin_1"); Click("Pin_2");
+        Click("Pin_3"); Click("Pin_4");
         Assert.False(Checked("loc09_MG_DressCrafting_WIN"));
-        var wrong = Host.Find("Lines").GetComponentsInChildren<DressCraftingMG1Line>().First(l => l.ToPin.name == "Pin 3");
+        var wrong = Host.Find("Lines").GetComponentsInChildren<DressCraftingMG1Line>().First(l => l.ToPin.name == "Pin_3");
         wrong.ButtonHandler();
         Host.Frame();
-        Click("Pin 4"); Click("Pin 3");                 // already joined: the check runs again
+        Click("Pin_4"); Click("Pin_3");                 // already joined: the check runs again
         Assert.True(Checked("loc09_MG_DressCrafting_WIN"));
         Clean();
         Host.Run(3f);
@@ -145,11 +175,11 @@ public class MinigameTests
     public void DressCraftingPathThroughEveryKnotWinsAndAWrongKnotStartsOver()
     {
         Enter<MinigameBase>("Loc_09_MG_DressCrafting");
-        Click("Knot 2"); Click("Knot 4");               // not next to knot 2: over
-        Assert.False(Host.Find("Knot 2").GetComponent<DressCraftingMG2Pin>().IsPressed);
-        Click("Knot 1"); Click("Knot 2"); Click("Knot 3");
+        Click("Knot_2"); Click("Knot_4");               // not next to knot 2: over
+        Assert.False(Host.Find("Knot_2").GetComponent<DressCraftingMG2Pin>().IsPressed);
+        Click("Knot_1"); Click("Knot_2"); Click("Knot_3");
         Assert.False(Checked("loc09_MG_DressCrafting_WIN"));
-        Click("Knot 4");
+        Click("Knot_4");
         Assert.True(Checked("loc09_MG_DressCrafting_WIN"));
         Clean();
     }
@@ -160,12 +190,15 @@ public class MinigameTests
     public void AlbumPiecesOnTheirPlacesThenKeyAndFlowersWinAndLeadBackToLoc01()
     {
         Enter<Loc_01_Minigame>("Loc_01_Minigame");
+        Assert.False(UIController.Instance.UIMGController.IsStandartMG);   // the story layout with its page ticks
         Drop("mirror_fragment_01", "mirror");
         Assert.True(Checked("loc01_mg01_page01_01"));
+        Assert.True(UIController.Instance.UIMGController._storyPagecheck1.isOn);
         Drop("lily_02", "lily"); Drop("suitcase_01", "dad"); Drop("laptop_01", "laptop");
         Host.Run(4f);                                   // the turn arrow shows 3 s after the last piece
         Click("TurnPage");
         Assert.True(Checked("loc01_mg01_page01"));
+        Assert.False(UIController.Instance.UIMGController._storyPagecheck4.isOn);
         Host.Run(1.6f);
         Drop("pancil2", "pencils"); Drop("letters_01", "words"); Drop("photo_alex_01", "model"); Drop("coin_01_1", "coin");
         Host.Run(4f);
@@ -222,11 +255,11 @@ public class MinigameTests
     {
         Enter<Loc_03_MG_Fountain>("Loc_03_MG_Fountain");
         var fountain = FountainMGController.Instance;
-        Click("Arrow Down");                            // the start cell has no exit downwards
-        Assert.True(Host.Find("cell 0 1").transform.Find("Wrong").gameObject.activeSelf);
+        Click("Arrow_Down");                            // the start cell has no exit downwards
+        Assert.True(Host.Find("cell_0_1").transform.Find("Wrong").gameObject.activeSelf);
         Host.Run(2f);
-        Assert.False(Host.Find("cell 0 1").transform.Find("Wrong").gameObject.activeSelf);
-        Click("Arrow Up");                              // turned a quarter: now it shows Right
+        Assert.False(Host.Find("cell_0_1").transform.Find("Wrong").gameObject.activeSelf);
+        Click("Arrow_Up");                              // turned a quarter: now it shows Right
         var bulb = Host.Find("Bulb").GetComponent<FountainMGLightBulb>();
         Assert.True(bulb.IsActive);
         Click("Restart");
@@ -242,9 +275,9 @@ public class MinigameTests
     public void CombinationLockDialsAtTheCodeOpenTheBox()
     {
         Enter<Loc_02>("Loc_02");
-        var table = (Loc_02_z3_Table)Host.FindComponent(typeof(Loc_02_z3_Table));
-        UIController.Instance.UiZoomController.ZoomTo(table, Vector3.zero, true);
-        Host.Run(0.1f);
+        Click("zn_03_2");
+        Host.Run(0.5f);
+        Assert.IsType<Loc_02_z3_Table>(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         foreach (int dial in new[] { 0, 1, 1, 2, 2, 2 }) Click("CombinationLock_" + dial);
         Assert.False(Checked("loc02_zm03_win_Case"));
         foreach (int dial in new[] { 3, 3, 3, 3 }) Click("CombinationLock_" + dial);   // 0 -> 1 2 3 -> 0
@@ -256,9 +289,9 @@ public class MinigameTests
     public void SafeButtonsAtTheCombinationOpenTheSafe()
     {
         Enter<Loc_18>("Loc_18");
-        var cabinet = (Loc_18_z2_Cabinet)Host.FindComponent(typeof(Loc_18_z2_Cabinet));
-        UIController.Instance.UiZoomController.ZoomTo(cabinet, Vector3.zero, true);
-        Host.Run(0.1f);
+        Click("zn_02");
+        Host.Run(0.5f);
+        Assert.IsType<Loc_18_z2_Cabinet>(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Click("SafeButtonRed"); Click("SafeButtonRed"); Click("SafeButtonPink");
         Assert.False(Checked("loc18_zm02_safe_win"));
         Assert.True(Host.Find("MGSafeColorsForCirc_1") != null);   // figure 2 in colour 1
@@ -271,9 +304,15 @@ public class MinigameTests
     public void AlbumSkippedFromThePageTwoTurnsToTheLastSpread()
     {
         Enter<Loc_01_Minigame>("Loc_01_Minigame", "loc01_mg01_page01_01", "loc01_mg01_page01_02", "loc01_mg01_page01_03", "loc01_mg01_page01_04", "loc01_mg01_page01");
+        ProfileManager.Instance.CurrentProfile._skip_slider = 40f;        // the player's skip time stays theirs
+        World.Load<Loc_01_Minigame>("Loc_01_Minigame", 0.6f);
+        Assert.Equal(40f, ProfileManager.Instance.CurrentProfile._skip_slider);
         Assert.NotNull(Host.Find("pancil2"));
+        Slider slider = UIController.Instance.UIMGController._storySkipBtnSlider;
+        Assert.True(slider.value < 50);
         UIHintController.Instance._lastSkipTime = System.DateTime.UtcNow.AddMinutes(-10);
         Host.Run(0.1f);
+        Assert.Equal(100f, slider.value);               // the skip slider shows the skip charged
         UIController.Instance.UIMGController.StorySkip();
         Host.Run(3.5f);
         Assert.True(Checked("loc01_mg01_page04"));

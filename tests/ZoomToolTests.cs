@@ -67,7 +67,7 @@ public class ZoomToolTests
     [Fact]
     public void PowderBoxOpenedGivesTheUnicornHeadAndThenTheBoxItself()
     {
-        var zoom = OpenTool("Loc_01", "Item_powderBox_zt", new string[0], "loc01_start_intro_1", "tutorial_step0");
+        var zoom = OpenTool("Loc_01", "Item_puffbox_closed", new string[0], "loc01_start_intro_1", "tutorial_step0");
         Assert.IsType<ZT_PowderBox>(zoom);
         Click("USE_open_puffbox");
         Assert.True(Checked("loc01_zt01_open"));
@@ -178,14 +178,18 @@ public class ZoomToolTests
     [Fact]
     public void FluteSoapedAndSpongedGivesTheFlute()
     {
-        var zoom = OpenTool("Loc_05", "Item_dirtyFlute_zt", new[] { "Item_cleaner" }, "loc05_moveLoc05MirrorSmashWow");
+        var zoom = OpenTool("Loc_05", "Item_zt_cleaning_flute", new[] { "Item_cleaner" }, "loc05_moveLoc05MirrorSmashWow");
         Assert.IsType<ZT_flute_cleaning>(zoom);
         Click("Item_cleaner");
         Click("USE_Item_cleaner");
         Assert.True(Checked("loc05_ZT_Flute_Item_cleaner"));
         Assert.False(UIController.Instance.controlEnabled);
-        ((ZT_flute_cleaning)zoom).EndAnim();           // the soap animation's end, which also shows the sponge
-        zoom.transform.Find("Zones/zt_sponge_soap").gameObject.SetActive(true);
+        ((ZT_flute_cleaning)zoom).EndAnim();           // the soap animation's end
+        UIController.Instance.GoTo("Loc_05");          // back in the room, the soaped flute shows the sponge
+        Host.Run(3f);
+        Click("Item_zt_cleaning_flute");
+        Host.Run(0.5f);
+        zoom = UIController.Instance.UiZoomController.CurrentOpenedZoom;
         Click("zt_Drag_sponge");
         Click("USE_DragSponge");
         Assert.True(Checked("loc05_ZT_Flute_zt_Drag_sponge"));
@@ -201,7 +205,7 @@ public class ZoomToolTests
     [Fact]
     public void BasketTakesItsThingsTurnsBackTheNetAndIsTakenFull()
     {
-        var zoom = OpenTool("Loc_09", "Item_zt_FullBasket", new[] { "Item_net", "Item_canLight" }, "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05");
+        var zoom = OpenTool("Loc_10", "Item_zt_basket", new[] { "Item_net", "Item_canLight" }, "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05");
         Assert.IsType<ZT_bigBasket>(zoom);
         Click("Item_net");
         Click("USE_Item_hoopNet");
@@ -214,6 +218,18 @@ public class ZoomToolTests
         Assert.True(Checked("loc10_ZT_bigBasket_add_item_FullBasket"));
         Assert.Equal(new[] { "Item_net", "Item_fullBasket" }, Inventory());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Clean();
+    }
+
+    [Fact]
+    public void BasketHintPointsAtTheHoopNetInTheInventory()
+    {
+        OpenTool("Loc_10", "Item_zt_basket", new[] { "Item_hoopNet" }, "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05", "loc06_zm01_add_Item_net");
+        Transform net = Host.Find("Item_hoopNet").transform;
+        UIHintController.Instance.ButtonHint();
+        Host.Run(4f);
+        Assert.Contains(UIHintController.Instance.GetComponentsInChildren<Transform>(), t => t != UIHintController.Instance.transform
+            && t.parent == UIHintController.Instance.transform && t.position.x == net.position.x && t.position.y == net.position.y);
         Clean();
     }
 }
