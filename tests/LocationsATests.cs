@@ -279,6 +279,25 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone GO_Loc_11", Hint());
         Click("GO_Loc_11", 2f);
         Assert.Equal("Loc_11", Application.loadedLevelName);
+
+        // Back from the queen (Loc_11) with Loc_06's empty bucket: the fountain fills it, the flowers bloom.
+        foreach (string gamepoint in new[] { "loc11_dialog_Queen_end", "loc03_Mirror_Hall_First_time", "loc06_add_ItemWaterBucketEmpty" })
+            GamepointManager.Instance.Check(gamepoint);
+        World.Load<Loc_03>("Loc_03", 1.2f);
+        Carry("Item_water_bucket_empty");
+        Assert.True(Checked("loc03_id_loc03_end_portal"));
+        Assert.Equal("hint_to_zone zn_2_1", Hint());
+        Click("zn_2_1", 0.5f);
+        Use("Item_water_bucket_empty", "USE_water_bucket", 5f);
+        Assert.Contains("Item_water_bucket_full", Held());
+        Close();
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
+        Use("Item_water_bucket_full", "USE_ItemWaterBucketFull_1", 3.5f);
+        Click("ITEM_music_violin", 1.5f);
+        Click("ITEM_music_hand", 2f);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Assert.Equal(new[] { "Item_piano_keys", "Item_zt_cleaning_flute", "Item_music_violin", "Item_music_hand" }, Held());
         Assert.Empty(Host.Errors);
     }
 
