@@ -304,24 +304,55 @@ public class LocationsATests : IDisposable
     // ---- Loc_04 ----
 
     [Fact]
-    public void Loc04TheDeskGivesTheKeyAndTheNoteAndTheBookKeyOpensTheWayToLoc05()
+    public void Loc04TheDeskTheMusicRoomAndThePianoRaiseTheStairsAndTheBookKeyOpensTheWayToLoc05()
     {
-        Enter<Loc_04>("Loc_04", new[] { "Item_scissors", "Item_book_key" }, "loc04_MG_MusicRoom_add_Item_Herbicide", "loc04_MG_Piano_add_Item_rake",
-            "loc04_MG_Piano_used_Item_piano_keys", "loc04_MG_Piano_used_Item_key_piano", "loc04_MG_Piano_WIN", "loc06_add_ItemScissors", "loc06_zm02_add_Item_BookKey");
+        Enter<Loc_04>("Loc_04", new[] { "Item_piano_keys" }, "loc03_dialog_harlequin", "loc02_zm03_add_Item_PianoKeys", "loc03_zm1_item_piano_key", "loc03_zm2_add_Item_piano_keys");
         Assert.True(Checked("loc04_first_bbt"));
-        Assert.True(Host.Find("StepsParticles") != null);   // back from the won piano: the stairs rise
-        Assert.True(Checked("loc04_AnimationsStepsRiseOff"));
         Assert.Equal("hint_to_zone zn_1", Hint());
         Click("zn_1", 0.5f);
         Click("ITEM_piano_key", 1.5f);
-        Assert.Equal("hint_item Item_scissors to_zone Use_Notes", Hint());
+        Close();
+        Assert.Equal("hint_to_zone GO_MG_music_room", Hint());
+        Click("GO_MG_music_room", 2.5f);
+        Assert.Equal("Loc_04_MG_MusicRoom", Application.loadedLevelName);
+        Click("ITEM_Herbicide", 1.5f);
+        UIController.Instance.GoTo("Loc_04");   // back by the map
+        Host.Run(2.5f);
+        Assert.Equal("hint_to_zone GO_MG_piano", Hint());
+        Click("GO_MG_piano", 2.5f);
+        Assert.Equal("Loc_04_MG_Piano", Application.loadedLevelName);
+        Click("ITEM_rake", 1.5f);
+        Assert.Equal("hint_item Item_piano_keys to_zone USE_piano_key_0", Hint());
+        Use("Item_piano_keys", "USE_piano_key_0", 1f);
+        UIController.Instance.GoTo("Loc_04");
+        Host.Run(2.5f);
+
+        // With the piano's key from the queen (Loc_11): the tune (the hint plays it) raises the stairs.
+        GamepointManager.Instance.Check("loc11_Dialog_End_Add_key_piano");
+        Carry("Item_key_piano");
+        Assert.Equal("hint_to_zone GO_MG_piano", Hint());
+        Click("GO_MG_piano", 2.5f);
+        Use("Item_key_piano", "USE_key_piano", 2f);
+        Hint();
+        Host.Run(3f);
+        Assert.True(Checked("loc04_MG_Piano_WIN"));
+        Assert.Equal("Loc_04", Application.loadedLevelName);
+        Assert.Contains("Loc_06", ProfileManager.Instance.CurrentProfile.Locations);
+        Assert.True(Checked("loc04_AnimationsStepsRiseOff"));
+        Assert.True(Host.Find("StepsParticles") != null);
+
+        // With Loc_06's scissors and book key.
+        GamepointManager.Instance.Check("loc06_add_ItemScissors");
+        GamepointManager.Instance.Check("loc06_zm02_add_Item_BookKey");
+        Carry("Item_scissors", "Item_book_key");
+        Assert.Equal("hint_to_zone zn_1", Hint());
+        Click("zn_1", 0.5f);
         Use("Item_scissors", "Use_Notes", 1f);
         Assert.False(UIController.Instance.controlEnabled);
         Host.Find("zm_1").GetComponent<Loc_04_z1_Desk>().EndAnim();   // the scissors' clip ends
         Assert.Contains("Item_scissors", Held());                       // still needed in Loc_05 and Loc_06
         Click("ITEM_note", 1.5f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);   // everything taken: the desk closes
-
         Assert.Equal("hint_to_zone zn_2", Hint());
         Click("zn_2", 0.5f);
         Use("Item_book_key", "USE_book", 1.5f);
