@@ -142,7 +142,7 @@ public class LocationsATests : IDisposable
         Click("ITEM_flowers", 3f);
         Assert.Equal("Loc_01", Application.loadedLevelName);
         Assert.True(Checked("loc01_MG_01_Win"));
-        Carry("Item_key", "Item_flowers");
+        Assert.Equal(new[] { "Item_puffbox_opened", "Item_key", "Item_flowers" }, Held());
 
         Assert.Equal("hint_to_zone zn_03", Hint());
         Click("zn_03", 0.5f);
@@ -221,6 +221,23 @@ public class LocationsATests : IDisposable
         Click("zn_01", 0.5f);
         Use("Item_harlequin_cap", "USE_harlequin_cap", 1.5f);
         Assert.Equal("Dialogue_loc02_harlequin_01(Clone)", UIController.Instance.UICutsceneController._currentCutscene.name);
+        Assert.Equal("hint_to_zone HINT_ITEM_1", Hint());
+        Click("HINT_ITEM_1", 1.5f);
+        Assert.Equal("hint_to_zone HINT_ITEM_2", Hint());
+        Click("HINT_ITEM_2", 2f);
+        Assert.True(Checked("loc02_Dialog_Harlequin_01"));
+        Assert.True(Checked("loc02_Dialog_End"));
+        Assert.True(UIController.Instance.controlEnabled);
+
+        Assert.Equal("hint_to_zone zn_04_0", Hint());
+        Click("zn_04_0", 0.5f);
+        Use("Item_door_handle", "USE_door_handle");
+        Click("Click_handle", 2f);
+        Assert.True(Checked("loc02_zm04_Click_Handle"));
+        Assert.Contains("Loc_03", ProfileManager.Instance.CurrentProfile.Locations);
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Click("GO_Loc_03", 2.5f);
+        Assert.Equal("Loc_03", Application.loadedLevelName);
         Assert.Empty(Host.Errors);
     }
 
@@ -316,16 +333,15 @@ public class LocationsATests : IDisposable
         Click("GO_MG_music_room", 2.5f);
         Assert.Equal("Loc_04_MG_MusicRoom", Application.loadedLevelName);
         Click("ITEM_Herbicide", 1.5f);
-        UIController.Instance.GoTo("Loc_04");   // back by the map
-        Host.Run(2.5f);
+        Assert.Equal("hint_to_zone EXIT_Loc_04", Hint());
+        Click("EXIT_Loc_04", 2.5f);
         Assert.Equal("hint_to_zone GO_MG_piano", Hint());
         Click("GO_MG_piano", 2.5f);
         Assert.Equal("Loc_04_MG_Piano", Application.loadedLevelName);
         Click("ITEM_rake", 1.5f);
         Assert.Equal("hint_item Item_piano_keys to_zone USE_piano_key_0", Hint());
         Use("Item_piano_keys", "USE_piano_key_0", 1f);
-        UIController.Instance.GoTo("Loc_04");
-        Host.Run(2.5f);
+        Click("EXIT_loc_04", 2.5f);
 
         // With the piano's key from the queen (Loc_11): the tune (the hint plays it) raises the stairs.
         GamepointManager.Instance.Check("loc11_Dialog_End_Add_key_piano");
@@ -423,8 +439,14 @@ public class LocationsATests : IDisposable
     [Fact]
     public void Loc06BothHiddenObjectRoundsAndTheSillChairAndBedZoomsEndOnTheMap()
     {
-        Enter<Loc_06>("Loc_06", "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
+        Enter<Loc_06>("Loc_06");
         Assert.True(Checked("loc06_start_bbt"));
+        Host.Run(0.5f);
+        Assert.Equal("hint_to_zone HINT_ITEM_1", Hint());
+        Click("HINT_ITEM_1", 2f);
+        Assert.True(Checked("loc06_Dialog_BBT_End_Add_Item_brideCasket_zt"));
+        Assert.True(Checked("loc06_dialog_harlequin_end"));
+        Assert.True(UIController.Instance.controlEnabled);
         Assert.Equal("hint_to_zone GO_HO_01", Hint());
         Click("GO_HO_01", 2f);
         for (int s = 1; s <= 7; s++) { Click("Stage" + s + "_Item1"); Click("Stage" + s + "_Item2"); }
@@ -480,7 +502,7 @@ public class LocationsATests : IDisposable
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         string map = Hint();   // nothing left here: the map hint (an exit on the way to the next task, if any)
         Assert.True(map == null || map.StartsWith("hint_to_zone GO_"), map);
-        Assert.Equal(new[] { "Item_helmet", "Item_water_bucket_empty", "Item_scissors", "Item_net", "Item_cleaner", "Item_note", "Item_book_key", "Item_book_mg",
+        Assert.Equal(new[] { "Item_brideCasket_zt", "Item_helmet", "Item_water_bucket_empty", "Item_scissors", "Item_net", "Item_cleaner", "Item_note", "Item_book_key", "Item_book_mg",
             "Item_mirror_puzzle_part", "Item_littleSword_zt" }, Held());
         Assert.Empty(Host.Errors);
     }
@@ -645,7 +667,18 @@ public class LocationsATests : IDisposable
     [Fact]
     public void Loc10TheCafeChainFromTheFullBasketToTheRingOpensTheCageAndTheCrystalLeadsToLoc11()
     {
-        Enter<Loc_10>("Loc_10", new[] { "Item_fullBasket" }, "loc07_harlequin_Basket", "loc10_ADD_item_zt_FullBasket", "loc10_ZT_bigBasket_add_item_FullBasket");
+        Enter<Loc_10>("Loc_10", "loc07_dialog_end");
+        Host.Run(1f);
+        Assert.Equal("Dialogue_loc10_harlequin_01(Clone)", UIController.Instance.UICutsceneController._currentCutscene.name);
+        Assert.Equal("hint_to_zone HINT_ITEM_1", Hint());
+        Click("HINT_ITEM_1", 3f);
+        Assert.True(Checked("loc07_harlequin_Basket"));
+        Assert.Contains("Loc_08", ProfileManager.Instance.CurrentProfile.Locations);
+        Assert.Equal(new[] { "Item_zt_basket" }, Held());
+
+        // The big basket (a zoom tool) filled with the things found in Loc_06..Loc_09 gives the full basket.
+        GamepointManager.Instance.Check("loc10_ZT_bigBasket_add_item_FullBasket");
+        Carry("Item_fullBasket");
         Assert.Equal("hint_item Item_fullBasket to_zone USE_GO_MG", Hint());
         Use("Item_fullBasket", "USE_GO_MG", 0.5f);
         Assert.True(UIController.Instance.UIHOTextController.gameObject.activeSelf);
@@ -662,7 +695,7 @@ public class LocationsATests : IDisposable
         Click("ITEM_cristall", 4.5f);
         Assert.Equal("Loc_11", Application.loadedLevelName);
         Assert.Contains("Loc_11", ProfileManager.Instance.CurrentProfile.Locations);
-        Assert.Equal(new[] { "Item_cristal_2" }, Held());
+        Assert.Contains("Item_cristal_2", Held());
         Assert.Empty(Host.Errors);
     }
 
