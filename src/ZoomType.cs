@@ -4,6 +4,5 @@
 public enum ZoomType
 {
     Zoom,
-    ZoomTool,
-    Dialog
+    ZoomTool
 }

@@ -6,10 +6,10 @@ namespace DG.Tweening
 {
 	public delegate void TweenCallback();
 
+	/// <summary>DOTween's number for Yoyo; loop type 0 (DOTween's Restart) jumps back to the start value.</summary>
 	public enum LoopType
 	{
-		Restart,
-		Yoyo
+		Yoyo = 1
 	}
 
 	public abstract class Tween

@@ -9,7 +9,7 @@ namespace DG.Tweening
 			return t;
 		}
 
-		// loops -1 repeats forever; Yoyo goes back and forth, Restart jumps back to the start value.
+		// loops -1 repeats forever; Yoyo goes back and forth, the default jumps back to the start value.
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			t.loops = loops;

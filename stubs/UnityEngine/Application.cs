@@ -9,7 +9,6 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static string dataPath { get; internal set; }
         public static string persistentDataPath { get; internal set; }
-        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 
         public static void LoadLevel(string name) { Host.RequestLevel(name); }
 

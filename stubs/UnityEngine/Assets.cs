@@ -1,11 +1,12 @@
 // Stand-in for Unity's asset types Texture, Texture2D, Sprite, TextAsset, AudioClip and
-// MovieTexture: they keep their data (sizes, text, clip length) and hold no pixels or sound.
+// MovieTexture: they keep their data (text, clip length; textures are 0x0) and hold no pixels or
+// sound.
 namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public int width { get; set; }
-		public int height { get; set; }
+		public int width { get; }
+		public int height { get; }
 	}
 
 	public class Texture2D : Texture
@@ -20,7 +21,6 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		private Texture2D _texture;
-		private Rect? _textureRect;
 
 		/// <summary>A blank sprite gets a blank texture on first use.</summary>
 		public Texture2D texture
@@ -31,18 +31,16 @@ namespace UnityEngine
 					_texture = new Texture2D();
 				return _texture;
 			}
-			set { _texture = value; }
 		}
 
-		/// <summary>The whole texture unless set.</summary>
+		/// <summary>The whole texture.</summary>
 		public Rect textureRect
 		{
-			get { return _textureRect ?? new Rect(0f, 0f, texture.width, texture.height); }
-			set { _textureRect = value; }
+			get { return new Rect(0f, 0f, texture.width, texture.height); }
 		}
 
 		/// <summary>Left, bottom, right, top borders of a sliced sprite.</summary>
-		public Vector4 border { get; set; }
+		public Vector4 border { get; }
 	}
 
 	public class TextAsset : Object
@@ -80,7 +78,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A film of duration seconds: playing from Play until that much Time.time has passed or Stop.
+	/// A film of duration seconds: playing from Play until that much Time.time has passed.
 	/// </summary>
 	public class MovieTexture : Texture
 	{
@@ -106,11 +104,6 @@ namespace UnityEngine
 			if (!isPlaying)
 				_startTime = Time.time;
 			_playing = true;
-		}
-
-		public void Stop()
-		{
-			_playing = false;
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's script attributes (SerializeField, HideInInspector, RequireComponent,
-// ContextMenu, CreateAssetMenu, Range): markers with their arguments, nothing reads them here
-// except SerializeField.
+// ContextMenu, CreateAssetMenu, Range): markers that take Unity's arguments and keep none of them;
+// nothing reads them here except SerializeField.
 using System;
 
 namespace UnityEngine
@@ -20,10 +20,7 @@ namespace UnityEngine
 	{
 		public RequireComponent(Type requiredComponent)
 		{
-			m_Type0 = requiredComponent;
 		}
-
-		public Type m_Type0;
 	}
 
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
@@ -31,10 +28,7 @@ namespace UnityEngine
 	{
 		public ContextMenu(string itemName)
 		{
-			menuItem = itemName;
 		}
-
-		public readonly string menuItem;
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -47,11 +41,6 @@ namespace UnityEngine
 	{
 		public RangeAttribute(float min, float max)
 		{
-			this.min = min;
-			this.max = max;
 		}
-
-		public readonly float min;
-		public readonly float max;
 	}
 }

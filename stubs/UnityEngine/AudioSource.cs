@@ -42,10 +42,5 @@ namespace UnityEngine
 			_playing = true;
 			_startTime = Time.time;
 		}
-
-		public void Stop()
-		{
-			_playing = false;
-		}
 	}
 }

@@ -4,9 +4,7 @@ namespace UnityEngine
 {
 	public enum RenderMode
 	{
-		ScreenSpaceOverlay,
-		ScreenSpaceCamera,
-		WorldSpace
+		ScreenSpaceCamera = 1
 	}
 
 	public class Canvas : Behaviour

@@ -39,7 +39,6 @@ namespace UnityEngine
 	public enum EventType
 	{
 		MouseDown = 0,
-		MouseUp = 1,
 		Layout = 8
 	}
 
@@ -47,7 +46,7 @@ namespace UnityEngine
 	{
 		private static readonly Event _current = new Event();
 
-		public Event()
+		private Event()
 		{
 			type = EventType.Layout;
 		}
@@ -55,8 +54,8 @@ namespace UnityEngine
 		/// <summary>Always a blank layout event: no clicks arrive this way.</summary>
 		public static Event current { get { return _current; } }
 
-		public EventType type { get; set; }
-		public Vector2 mousePosition { get; set; }
-		public int button { get; set; }
+		public EventType type { get; }
+		public Vector2 mousePosition { get; }
+		public int button { get; }
 	}
 }

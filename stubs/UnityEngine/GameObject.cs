@@ -14,14 +14,12 @@ namespace UnityEngine
         bool _activeSelf = true;
 
         public int layer { get; set; }
-        public string tag { get; set; }
 
         public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
-            tag = "Untagged";
             detached = Host.creatingDetached;
             var t = new RectTransform();
             t.gameObject = this;

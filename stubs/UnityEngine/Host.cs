@@ -23,7 +23,6 @@ namespace UnityEngine
         static readonly Dictionary<string, Action<List<GameObject>>> _sceneData = new Dictionary<string, Action<List<GameObject>>>();
         static readonly Dictionary<string, Func<string, Object>> _resources = new Dictionary<string, Func<string, Object>>();
         static readonly Dictionary<string, Object> _loaded = new Dictionary<string, Object>();
-        static readonly Dictionary<Type, MethodInfo> _noMethod = new Dictionary<Type, MethodInfo>();
         static readonly Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
         static string _pendingLevel;
         static int _suspended;
@@ -43,7 +42,7 @@ namespace UnityEngine
             _objects.Clear(); _behaviours.Clear(); _destroyQueue.Clear(); _loaded.Clear();
             Errors.Clear(); OpenedUrls.Clear();
             _pendingLevel = null; _suspended = 0; _fixedTime = 0; QuitRequested = false;
-            Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+            Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
             Application.dataPath = dataPath;
             Application.persistentDataPath = persistentDataPath;
             Application.loadedLevelName = "";
@@ -52,10 +51,8 @@ namespace UnityEngine
             Resetting?.Invoke();
         }
 
-        /// <summary>A scene: one root object for each component type, named after it.</summary>
-        public static void RegisterScene(string name, params Type[] rootComponents) { RegisterScene(name, null, rootComponents); }
-
-        /// <summary>A scene whose data (what its scene file would set) the host fills in before it wakes.</summary>
+        /// <summary>A scene: one root object for each component type, named after it, whose data (what its scene
+        /// file would set) the host fills in before it wakes.</summary>
         public static void RegisterScene(string name, Action<List<GameObject>> sceneData, params Type[] rootComponents)
         {
             _scenes[name] = rootComponents;
@@ -116,7 +113,6 @@ namespace UnityEngine
 
         public static void Frame(float frameLength = 0.02f)
         {
-            Time.frameCount++;
             Time.deltaTime = frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.BeginFrame();
@@ -171,7 +167,6 @@ namespace UnityEngine
                 var handlers = t.gameObject.components.OfType<T>()
                     .Where(h => !(h is Behaviour b) || b.enabled).ToList();
                 if (handlers.Count == 0) continue;
-                data.pointerPress = t.gameObject;
                 foreach (T h in handlers)
                 {
                     try { send(h, data); }
@@ -472,7 +467,6 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name);
             go.layer = source.layer;
-            go.tag = source.tag;
             if (!source.activeSelf) go.SetActive(false);
             map[source] = go;
             map[source.transform] = go.transform;

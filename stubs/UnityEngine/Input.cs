@@ -13,9 +13,7 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) { return _buttons.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return _buttons.Contains(button); }
-        public static bool GetMouseButton(int button) { return _buttons.Contains(button); }
         public static bool GetKeyDown(KeyCode key) { return _keys.Contains(key); }
-        public static bool GetKey(KeyCode key) { return _keys.Contains(key); }
 
         /// <summary>Host: the button is pressed and released during the next frame.</summary>
         public static void PressMouseButton(int button) { _pendingButtons.Add(button); }

@@ -1,17 +1,9 @@
-// Stand-in for Unity's KeyCode: the letters, digits, function keys and a few common keys, with
-// Unity's numbers.
+// Stand-in for Unity's KeyCode: the keys src uses (H and F1), with Unity's numbers.
 namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12, F13, F14, F15
+		H = 104,
+		F1 = 282
 	}
 }

@@ -66,7 +66,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 	}
 
@@ -76,14 +75,6 @@ namespace UnityEngine
 		public float y;
 		public float z;
 		public float w;
-
-		public Vector4(float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
 	}
 
 	/// <summary>A rotation kept as its Euler angles in degrees.</summary>
@@ -146,11 +137,6 @@ namespace UnityEngine
 			return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
 		}
 
-		public static implicit operator Color(Color32 c)
-		{
-			return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-		}
-
 		private static byte ToByte(float f)
 		{
 			return (byte)Math.Round(Math.Min(Math.Max(f, 0f), 1f) * 255f);
@@ -210,14 +196,6 @@ namespace UnityEngine
 			if (value > max) return max;
 			return value;
 		}
-
-		public static int Clamp(int value, int min, int max)
-		{
-			if (value < min) return min;
-			if (value > max) return max;
-			return value;
-		}
-
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * Clamp(t, 0f, 1f);

@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public Object() { name = ""; }
 
-        public int GetInstanceID() { return _id; }
-
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -58,33 +56,24 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Clone(original, null); }
+        public static Object Instantiate(Object original) { return Clone(original); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Clone(original, null);
+            Object clone = Clone(original);
             Transform t = TransformOf(clone);
             if (t != null) { t.position = position; t.rotation = rotation; }
             return clone;
         }
 
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent); }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
         static Transform TransformOf(Object o)
         {
             return (o as GameObject)?.transform ?? (o as Component)?.transform;
         }
 
-        static Object Clone(Object original, Transform parent)
+        static Object Clone(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -103,7 +92,6 @@ namespace UnityEngine
                     CopySerializedFields(c, pair.Value, map);
             foreach (var pair in map)
                 if (pair.Key is Transform t) ((Transform)pair.Value).CopyValues(t);
-            if (parent != null) clone.transform.SetParent(parent, false);
             Host.Awaken(clone);
             return original is Component ? map[original] : clone;
         }

@@ -9,8 +9,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Vector2 point { get; internal set; }
     }
 
     public static class Physics2D
@@ -26,7 +24,7 @@ namespace UnityEngine
                     if (System.Math.Abs(origin.x - p.x) <= System.Math.Abs(s.x) / 2 && System.Math.Abs(origin.y - p.y) <= System.Math.Abs(s.y) / 2)
                         hit = c;
                 }
-            return new RaycastHit2D { collider = hit, point = origin };
+            return new RaycastHit2D { collider = hit };
         }
     }
 }

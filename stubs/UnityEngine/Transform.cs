@@ -97,35 +97,6 @@ namespace UnityEngine
             return t;
         }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t._parent) if (t == other) return true;
-            return false;
-        }
-
-        public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
-
-        public void SetAsLastSibling()
-        {
-            if (_parent == null) return;
-            _parent.children.Remove(this);
-            _parent.children.Add(this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            if (_parent == null) return;
-            _parent.children.Remove(this);
-            _parent.children.Insert(0, this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (_parent == null) return;
-            _parent.children.Remove(this);
-            _parent.children.Insert(System.Math.Max(0, System.Math.Min(index, _parent.children.Count)), this);
-        }
-
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
         internal virtual void CopyValues(Transform from)
@@ -140,8 +111,6 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
 
@@ -160,7 +129,7 @@ namespace UnityEngine
         {
             base.CopyValues(from);
             var r = (RectTransform)from;
-            sizeDelta = r.sizeDelta; pivot = r.pivot; anchorMin = r.anchorMin; anchorMax = r.anchorMax;
+            sizeDelta = r.sizeDelta; pivot = r.pivot;
             offsetMin = r.offsetMin; offsetMax = r.offsetMax;
         }
     }

@@ -8,11 +8,12 @@ namespace UnityEngine
 {
 	public class WWW
 	{
+		private readonly string _url;
 		private MovieTexture _movie;
 
 		public WWW(string url)
 		{
-			this.url = url;
+			_url = url;
 			string path = url;
 			if (path.StartsWith("file://", StringComparison.Ordinal))
 			{
@@ -21,25 +22,20 @@ namespace UnityEngine
 				if (path.Length > 2 && path[0] == '/' && path[2] == ':')
 					path = path.Substring(1);
 			}
+			byte[] bytes;
 			try
 			{
 				bytes = File.ReadAllBytes(path);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
 				bytes = new byte[0];
-				error = e.Message;
 			}
 			text = Encoding.UTF8.GetString(bytes);
 		}
 
-		public string url { get; private set; }
-		public byte[] bytes { get; private set; }
 		/// <summary>The file's contents, "" if it could not be read.</summary>
 		public string text { get; private set; }
-		/// <summary>Null, or why the file could not be read.</summary>
-		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 
 		/// <summary>A film named after the url, the same one each time.</summary>
 		public MovieTexture movie
@@ -49,7 +45,7 @@ namespace UnityEngine
 				if (_movie == null)
 				{
 					_movie = new MovieTexture();
-					_movie.name = Path.GetFileNameWithoutExtension(url);
+					_movie.name = Path.GetFileNameWithoutExtension(_url);
 				}
 				return _movie;
 			}

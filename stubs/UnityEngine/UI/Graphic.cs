@@ -21,12 +21,10 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
+		/// <summary>Unity's number for Sliced; a new Image's type is 0, Unity's Simple.</summary>
 		public enum Type
 		{
-			Simple,
-			Sliced,
-			Tiled,
-			Filled
+			Sliced = 1
 		}
 
 		public Sprite sprite { get; set; }

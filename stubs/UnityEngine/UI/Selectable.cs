@@ -34,7 +34,6 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick
 		{
 			get { return _onClick; }
-			set { _onClick = value; }
 		}
 
 		/// <summary>A left click on an enabled, interactable, active button calls onClick.</summary>
@@ -89,11 +88,9 @@ namespace UnityEngine.UI
 			set { _text = value; }
 		}
 
-		public bool isFocused { get; private set; }
-
+		/// <summary>There is no keyboard focus here.</summary>
 		public void ActivateInputField()
 		{
-			isFocused = true;
 		}
 	}
 }
