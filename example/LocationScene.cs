@@ -61,7 +61,11 @@ public static partial class Scenes
         GameObject newspaperImages = LocChild(newspaper.gameObject, "Images");
         LocImage(newspaperImages, "z2_net", true);
         LocImage(newspaperImages, "z2_net2", false);
-        LocSet(newspaper, "_animatorMoney", LocChild(newspaper.gameObject, "Money").AddComponent<Animator>());
+        // The money's and the water's clips give control back at their end (their events call EndAnim).
+        Animator money = newspaper.gameObject.AddComponent<Animator>();
+        LocClip(money, "Loc_07_zm2_money", 2.5f, "EndAnim");
+        LocClip(money, "Loc_07_zm2_water", 2.8f, "EndAnim");
+        LocSet(newspaper, "_animatorMoney", money);
         GameObject flower = LocChild(newspaper.gameObject, "Flower");
         flower.SetActive(false);
         LocSet(newspaper, "_flower", flower);
@@ -75,7 +79,10 @@ public static partial class Scenes
         var drain = LocZoom<Loc_07_z3_Drain>(zooms, zones, "zm_03", "zn_03", new Vector2(1, -2),
             "loc07_zm03_add_item_BrideEmblem", "loc07_zm03_add_item_SouvenirKey");
         GameObject drainZones = LocChild(drain.gameObject, "Zones");
-        LocSet(drain, "_animatorKey", LocChild(drain.gameObject, "Key").AddComponent<Animator>());
+        // The key's clip gives control back at its end (its event calls EndAnim).
+        Animator key = drain.gameObject.AddComponent<Animator>();
+        LocClip(key, "Loc_07_z3_Drain_Key", 2f, "EndAnim");
+        LocSet(drain, "_animatorKey", key);
         LocItem(drainZones, "ITEM_BrideEmblem", "Item_brideEmblem", new Vector2(-1, 0), drain.AddItemBrideEmblem, "loc07_zm03_add_item_BrideEmblem");
         LocZone<ActionZoneBase>(drainZones, "USE_LongMagnet", new Vector2(0, 0), drain.UsedItemLongMagnet, "loc07_zm03_used_Item_LongMagnet");
         LocItem(drainZones, "ITEM_SouvenirKey", "Item_souvenirKey", new Vector2(1, 0), drain.AddItemSouvenirKey, "loc07_zm03_add_item_SouvenirKey");
@@ -112,6 +119,16 @@ public static partial class Scenes
         LocSet(switcher, "_autoClose", true);
         LocSet(switcher, "_activeBBT", true);
         return zoom;
+    }
+
+    /// <summary>A clip of an animator's controller, as its asset sets it: its length and the functions that its events
+    /// call at its end.</summary>
+    static AnimationClip LocClip(Animator animator, string name, float length, params string[] events)
+    {
+        var clip = new AnimationClip { name = name, length = length };
+        foreach (string function in events) clip.AddEvent(new AnimationEvent { time = length, functionName = function });
+        animator.clips.Add(clip);
+        return clip;
     }
 
     static LocationSwitcher LocSwitcher(GameObject zones, string name, string locationName, Vector2 at)

@@ -54,6 +54,7 @@ public static partial class Scenes
         // The veil's animation gives control back at its end (its event calls EndAnim on this object).
         GameObject veilAnim = LocChild(mirror.gameObject, "Fata");
         LocSet(mirror, "_animZmMirrorFata", veilAnim.AddComponent<Animator>());
+        LocClip(veilAnim.GetComponent<Animator>(), "Loc_1_zm3_fata", 3f, "EndAnim");
         veilAnim.AddComponent<Loc_01_z2_MirrorEndAnim>();
         LocSet(mirror, "_pipka", LocChild(mirror.gameObject, "Pipka").AddComponent<SpriteRenderer>());
         LocItem(mirrorZones, "ITEM_veil", "Item_veil", new Vector2(-1, 1), mirror.AddItemVeil, "loc01_zm02_add_item_veil");
@@ -75,6 +76,7 @@ public static partial class Scenes
         // The book's animation gives control back at its end (its event calls EndAnim on this object).
         GameObject book = LocChild(table.gameObject, "Book");
         LocSet(table, "_animZmTableBook", book.AddComponent<Animator>());
+        LocClip(book.GetComponent<Animator>(), "Loc_1_zm3_book_scl", 2f, "EndAnim");
         book.AddComponent<Loc_01_z3_BookEndAnim>();
         for (int i = 0; i < 5; i++)
             LocSet(table, "_animZmTableFl_" + i, LocChild(table.gameObject, "Flower_" + i).AddComponent<Animator>());
@@ -119,11 +121,15 @@ public static partial class Scenes
         foreach (string hidden in new[] { "mirror_craks", "mirror_broken_harlequin", "z2_mirror_broken_harlequins01", "mirror_broken_symbols",
             "powder_symbols02", "z2_mirror_broken_symbols01" })
             LocImage(mirrorImages, hidden, false);
-        LocSet(mirror, "_animatorMirror", LocChild(mirror.gameObject, "Mirror").AddComponent<Animator>());
+        // The powder's clip gives control back at its end (its event calls EndAnim on the zoom).
+        LocSet(mirror, "_animatorMirror", mirror.gameObject.AddComponent<Animator>());
+        LocClip(mirror.GetComponent<Animator>(), "Loc_02_z2_Mirror_Powder", 2f, "EndAnim");
         LocSet(mirror, "_animatorXela", LocChild(mirror.gameObject, "XelaAnim").AddComponent<Animator>());
-        // The film of the breaking mirror: its end event calls OnVideoEnd.
+        // The film of the breaking mirror plays when it is shown: its end event calls OnVideoEnd.
         GameObject canvasVideo = LocChild(mirror.gameObject, "CanvasVideo");
         GameObject video = LocChild(canvasVideo, "Video");
+        Animator film = video.AddComponent<Animator>();
+        film.defaultState = LocClip(film, "Loc_02_z2_Mirror_Video", 5f, "OnVideoEnd").name;
         video.SetActive(false);
         LocSet(mirror, "_video", video);
         LocSet(mirror, "_canvasVideo", canvasVideo);
@@ -218,7 +224,9 @@ public static partial class Scenes
         GameObject flowersImages = LocChild(flowers.gameObject, "Images");
         foreach (string shown in new[] { "flowers_dried", "flowers_closed" }) LocImage(flowersImages, shown, true);
         foreach (string hidden in new[] { "flowers_opened", "hand", "z1_violin", "violin", "z1_hand", "z1_flowers_opened" }) LocImage(flowersImages, hidden, false);
-        LocSet(flowers, "_animator", LocChild(flowers.gameObject, "Flowers").AddComponent<Animator>());
+        // The water's clip gives control back at its end (its event calls EndAnim).
+        LocSet(flowers, "_animator", flowers.gameObject.AddComponent<Animator>());
+        LocClip(flowers.GetComponent<Animator>(), "Loc_03_zm1_Water", 3f, "EndAnim");
         LocItem(flowersZones, "ITEM_z1_pianokey", "Item_piano_keys", new Vector2(-1, -1), flowers.ITEM_z1_pianokey, "loc03_zm1_item_piano_key");
         LocZone<ActionZoneBase>(flowersZones, "USE_ItemWaterBucketFull_1", new Vector2(0, 0), flowers.UseItemWaterBucketFull, "loc03_zm01_used_Item_water_bucket_full");
         LocItem(flowersZones, "ITEM_music_violin", "Item_music_violin", new Vector2(-1, 1), flowers.AddItemMusicViolin, "loc03_zm1_add_Item_music_violin");
@@ -293,7 +301,8 @@ public static partial class Scenes
         GameObject deskImages = LocChild(desk.gameObject, "Images");
         foreach (string shown in new[] { "z1_piano_key", "z1_notes" }) LocImage(deskImages, shown, true);
         // The scissors' clip gives control back at its end (its event calls EndAnim).
-        LocSet(desk, "_animatorScissors", LocChild(desk.gameObject, "Scissors").AddComponent<Animator>());
+        LocSet(desk, "_animatorScissors", desk.gameObject.AddComponent<Animator>());
+        LocClip(desk.GetComponent<Animator>(), "Loc_04_Animations_Scissors_Use", 2f, "EndAnim");
         LocItem(deskZones, "ITEM_piano_key", "Item_piano_keys", new Vector2(-1, 0), desk.ITEM_piano_key, "loc04_zm1_piano_key");
         LocZone<ActionZoneBase>(deskZones, "Use_Notes", new Vector2(1, 0), desk.UseNotes, "loc04_zm01_used_Item_scissors");
         LocItem(deskZones, "ITEM_note", "Item_note", new Vector2(1, 1), desk.AddItemNote, "loc04_zm1_add_Item_note_01");
@@ -349,8 +358,9 @@ public static partial class Scenes
         GameObject globeImages = LocChild(globe.gameObject, "Images");
         foreach (string shown in new[] { "globe", "USE_globe_01" }) LocImage(globeImages, shown, true);
         foreach (string hidden in new[] { "z1_open", "z1_item_mirror_puzzle_part", "z1_item_little_boot", "globe_open", "USE_globe_02" }) LocImage(globeImages, hidden, false);
-        // The scissors' clip: control comes back on the zoom's timer.
-        LocSet(globe, "_animation", LocChild(globe.gameObject, "Scissors").AddComponent<Animator>());
+        // The scissors' clip gives control back at its end (its event calls EndAnim), as the zoom's timer does.
+        LocSet(globe, "_animation", globe.gameObject.AddComponent<Animator>());
+        LocClip(globe.GetComponent<Animator>(), "Loc_05_zm_1_Scissors", 3f, "EndAnim");
         LocZone<ActionZoneBase>(globeZones, "Use_Globe", new Vector2(0, 0), globe.UsedGlobe, "loc05_zm01_used_Item_globe");
         LocItem(globeZones, "ITEM_mirror_globe", "Item_mirror_puzzle_part", new Vector2(-1, 1), globe.AddItemMirror_globe, "loc05_zm01_add_item_mirror_puzzle_part");
         LocItem(globeZones, "ITEM_little_boot", "Item_little_boot", new Vector2(1, 1), globe.AddItemLittleBoot, "loc05_zm01_add_Item_little_boot");

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The start: does Unity's part (scenes, frames, clicks) and no more. It loads the Menu scene, then reads typed
 /// lines, each what a player's click would do:
-///   Type.Method [arguments]  calls that public method on the scene's component of that type (a result is printed)
+///   Type.Method [arguments]  calls that public (or static) method on the scene's component of that type (a result is printed)
 ///   click Name [right]       sends a left (or right) click to the active object named so
 ///   set Name value           sets a toggle, slider or input field, as the player does before its handler runs
 ///   mouse X Y                moves the mouse there and presses the left button
@@ -104,7 +104,7 @@ public static class Program
         Component target = type == null ? null : Host.FindComponent(type);
         if (target == null) { Console.WriteLine("no " + typeName + " in the scene"); return; }
         int given = words.Length - 1;
-        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+        MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
             .Where(m => m.Name == methodName && m.GetParameters().Length >= given && m.GetParameters().Skip(given).All(p => p.IsOptional))
             .OrderBy(m => m.GetParameters().Length).FirstOrDefault();
         if (method == null) { Console.WriteLine("no public method " + words[0] + " taking " + given + " argument(s)"); return; }

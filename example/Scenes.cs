@@ -30,6 +30,10 @@ public static partial class Scenes
         RegisterLocation("Loc_09_MG_DressCrafting", typeof(MinigameBase));
         // Hidden-object scenes of two rounds, whose own component switches between the rounds.
         foreach (Type type in new[] { typeof(Loc_08_HO), typeof(Loc_12_HO), typeof(Loc_15_HO), typeof(Loc_20_HO) }) RegisterLocation(type.Name, type);
+        // The board game's scene: its Frog draws the board, the description of the HO scene named here and Skip.
+        Host.RegisterScene("Frog", roots => Frog.sceneName = "Frog", typeof(Frog));
+        Host.RegisterResource("Common/HO_game/HoSkin", path => new GUISkin());
+        Host.RegisterResource("Common/HO_game/Graphics/HO_board", path => new Texture2D());
         Host.RegisterResource("Prefabs/UI/UI", path => UI(Host.MakePrefab("UI", typeof(UIController))));
         Host.RegisterResource("Prefabs/Items", path => ItemData(UiItemPrefab(Path.GetFileName(path))));
         Host.RegisterResource("Prefabs/Cutscenes", path => Host.MakePrefab(Path.GetFileName(path), typeof(Cutscene)));

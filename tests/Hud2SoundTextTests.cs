@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The HUD, part 2: texts from the language file; music, ambient loops and one-shot sounds.</summary>
+/// <summary>The HUD, part 2: texts from the language file and the board's XML; music, ambient loops and one-shot sounds.</summary>
 public class Hud2SoundTextTests
 {
     static AmbientAudioSource Ambient(string name)
@@ -22,6 +22,27 @@ public class Hud2SoundTextTests
         var language = UIController.Instance.LocalizationManager.LanguageManager;
         Assert.Equal("Skip the tutorial", language.GetTextValue("id_popup_tutorial_skip"));
         Assert.Equal("id_no_such_text", language.GetTextValue("id_no_such_text"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void FrogShowsTheDescriptionFromItsXmlAndItsSkipPressWins()
+    {
+        World.Start();
+        World.Load<Frog>("Frog");
+        var printed = new System.IO.StringWriter();
+        System.Console.SetOut(printed);
+        Frog.Description("Board");
+        Input.mousePosition = new Vector3(100, 1040, 0);             // a press beside Skip
+        Input.PressMouseButton(0);
+        Host.Run(0.1f);
+        Assert.False(Frog.win);
+        Input.mousePosition = new Vector3(1800, 1040, 0);            // Skip, 20-60 px below the top right
+        Input.PressMouseButton(0);
+        Host.Run(0.1f);
+        System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+        Assert.Contains("_curText = Find the objects shown on the board.", printed.ToString());
+        Assert.True(Frog.win);
         Assert.Empty(Host.Errors);
     }
 

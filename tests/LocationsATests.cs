@@ -119,7 +119,8 @@ public class LocationsATests : IDisposable
         Use("Item_tiara", "USE_tiaraAnDveil");
         Use("Item_veil", "USE_tiaraAnDveil");
         Assert.False(UIController.Instance.controlEnabled);
-        Host.Find("Book").GetComponent<Loc_01_z3_BookEndAnim>().EndAnim();   // the book's clip ends
+        Host.Run(2f);                                                     // the book's clip gives control back
+        Assert.True(UIController.Instance.controlEnabled);
         Click("ITEM_powder_box", 1.5f);
         Close();
 
@@ -155,8 +156,8 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone zn_02", Hint());
         Click("zn_02", 0.5f);
         Use("Item_ready_veil", "USE_veil", 1f);
-        Host.Find("Fata").GetComponent<Loc_01_z2_MirrorEndAnim>().EndAnim();   // the veil's clip ends
-        Host.Run(3f);
+        Host.Run(3f);                                                     // the veil's clip gives control back
+        Assert.True(UIController.Instance.controlEnabled);
         Assert.Equal("hint_item Item_key to_zone USE_key", Hint());
         Use("Item_key", "USE_key", 1f);
         Host.Click(Host.Find("_skipButton"));
@@ -181,12 +182,12 @@ public class LocationsATests : IDisposable
         Click("zn_02", 1f);
         Assert.True(Checked("loc02_zm02_Click_WowMirror"));
         Assert.False(UIController.Instance.controlEnabled);
-        Host.Find("zm_02").GetComponent<Loc_02_z2_Mirror>().OnVideoEnd();   // the film's end event
-        Host.Run(1f);
+        Host.Run(5f);                                                     // the film ends
+        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Assert.Equal("hint_to_zone zn_02", Hint());
         Click("zn_02", 0.5f);
         Use("Item_puffbox_opened", "USE_powder_box");
-        Host.Find("zm_02").GetComponent<Loc_02_z2_Mirror>().EndAnim();   // the powder clip's end event
+        Host.Run(2f);                                                     // the powder's clip ends
         Close();
 
         Assert.Equal("hint_to_zone zn_01", Hint());
@@ -365,7 +366,7 @@ public class LocationsATests : IDisposable
         Click("zn_1", 0.5f);
         Use("Item_scissors", "Use_Notes", 1f);
         Assert.False(UIController.Instance.controlEnabled);
-        Host.Find("zm_1").GetComponent<Loc_04_z1_Desk>().EndAnim();   // the scissors' clip ends
+        Host.Run(2.5f);                                                   // the scissors' clip ends
         Assert.Contains("Item_scissors", Held());                       // still needed in Loc_05 and Loc_06
         Click("ITEM_note", 1.5f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);   // everything taken: the desk closes
@@ -545,8 +546,7 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone zn_03", Hint());
         Click("zn_03", 0.5f);
         Click("ITEM_BrideEmblem", 1.5f);
-        Use("Item_longMagnet", "USE_LongMagnet", 2f);
-        Host.Find("zm_03").GetComponent<Loc_07_z3_Drain>().EndAnim();   // the magnet's clip ends
+        Use("Item_longMagnet", "USE_LongMagnet", 2.5f);
         Click("ITEM_SouvenirKey", 2f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Assert.Equal("hint_to_zone zn_04", Hint());
@@ -558,7 +558,6 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone zn_02", Hint());
         Click("zn_02", 0.5f);
         Use("Item_WateringPot", "USE_Net", 4f);
-        Host.Find("zm_02").GetComponent<Loc_07_z2_Newspaper>().EndAnim();
         Click("ITEM_Net", 2f);
         Assert.True(Checked("loc07_zm02_add_item_hoopNet"));
         Assert.Equal(new[] { "Item_cristal_2", "Item_coolRibon", "Item_fabric", "Item_dressDesign", "Item_brideEmblem", "Item_souvenirKey", "Item_coin_zt", "Item_hoopNet" }, Held());

@@ -56,8 +56,7 @@ public class ZoomToolTests
         Assert.True(Checked("loc07_ZT_Coin_used_Item_metal_sponge"));
         Assert.DoesNotContain("Item_metal_sponge", Inventory());
         Assert.Null(UIController.Instance.UIInventoryController.CurrentPickedObject);
-        ((ZT_Coin)zoom).AddAvtoClickItem();            // the cleaning animation's end
-        Host.Run(2.5f);
+        Host.Run(4.5f);                                 // the cleaning clip takes the coin at its end
         Assert.True(Checked("loc07_ZT_Coin_add_Item_coin"));
         Assert.Equal(new[] { "Item_coin" }, Inventory());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
@@ -122,9 +121,9 @@ public class ZoomToolTests
         Click("Item_growth_potion");
         Click("USE_ItemGrowthPotion");
         Assert.True(Checked("loc06_ZT_Helmet_used_item_growth_potion"));
-        ((ZT_Helmet)zoom).EndAnim();                   // the growth animation's events
-        ((ZT_Helmet)zoom).AddAvtoClickItem();
-        Host.Run(2.5f);
+        Assert.False(UIController.Instance.controlEnabled);
+        Host.Run(4.5f);                                 // the growth clip gives control back and takes the helmet
+        Assert.True(UIController.Instance.controlEnabled);
         Assert.True(Checked("loc06_ZT_Helmet_add_item_helmet"));
         Assert.Equal(new[] { "Item_growth_potion", "Item_helmet" }, Inventory());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
@@ -184,18 +183,13 @@ public class ZoomToolTests
         Click("USE_Item_cleaner");
         Assert.True(Checked("loc05_ZT_Flute_Item_cleaner"));
         Assert.False(UIController.Instance.controlEnabled);
-        ((ZT_flute_cleaning)zoom).EndAnim();           // the soap animation's end
-        UIController.Instance.GoTo("Loc_05");          // back in the room, the soaped flute shows the sponge
-        Host.Run(3f);
-        Click("Item_zt_cleaning_flute");
-        Host.Run(0.5f);
-        zoom = UIController.Instance.UiZoomController.CurrentOpenedZoom;
+        Host.Run(5f);                                   // the soap clip brings out the sponge, gives control back
+        Assert.True(UIController.Instance.controlEnabled);
         Click("zt_Drag_sponge");
         Click("USE_DragSponge");
         Assert.True(Checked("loc05_ZT_Flute_zt_Drag_sponge"));
-        ((ZT_flute_cleaning)zoom).EndAnim();           // the sponge animation's events
-        ((ZT_flute_cleaning)zoom).AddAvtoClickFlute();
-        Host.Run(2.5f);
+        Host.Run(5.5f);                                 // the sponge clip gives control back and takes the flute
+        Assert.True(UIController.Instance.controlEnabled);
         Assert.True(Checked("loc05_ZT_Flute_Cleaning_add_Item_MusicViolin"));
         Assert.Equal(new[] { "Item_music_flute" }, Inventory());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);

@@ -1,5 +1,7 @@
 // Stand-in for Unity's immediate-mode GUI (GUI, GUISkin, GUIStyle, Event, EventType): drawing does
-// nothing, styles are blank, and the current event is a blank layout event.
+// nothing and styles are blank; the current event, which the host sets before it sends OnGUI, is a left
+// mouse press at the mouse position (in GUI coordinates, y down from the top) in a frame with one, else a
+// layout event.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -44,18 +46,10 @@ namespace UnityEngine
 
 	public class Event
 	{
-		private static readonly Event _current = new Event();
+		public static Event current { get; internal set; }
 
-		private Event()
-		{
-			type = EventType.Layout;
-		}
-
-		/// <summary>Always a blank layout event: no clicks arrive this way.</summary>
-		public static Event current { get { return _current; } }
-
-		public EventType type { get; }
-		public Vector2 mousePosition { get; }
-		public int button { get; }
+		public EventType type { get; internal set; }
+		public Vector2 mousePosition { get; internal set; }
+		public int button { get; internal set; }
 	}
 }

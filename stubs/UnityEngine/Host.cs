@@ -1,7 +1,7 @@
 // The host side of the engine stand-in: what Unity's player does around the scripts. It keeps every object,
-// sends the lifecycle messages, runs the frame loop (Start, FixedUpdate, Update, coroutines, tweens, deferred
-// destroys, level loads), builds the scenes and Resources that the host program registers, fills null serialized
-// references of a built scene with blank placeholders, and delivers input and pointer events.
+// sends the lifecycle messages, runs the frame loop (Start, FixedUpdate, Update, coroutines, tweens and clips,
+// OnGUI, deferred destroys, level loads), builds the scenes and Resources that the host program registers, fills
+// null serialized references of a built scene with blank placeholders, and delivers input and pointer events.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -127,6 +127,10 @@ namespace UnityEngine
             foreach (MonoBehaviour b in _behaviours.ToList())
                 foreach (Coroutine c in b.coroutines.ToList()) c.Step();
             AfterUpdate?.Invoke(Time.deltaTime);
+            bool press = Input.GetMouseButtonDown(0);
+            Event.current = new Event { type = press ? EventType.MouseDown : EventType.Layout,
+                mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y) };
+            foreach (MonoBehaviour b in Live()) if (b.started && IsLive(b)) Send(b, "OnGUI");
             Input.EndFrame();
             foreach (var entry in _destroyQueue.ToList())
             {
