@@ -27,7 +27,6 @@ public static partial class Scenes
             RegisterLocation(type.Name, type);
         // Scenes whose own component is named otherwise.
         RegisterLocation("Loc_04_MG_Piano", typeof(Loc_04_Piano));
-        RegisterLocation("Loc_09_MG_DressCrafting", typeof(MinigameBase));
         // Hidden-object scenes of two rounds, whose own component switches between the rounds.
         foreach (Type type in new[] { typeof(Loc_08_HO), typeof(Loc_12_HO), typeof(Loc_15_HO), typeof(Loc_20_HO) }) RegisterLocation(type.Name, type);
         Host.RegisterResource("Prefabs/UI/UI", path => UI(Host.MakePrefab("UI", typeof(UIController))));

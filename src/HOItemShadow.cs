@@ -162,7 +162,7 @@ public class HOItemShadow : HOItemBase
 	public override void OnLeftPointerClick()
 	{
 		base.OnLeftPointerClick();
-		if (!Active)
+		if (!Active || !UIController.Instance.controlEnabled && !enabledOnDisabledControl)
 		{
 			return;
 		}

@@ -90,14 +90,17 @@ public class ZT_bigBasket : ZoomBase
     }
 
     /// <summary>
-    /// Every accepted item is destroyed, plays a sound and schedules the auto-click of the full
-    /// basket.
+    /// Every accepted item is destroyed and plays a sound; the one that completes the list
+    /// schedules the auto-click of the full basket.
     /// </summary>
     private void DellItem()
     {
         UIController.Instance.UIInventoryController.CurrentPickedObject.DestroyItem();
         this.AddSound();
-        this.ItemFullBasket();
+        if (this._listItemBucket.TrueForAll(current => this.Gamepoint.Checked(current._gamepointIB)))
+        {
+            this.ItemFullBasket();
+        }
     }
 
     protected override void Hint(object sender, EventArgs e)

@@ -152,6 +152,21 @@ public class HoTests
     }
 
     [Fact]
+    public void ShadowPickWithinTheInputBlockOfTheLastOneIsIgnored()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        Enter<HOShadow>("HOShadow");
+        Click("lamp");
+        Host.Run(1.2f);                                 // the book takes the slot: the glove is the last in reserve
+        Click("vase");
+        Click("clock");                                 // within the vase's 1-s input block
+        Host.Run(1.2f);
+        Assert.NotNull(Host.Find("clock"));
+        NoErrors();
+    }
+
+    [Fact]
     public void PairSceneFindsPairsCountsThemDownAndWins()
     {
         World.Start();

@@ -654,6 +654,8 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone GO_MG_ShopDoor", Hint());
         Click("GO_MG_ShopDoor", 2f);
         Assert.Equal("Loc_09_MG_DressCrafting", Application.loadedLevelName);
+        Carry("Item_dressDesign", "Item_fabric", "Item_rose_fabric");
+        foreach (string item in new[] { "dressDesign", "fabric", "rose_fabric" }) Use("Item_" + item, "USE_" + item, 0.5f);
         SkipMinigame(4f);
         Assert.Equal("Loc_09", Application.loadedLevelName);
         Click("_itemClick", 1.5f);

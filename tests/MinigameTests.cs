@@ -153,10 +153,32 @@ public class MinigameTests
         Clean();
     }
 
+    static readonly string[] DressIn = { "loc09_MG_DressCrafting_used_Item_dressDesign", "loc09_MG_DressCrafting_used_Item_fabric", "loc09_MG_DressCrafting_used_Item_rose_fabric" };
+
+    [Fact]
+    public void DressCraftingTakesTheThreeItemsThenItsGameWhichAChargedSkipWins()
+    {
+        EnterWith<Loc_09_MG_DressCrafting>("Loc_09_MG_DressCrafting", new[] { "Item_dressDesign", "Item_fabric", "Item_rose_fabric" });
+        Use("Item_fabric", "USE_dressDesign");          // the wrong one: its bubble
+        Assert.Equal("First the design of the dress.", Host.Find("_bbtText").GetComponent<Text>().text);
+        Use("Item_dressDesign", "USE_dressDesign");
+        Use("Item_fabric", "USE_fabric");
+        Assert.Null(Host.Find("Pin_1"));
+        Use("Item_rose_fabric", "USE_rose_fabric");
+        Assert.NotNull(Host.Find("Pin_1"));
+        UIHintController.Instance._lastSkipTime = System.DateTime.UtcNow.AddMinutes(-10);
+        Host.Run(0.1f);
+        UIHintController.Instance.ButtonHint();
+        Host.Run(3f);
+        Assert.True(Checked("loc09_MG_DressCrafting_WIN"));
+        Assert.Equal("Loc_09", Application.loadedLevelName);
+        Clean();
+    }
+
     [Fact]
     public void DressCraftingLinesBetweenPartnerPinsWin()
     {
-        Enter<MinigameBase>("Loc_09_MG_DressCrafting");
+        Enter<MinigameBase>("Loc_09_MG_DressCrafting", DressIn);
         Click("Pin_1"); Click("Pin_3");                 // a wrong line
         Click("Pin_1"); Click("Pin_2");
         Click("Pin_3"); Click("Pin_4");
@@ -174,7 +196,7 @@ public class MinigameTests
     [Fact]
     public void DressCraftingPathThroughEveryKnotWinsAndAWrongKnotStartsOver()
     {
-        Enter<MinigameBase>("Loc_09_MG_DressCrafting");
+        Enter<MinigameBase>("Loc_09_MG_DressCrafting", DressIn);
         Click("Knot_2"); Click("Knot_4");               // not next to knot 2: over
         Assert.False(Host.Find("Knot_2").GetComponent<DressCraftingMG2Pin>().IsPressed);
         Click("Knot_1"); Click("Knot_2"); Click("Knot_3");

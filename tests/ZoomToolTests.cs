@@ -203,18 +203,23 @@ public class ZoomToolTests
     }
 
     [Fact]
-    public void BasketTakesItsThingsTurnsBackTheNetAndIsTakenFull()
+    public void BasketTakesItsEightThingsTurnsBackTheNetAndIsTakenFullAfterTheLast()
     {
-        var zoom = OpenTool("Loc_10", "Item_zt_basket", new[] { "Item_net", "Item_canLight" }, "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05");
+        string[] things = { "Item_canLight", "Item_hoopNet", "Item_WateringPot", "Item_dress", "Item_towel", "Item_coin", "Item_wine", "Item_ringBox" };
+        var zoom = OpenTool("Loc_10", "Item_zt_basket", new[] { "Item_net" }.Concat(things).ToArray(), "loc10_ADD_item_zt_FullBasket", "loc10_start_Task_05");
         Assert.IsType<ZT_bigBasket>(zoom);
         Click("Item_net");
         Click("USE_Item_hoopNet");
         Host.Run(1.5f);
         Assert.Contains("Item_net", Inventory());
-        Click("Item_canLight");
-        Click("USE_Item_canLight");
-        Assert.True(Checked("loc10_ZT_bigBasket_used_Item_candleLighter"));
-        Host.Run(2.5f);
+        foreach (string thing in things)
+        {
+            Assert.False(Checked("loc10_ZT_bigBasket_add_item_FullBasket"));
+            Click(thing);
+            Click(thing == "Item_WateringPot" ? "USE_Item_wateringPot" : "USE_" + thing);
+            Host.Run(1f);
+        }
+        Host.Run(1.5f);
         Assert.True(Checked("loc10_ZT_bigBasket_add_item_FullBasket"));
         Assert.Equal(new[] { "Item_net", "Item_fullBasket" }, Inventory());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
