@@ -89,6 +89,12 @@ public static partial class Scenes
         LocZone<ActionZoneBase>(tableZones, "Click_Magazine", new Vector2(2, 2), table.BbtMagazine).glintEnabled = false;
         LocZone<ActionZoneBase>(tableZones, "Click_Magazine2", new Vector2(2, -2), table.BbtMagazine2).glintEnabled = false;
 
+        // The tutorial's first steps: a switcher's click and a zoom's closing tell the room.
+        foreach (string switcher in new[] { "zn_01", "zn_02", "zn_03" })
+            zones.transform.Find(switcher).GetComponent<ZoomSwitcher>().LbAlso(loc.Tutor1);
+        foreach (ZoomBase zoom in new ZoomBase[] { drawer, mirror, table })
+            zoom._zoomFinishedActions.AddListener(loc.OnClose);
+
         LocMoveIn(scene, location);
     }
 

@@ -186,6 +186,7 @@ public class UIMenuController : MonoBehaviourEx {
     {
         if (ProfileManager.Instance.CurrentProfile.Difficulty == 0)
         {
+            _openDiffFromPlay = true;
             SwitchDialog(_difficultyDialog);
         }
         else

@@ -45,7 +45,8 @@ public class UIZoomController : MonoBehaviourEx
 
     /// <summary>
     /// The close button, and what scripts call once a zoom's work is done. Works whatever the
-    /// control state; it does not change it.
+    /// control state; it does not change it. The zoom's _zoomFinishedActions (its closing events
+    /// set in the scene) run last.
     /// </summary>
     public void ButtonCloseZoom()
     {
@@ -63,6 +64,7 @@ public class UIZoomController : MonoBehaviourEx
         _border.SetActive(false);
         _closeButton.SetActive(false);
         _zoomFader.DOFade(0, _fadeTime);
+        zoom._zoomFinishedActions.Invoke();
     }
 
     /// <summary>

@@ -130,10 +130,10 @@ public class LocationTests
         World.Start();
         ProfileManager.Instance.CreateNewProfile("Anna");
         ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_net", count = 1 });
-        ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_coin", count = 2 });
+        ProfileManager.Instance.CurrentProfile.InventoryList.Add(new ProfileInventoryItem { itemName = "Item_cristal_2", count = 2 });
         World.Load<Loc_07>("Loc_07");
-        Assert.Equal(new[] { "Item_net", "Item_coin" }, Held());
-        Assert.Equal(2, Inventory._slots[1].Item._currentCount);
+        Assert.Equal(new[] { "Item_net", "Item_cristal_2" }, Held());
+        Assert.Equal("2/3", Inventory._slots[1].Item._countText.text);
         Assert.Equal(Inventory._slots[1].SlotTransform.anchoredPosition, Inventory._slots[1].Item.Rect.anchoredPosition);
         Assert.Empty(Host.Errors);
     }

@@ -94,10 +94,11 @@ public class LocationsBTests
 
         Assert.Equal("CLICK_DialogueQueen_1", Hint());
         Click("CLICK_DialogueQueen_1", 0.5f);
-        cutscenes._currentCutscene.GetComponent<Loc_11_dialog>().DialogEnd1();
-        Host.Run(2f);
+        Assert.Equal("HINT_ITEM_1", Hint());
+        Click("HINT_ITEM_1", 2f);
         Assert.True(Checked("loc11_dialog_1_Queen_Add_item_key_pianino"));
         Assert.Equal("Loc_03", Application.loadedLevelName);
+        Assert.Contains("Item_key_piano", Held());
 
         // Back with the café's crystal: the second crystal, the portal, the last film and the end of the demo.
         string[] done = ProfileManager.Instance.CurrentProfile.checkedGamepoints.ToArray();
@@ -109,6 +110,7 @@ public class LocationsBTests
         Use("Item_cristal_2", "USE_cristal_3_2", 6f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Assert.Equal("CLICK_VideoQueen_2", Hint());
+        Assert.Null(Host.Find("_endDialog"));
         Click("CLICK_VideoQueen_2", 3.5f);
         Click("_cutsceneCanvas", 3f);
         Assert.True(Checked("loc00_DEMO_END"));

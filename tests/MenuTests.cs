@@ -151,6 +151,29 @@ public class MenuTests
     }
 
     [Fact]
+    public void ASelectedProfileWithoutDifficultyStartsPlayOnceItChoosesOne()
+    {
+        string data = World.Start();
+        CreateProfiles(StartMenu(data), "Anna", "Bob");
+        ProfileManager.Instance.CurrentProfile.Difficulty = 2;
+        ProfileManager.Instance.CurrentProfile.SaveXml();
+        UIMenuController menu = StartMenu(data);
+        menu.ButtonProfile();
+        Host.Run(1f);
+        Tick("Profile1");
+        menu.ToggleProfile();
+        menu.ButtonSelectProfile();
+        menu.ButtonPlay();
+        Host.Run(1.5f);
+        Tick("Hard");
+        Host.FindComponent(typeof(UIDifficulty)).GetComponent<UIDifficulty>().SelectMenu();
+        Host.Run(1.5f);
+
+        Assert.Equal("Loc_01", Application.loadedLevelName);
+        Assert.Equal(3, Profile.LoadXML("Anna").Difficulty);
+    }
+
+    [Fact]
     public void ADifficultyDialogLeftWithoutChoosingIsAskedAgainOnPlay()
     {
         UIMenuController menu = StartMenu(World.Start());

@@ -110,6 +110,10 @@ namespace UnityEngine
 
         static object Remap(object value, Dictionary<Object, Object> map)
         {
+            // A listener bound to an object of the tree (its target, or the argument of an extension method) is bound
+            // to that object's clone, as Unity's persistent calls are.
+            if (value is Delegate d && d.Target is Object bound && map.TryGetValue(bound, out Object clone))
+                return Delegate.CreateDelegate(d.GetType(), clone, d.Method);
             if (value is Object o) return !ReferenceEquals(o, null) && map.TryGetValue(o, out Object c) ? c : value;
             if (value is Array array)
             {

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI controls (UnityEngine.UI Selectable, Button, Toggle, Slider, InputField):
-// they keep their state, and a Button calls its onClick listeners when clicked.
+// they keep their state, a Button calls its onClick listeners when clicked, and a Toggle in a group
+// switches the group's others off.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -49,7 +50,35 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		public bool isOn { get; set; }
+		private bool _isOn;
+		private ToggleGroup _group;
+
+		public bool isOn
+		{
+			get { return _isOn; }
+			set
+			{
+				if (_isOn == value) return;
+				_isOn = value;
+				// In a group the last toggle that is on stays on (Unity's allowSwitchOff off), and one
+				// switched on switches the others off.
+				if (_group == null || !_isOn && _group.toggles.Exists(t => t._isOn)) return;
+				_isOn = true;
+				foreach (Toggle other in _group.toggles)
+					if (other != this) other.isOn = false;
+			}
+		}
+
+		/// <summary>The group this toggle belongs to, as the scene sets it.</summary>
+		public ToggleGroup group
+		{
+			get { return _group; }
+			set
+			{
+				_group = value;
+				if (value != null) value.toggles.Add(this);
+			}
+		}
 	}
 
 	public class Slider : Selectable
