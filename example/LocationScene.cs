@@ -51,7 +51,7 @@ public static partial class Scenes
         LocImage(bikeImages, "z1_lock_up", true);
         LocImage(bikeImages, "z1_close", true);
         LocImage(bikeImages, "z1_open", false);
-        LocItem(bikeZones, "ITEM_CoolRibon", "Item_coolRibon", new Vector2(-2, 1), bike.AddItemCoolRibon, "loc07_zm01_add_item_CoolRibon");
+        LocItem(bikeZones, "ITEM_CoolRibon", "Item_coolRibbon", new Vector2(-2, 1), bike.AddItemCoolRibon, "loc07_zm01_add_item_CoolRibon");
         LocZone<ActionZoneBase>(bikeZones, "USE_BikeEmblem", new Vector2(0, 0), bike.UsedItemBikeEmblem, "loc07_zm01_used_Item_bike_emblem");
         LocItem(bikeZones, "ITEM_Fabric", "Item_fabric", new Vector2(1, -1), bike.AddItemFabric, "loc07_zm01_add_item_fabric");
 

@@ -151,7 +151,8 @@ public static partial class Scenes
         LocZone<ActionZoneBase>(drawerZones, "USE_harlequin_cap", new Vector2(1, 0), drawer.UsedHarlequinCap, "loc02_zm01_used_Item_HarlequinCap");
         LocItem(drawerZones, "ITEM_cristal", "Item_cristal_1", new Vector2(0, -1), drawer.AddItemCristal, "loc02_zm01_add_Item_Cristal_1");
 
-        var table = LocZoom<Loc_02_z3_Table>(zooms, zones, "zm_03", "zn_03_2", new Vector2(2, -1), "loc02_zm03_add_Item_PianoKeys", "loc02_zm03_used_Item_SunLock");
+        var table = LocZoom<Loc_02_z3_Table>(zooms, zones, "zm_03", "zn_03_2", new Vector2(2, -1), "loc02_zm03_add_Item_PianoKeys", "loc02_zm03_used_Item_SunLock",
+            "loc07_ZT_Coin_used_Item_metal_sponge");
         GameObject tableZones = LocChild(table.gameObject, "Zones");
         GameObject tableImages = LocChild(table.gameObject, "Images");
         LocImage(tableImages, "box_1", true);
@@ -176,6 +177,9 @@ public static partial class Scenes
         LocSet(table, "LockWinNum", new[] { 1, 2, 3, 0 });
         LocItem(tableZones, "ITEM_sun_lock", "Item_sun_lock", new Vector2(0, 1), table.AddItemSunLock, "loc02_zm03_used_Item_SunLock");
         LocItem(tableZones, "ITEM_piano_keys", "Item_piano_keys", new Vector2(2, 1), table.AddItemPianoKeys, "loc02_zm03_add_Item_PianoKeys");
+        // The sponge for Loc_07's coin (loc02_zm03_add_Item_metal_sponge): no handler of the table records its taking, so
+        // it is spent once the coin tool has used it.
+        LocItem(tableZones, "ITEM_metal_sponge", "Item_metal_sponge", new Vector2(-2, 0), null, "loc07_ZT_Coin_used_Item_metal_sponge");
         LocZone<ActionZoneBase>(tableZones, "Click_Mirror", new Vector2(-2, 2), table.ClickMirrorBbt).glintEnabled = false;
         LocZone<ActionZoneBase>(tableZones, "Click_NotCode", new Vector2(2, 2), table.ClickNotCodeBbt).glintEnabled = false;
 
@@ -553,6 +557,13 @@ public static partial class Scenes
         new[] { "item_ring_dark", "USE_item_ring_dark", "UsedItemRing", "ring" },
     };
 
+    // The key words of the café's five text stages (those the café's uses mark found; the candles' stage has one of its own).
+    static readonly string[][] CafeWords =
+    {
+        new[] { "lo10_candles" }, new[] { "lo10_bugs", "lo10_dried" }, new[] { "lo10_music", "lo10_flowers" }, new[] { "lo10_dress", "lo10_wine" },
+        new[] { "lo10_marry" },
+    };
+
     static void Loc10(GameObject location)
     {
         Loc_10 loc = location.GetComponent<Loc_10>();
@@ -582,7 +593,19 @@ public static partial class Scenes
         hotext.GamePointName = "loc10_MG_Cafe";
         var stages = (System.Collections.Generic.List<HOText.HOTextStage>)UiGet(hotext, "_stages");
         for (int i = 0; i < 5; i++)
-            stages.Add(new HOText.HOTextStage { Text = "id_loc10_HO_stage_" + i, KeyWordItems = new System.Collections.Generic.List<HOText.HOKeyWordItem>() });
+        {
+            var stage = new HOText.HOTextStage { Text = "id_loc10_HO_stage_" + i, KeyWordItems = new System.Collections.Generic.List<HOText.HOKeyWordItem>() };
+            foreach (string word in CafeWords[i])
+            {
+                // The word's item, which the text's hint points at; the café's uses mark the words found, so the item
+                // takes no click (its collider is off).
+                HOItemText item = LocChild(text, word).AddComponent<HOItemText>();
+                item.glintEnabled = false;
+                item.gameObject.AddComponent<PolygonCollider2D>().enabled = false;
+                stage.KeyWordItems.Add(new HOText.HOKeyWordItem { KeyWord = word, Item = item });
+            }
+            stages.Add(stage);
+        }
         // The blank one the scene was given in its place would wake (hiding the inventory) and answer hints.
         HOText blank = (HOText)UiGet(loc, "_hotext");
         if (blank != null) UnityEngine.Object.DestroyImmediate(blank.gameObject);

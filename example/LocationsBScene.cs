@@ -63,6 +63,7 @@ public static partial class Scenes
         GameObject zones = LbZones(scene);
         LbZone(zones, "CLICK_Harlequin", loc.ClickHarlequin, "loc12_dialog_harlequin");
         LbSwitcher(zones, "GO_HO", "Loc_12_HO", "loc12_HO_02_WIN");
+        LbPickup(zones, "confetti", "loc12_zm03_used_confetti");
         LocSwitcher(zones, "GO_Loc_13", "Loc_13", LbAt(zones));
 
         var box = LbZoom<Loc_12_z1_power_box>(scene, "zm_01", "zn_01", "loc12_zm01_click_z1_up");
@@ -98,6 +99,7 @@ public static partial class Scenes
         GameObject zones = LbZones(scene);
         LbPicture(LbZone(zones, "CLICK_bridge", loc.USE_item_planks_on_bridge, "loc13_click_bridge"), true);
         LbSwitcher(zones, "GO_MG", "Loc_13_MG", "loc13_MG_WIN");
+        LbPickup(zones, "coin100", "loc13_z4_used_coin100");
         LocSwitcher(zones, "GO_Loc_12", "Loc_12", LbAt(zones));
         LocSwitcher(zones, "GO_Loc_14", "Loc_14", LbAt(zones));
 
@@ -162,6 +164,7 @@ public static partial class Scenes
         LbZone(zones, "USE_razor", loc.UseItemRazor, "loc15_use_item_razor");
         LocSet(loc, "_ropeForDrop", LocItem(zones, "ITEM_rope", "Item_rope", LbAt(zones), loc.AddItemRope, "loc15_add_item_rope"));
         LbSwitcher(zones, "GO_HO", "Loc_15_HO", "loc15_HO_02_WIN");
+        LbPickup(zones, "thread_loop", "loc15_zm03_used_item_thread_loop");
         LocSwitcher(zones, "GO_Loc_14", "Loc_14", LbAt(zones));
         LocSwitcher(zones, "GO_Loc_16", "Loc_16", LbAt(zones));
 
@@ -205,6 +208,7 @@ public static partial class Scenes
         GameObject zones = LbZones(scene);
         LocItem(zones, "ITEM_naildrawer", "Item_naildrawer", LbAt(zones), loc.ADD_Item_naildrawer, "loc16_add_item_naildrawer");
         LbZone(zones, "USE_cleaner_spray", loc.Use_item_cleaner_spray, "loc16_used_item_cleaner_spray");
+        LbPickup(zones, "statuette", "loc16_zm03_used_item_statuette");
         // The entrance to the hidden-object scene is a dirty sign until the spray cleans it (its picture fades in).
         LbPicture(LbSwitcher(zones, "GO_HO", "Loc_16_HO", "loc16_HO_WIN"), false);
         LocSwitcher(zones, "GO_Loc_15", "Loc_15", LbAt(zones));
@@ -256,6 +260,7 @@ public static partial class Scenes
         GameObject zones = LbZones(scene);
         LocSwitcher(zones, "GO_Loc_16", "Loc_16", LbAt(zones));
         LocSwitcher(zones, "GO_Loc_18", "Loc_18", LbAt(zones));
+        LbPickup(zones, "golf_club", "loc17_zm01_used_Item_golfClub");
 
         var ladder = LbZoom<Loc_17_z1_Ladder>(scene, "zm_01", "zn_01", "loc17_zm01_used_Item_golfClub");
         LocSet(ladder, "anim", LocChild(ladder.gameObject, "Ladder").AddComponent<Animator>());
@@ -378,7 +383,7 @@ public static partial class Scenes
     /// <summary>A zone that is a picture too, faded by its own name (e.g. one that appears when it becomes usable).</summary>
     static T LbPicture<T>(T zone, bool visible) where T : ActionZoneBase
     {
-        SpriteRenderer sprite = zone.gameObject.AddComponent<SpriteRenderer>();
+        SpriteRenderer sprite = zone.GetComponent<SpriteRenderer>() ?? zone.gameObject.AddComponent<SpriteRenderer>();
         sprite.color = new Color(1, 1, 1, visible ? 1 : 0);
         sprite.enabled = visible;
         zone.gameObject.AddComponent<ImageVisibility>().image = sprite;
@@ -386,6 +391,13 @@ public static partial class Scenes
     }
 
     static GameObject LbZones(GameObject parent) { return LocChild(parent, "Zones"); }
+
+    /// <summary>An item that the story uses here and for which no script has a pickup handler: a plain pickup ITEM_x giving
+    /// Item_x, spent once the flag of its use is set.</summary>
+    static ItemBase LbPickup(GameObject zones, string item, string usedGamepoint)
+    {
+        return LocItem(zones, "ITEM_" + item, "Item_" + item, LbAt(zones), null, usedGamepoint);
+    }
 
     /// <summary>The next free place in a zone group (one unit apart), so every zone has a place of its own.</summary>
     static Vector2 LbAt(GameObject zones)

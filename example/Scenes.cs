@@ -61,7 +61,8 @@ public static partial class Scenes
         LocationData(scene);
         LocationsAData(scene);
         LocationsBData(scene);
-        if (scene.GetComponent<HOBase>() != null || scene.name.Contains("_HO")) HoData(scene);
+        // A scene that is or holds a hidden-object part (Loc_10's text) gets the UI root's hidden-object panels.
+        if (scene.GetComponentInChildren<HOBase>(true) != null || scene.name.Contains("_HO")) HoData(scene);
         MinigameData(scene);
     }
 

@@ -315,6 +315,34 @@ public class HoTests
     }
 
     [Fact]
+    public void EachToolOfLoc08Ho1BringsOutItsItemAndTheToolScenesHintsFlyFromTheItemToItsSpot()
+    {
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        foreach (string scene in new[] { "Loc_02_HO", "Loc_05_HO", "Loc_08_HO" })
+        {
+            Enter<LocationBase>(scene);
+            UIHintController.Instance.DebugHint();
+            Host.Run(0.5f);
+        }
+        foreach (string use in new[] { "1_pruner1 ZONE_pruner", "Pruner ZONE_ivy", "ZONE_flag", "phone_tube ZONE_phone", "glass ZONE_helmet", "plate_part2 ZONE_plate",
+            "lens ZONE_camera", "cat_head ZONE_cat", "wheel ZONE_car", "hammer ZONE_vase", "ZONE_poster", "key ZONE_safe", "elephant ZONE_elephant" })
+        {
+            foreach (string name in use.Split(' ')) Click(name);
+            Host.Run(0.6f);
+        }
+        foreach (string step in new[] { "pruner", "ivy_cut", "flag_away", "phone_combined", "helmet_combined", "plate_combined", "camera_combined", "cat_combined",
+            "car_combined", "vase_broken", "poster_clicked", "safe_open", "elephant" })
+            Assert.True(Checked("loc08_ho01_" + step), step);
+        foreach (string item in new[] { "spring", "diving_helmet", "plate", "camera", "cat", "car", "owl", "red_fabric", "elephant1" })
+            Assert.True(Host.Find("ITEM_" + item).GetComponent<SpriteRenderer>().enabled, item);
+        Assert.Null(Host.Find("cutting_ivy"));
+        UIHintController.Instance.DebugHint();
+        Host.Run(0.5f);
+        NoErrors();
+    }
+
+    [Fact]
     public void PickBlocksCountFromOneOnEachEntryAndWhiteOutTheirLabel()
     {
         World.Start();

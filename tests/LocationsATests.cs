@@ -203,7 +203,8 @@ public class LocationsATests : IDisposable
         Assert.True(Checked("loc02_zm03_win_Case"));
         Click("ITEM_piano_keys", 1.5f);
         Click("ITEM_sun_lock", 1.5f);
-        Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
+        Click("ITEM_metal_sponge", 1.5f);              // for Loc_07's coin: the table stays open until the coin has it
+        Close();
         Assert.Equal("hint_to_zone zn_01", Hint());
         Click("zn_01", 0.5f);
         Use("Item_sun_lock", "USE_sun_lock", 2f);
@@ -386,7 +387,7 @@ public class LocationsATests : IDisposable
     {
         Enter<Loc_05>("Loc_05", new[] { "Item_globe", "Item_scissors", "Item_sword", "Item_helmet", "Item_silverPowder", "Item_mirror_puzzle_part" },
             "loc04_MG_MusicRoom_add_Item_globe", "loc06_add_ItemScissors", "loc06_ZT_Sword_add_item_sword", "loc06_HO_WIN_Add_item_littleHelmet_zt",
-            "loc06_zm01_add_Item_mirror_puzzle_part", "loc06_ZT_Bride_add_Item_silverPowder");
+            "loc06_ZT_Helmet_used_item_growth_potion", "loc06_zm01_add_Item_mirror_puzzle_part", "loc06_ZT_Bride_add_Item_silverPowder");
         Host.Click(Host.Find("_skipButton"));   // the mirror smashes; the film reloads the location
         Host.Run(4f);
         Assert.True(Checked("loc05_moveLoc05MirrorSmashWowBBT"));
@@ -416,6 +417,8 @@ public class LocationsATests : IDisposable
         Click("ITEM_brideBottom", 2f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Assert.Equal("hint_to_zone zn_2", Hint());
+        Click("Item_helmet", 0.6f);                     // the helmet tool, grown in Loc_06 and not yet taken
+        Click("ITEM_ItemHelmet", 1.5f);
         Click("zn_2", 0.5f);
         Use("Item_sword", "Use_item_sword");
         Use("Item_helmet", "Use_item_helmet", 1f);
@@ -561,7 +564,7 @@ public class LocationsATests : IDisposable
         Host.Find("zm_02").GetComponent<Loc_07_z2_Newspaper>().EndAnim();
         Click("ITEM_Net", 2f);
         Assert.True(Checked("loc07_zm02_add_item_hoopNet"));
-        Assert.Equal(new[] { "Item_cristal_2", "Item_coolRibon", "Item_fabric", "Item_dressDesign", "Item_brideEmblem", "Item_souvenirKey", "Item_coin_zt", "Item_hoopNet" }, Held());
+        Assert.Equal(new[] { "Item_cristal_2", "Item_coolRibbon", "Item_fabric", "Item_dressDesign", "Item_brideEmblem", "Item_souvenirKey", "Item_coin_zt", "Item_hoopNet" }, Held());
         Assert.Empty(Host.Errors);
     }
 
@@ -593,7 +596,7 @@ public class LocationsATests : IDisposable
         Assert.True(Host.Find("HoParticles") != null);
         Assert.Equal("hint_to_zone GO_HO_1", Hint());
         Click("GO_HO_1", 2f);
-        foreach (string item in new[] { "owl", "cat", "car", "camera" }) Click("ITEM_" + item, 0.6f);
+        foreach (string item in new[] { "diving_helmet", "plate", "camera", "cat", "car", "owl", "red_fabric", "elephant1", "spring" }) Click("ITEM_" + item, 0.6f);
         Host.Run(3f);
         Assert.Equal("Loc_08", Application.loadedLevelName);
         Click("_itemClick", 1.5f);
@@ -682,16 +685,20 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_item Item_fullBasket to_zone USE_GO_MG", Hint());
         Use("Item_fullBasket", "USE_GO_MG", 0.5f);
         Assert.True(UIController.Instance.UIHOTextController.gameObject.activeSelf);
+        Assert.Equal("Light the candles.", Riddle());
         foreach (string[] step in Scenes_CafeSteps)
         {
-            Assert.Equal("hint_from_zone " + step[0] + " to_zone " + step[1], Hint());
+            Hint();                                     // the café's own hint (the text's follows it)
+            Assert.Contains("hint_from_zone " + step[0] + " to_zone " + step[1], _log.ToString());
             Click(step[0]);
             Click(step[1], 4.5f);
             Assert.True(Checked("loc10_used_Item_" + step[2]), step[2]);
+            if (step.Length > 3) Assert.Equal(step[3], Riddle());   // the next stage's text shows at once
         }
         Assert.True(Checked("loc10_MG_Cafe_Win"));
         Assert.True(Host.Find("PSMagic") != null);
-        Assert.Equal("hint_to_zone ITEM_cristall", Hint());
+        Hint();
+        Assert.Contains("hint_to_zone ITEM_cristall", _log.ToString());
         Click("ITEM_cristall", 4.5f);
         Assert.Equal("Loc_11", Application.loadedLevelName);
         Assert.Contains("Loc_11", ProfileManager.Instance.CurrentProfile.Locations);
@@ -701,9 +708,12 @@ public class LocationsATests : IDisposable
 
     static readonly string[][] Scenes_CafeSteps =
     {
-        new[] { "item_lighter_dark", "USE_item_lighter_dark_1", "canLight" }, new[] { "item_net", "USE_item_net", "net" },
-        new[] { "Item_Moon_Light", "USE_item_moon", "moon" }, new[] { "item_watering_can", "USE_item_watering_can", "dried" },
-        new[] { "item_coin_light", "USE_item_coin", "coin" }, new[] { "item_dress_dark", "USE_item_dress_dark", "dress" },
-        new[] { "item_wine_dark", "USE_item_wine_dark", "wine" }, new[] { "item_ring_dark", "USE_item_ring_dark", "ring" },
+        new[] { "item_lighter_dark", "USE_item_lighter_dark_1", "canLight", "Catch the bugs and light the dried sky." }, new[] { "item_net", "USE_item_net", "net" },
+        new[] { "Item_Moon_Light", "USE_item_moon", "moon", "Bring music and water the flowers." }, new[] { "item_watering_can", "USE_item_watering_can", "dried" },
+        new[] { "item_coin_light", "USE_item_coin", "coin", "A dress for her, wine for him." }, new[] { "item_dress_dark", "USE_item_dress_dark", "dress" },
+        new[] { "item_wine_dark", "USE_item_wine_dark", "wine", "Now they may marry." }, new[] { "item_ring_dark", "USE_item_ring_dark", "ring" },
     };
+
+    /// <summary>The café's riddle panel as it reads, without its colours.</summary>
+    static string Riddle() { return System.Text.RegularExpressions.Regex.Replace(Host.Find("HOTextRiddle").GetComponent<UnityEngine.UI.Text>().text, "<[^>]+>", ""); }
 }

@@ -121,7 +121,7 @@ public class LocationsBTests
     [Fact]
     public void Loc12_TheHarlequinThePowerBoxTheFenceThePopperAndBothHiddenObjectRoundsGiveJackPlanksAndHose()
     {
-        Enter<Loc_12>(new[] { "Item_naildrawer", "Item_spring", "Item_confetti" });
+        Enter<Loc_12>(new[] { "Item_naildrawer", "Item_spring" });
         Click("CLICK_Harlequin", 0.5f);
         UIController.Instance.UICutsceneController.NextStep();
         UIController.Instance.UICutsceneController.NextStep();
@@ -141,6 +141,7 @@ public class LocationsBTests
         Assert.True(Checked("loc12_add_item_planks"));
         Assert.Contains("Item_planks", Held());
 
+        Click("ITEM_confetti", 1.5f);
         Click("zn_03", 0.5f);
         Use("Item_spring", "USE_item_spring");
         Use("Item_confetti", "USE_item_confetti");
@@ -178,13 +179,15 @@ public class LocationsBTests
         Assert.True(Checked("loc13_click_bridge"));
         Assert.True(Shown("boards"));
 
+        Click("ITEM_coin100", 1.5f);
         Click("zn_03", 0.5f);
         Click("ITEM_garden_trimmer", 1.5f);
         Click("ITEM_spoon", 1.5f);
         Click("zn_04", 0.5f);
         Use("Item_coin50", "USE_coin50");
+        Use("Item_coin100", "USE_coin100");
         Click("ITEM_crossbowbolt", 1.5f);
-        Assert.True(Checked("loc13_z4_used_coin50"));
+        Assert.True(Checked("loc13_z4_used_coin50") && Checked("loc13_z4_used_coin100"));
 
         Click("zn_02", 0.5f);
         Use("Item_jack", "USE_jack", 3f);
@@ -230,7 +233,7 @@ public class LocationsBTests
     [Fact]
     public void Loc15_TheRopeTheVineTheGolfCourseTheHiddenObjectsAndTheLeverDriveTheCarAway()
     {
-        Enter<Loc_15>(new[] { "Item_lamp", "Item_fire_bucket_handle", "Item_lit_torch", "Item_bugspray", "Item_thread_loop" });
+        Enter<Loc_15>(new[] { "Item_lamp", "Item_fire_bucket_handle", "Item_lit_torch", "Item_bugspray" });
         Assert.Equal("zn_02", Hint());
         Click("zn_04", 0.5f);
         Click("ITEM_razor", 1.5f);
@@ -266,6 +269,7 @@ public class LocationsBTests
         TakeDialogItem();
         Assert.True(Checked("loc15_HO_2_WIN_Add_Item_Cart_Handle"));
 
+        Click("ITEM_thread_loop", 1.5f);
         Click("zn_03", 0.5f);
         Use("Item_thread_loop", "USE_thread_loop");
         Click("CLICK_door");
@@ -281,8 +285,9 @@ public class LocationsBTests
     [Fact]
     public void Loc16_TheSprayOpensTheHiddenObjectsAndTheTreeCornerFireplaceAndChairGiveTheGasAndTheThreeGateShards()
     {
-        Enter<Loc_16>(new[] { "Item_cleaner_spray", "Item_spoon", "Item_hose", "Item_jerrycan", "Item_photo_parts", "Item_battery", "Item_water_bucket", "Item_old_torch", "Item_statuette", "Item_photo3" });
+        Enter<Loc_16>(new[] { "Item_cleaner_spray", "Item_spoon", "Item_hose", "Item_jerrycan", "Item_photo_parts", "Item_battery", "Item_water_bucket", "Item_old_torch", "Item_photo3" });
         Click("ITEM_naildrawer", 1.5f);
+        Click("ITEM_statuette", 1.5f);
         Use("Item_cleaner_spray", "USE_cleaner_spray", 2f);
         Assert.True(Shown("GO_HO"));
         Click("GO_HO", 2.5f);
@@ -328,7 +333,7 @@ public class LocationsBTests
     [Fact]
     public void Loc17_TheCartTheLadderAndTheThreeShardsOpenTheParkingGate()
     {
-        Enter<Loc_17>(new[] { "Item_wrench", "Item_golf_club", "Item_gate_shard_1", "Item_gate_shard_2", "Item_gate_shard_3" });
+        Enter<Loc_17>(new[] { "Item_wrench", "Item_gate_shard_1", "Item_gate_shard_2", "Item_gate_shard_3" });
         Assert.Equal("zn_02", Hint());
         Click("zn_02", 0.5f);
         Click("CLICK_cover", 0.6f);
@@ -337,6 +342,7 @@ public class LocationsBTests
         Click("ITEM_cleaner", 1.5f);
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
 
+        Click("ITEM_golf_club", 1.5f);
         Click("zn_01", 0.5f);
         Use("Item_golf_club", "USE_golf_club", 5.5f);
         Assert.True(Shown("stairs2"));

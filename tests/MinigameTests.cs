@@ -162,7 +162,7 @@ public class MinigameTests
         Click("Pin_3"); Click("Pin_4");
         Assert.False(Checked("loc09_MG_DressCrafting_WIN"));
         var wrong = Host.Find("Lines").GetComponentsInChildren<DressCraftingMG1Line>().First(l => l.ToPin.name == "Pin_3");
-        wrong.ButtonHandler();
+        Host.Click(wrong.gameObject);                   // a click on the line takes it away
         Host.Frame();
         Click("Pin_4"); Click("Pin_3");                 // already joined: the check runs again
         Assert.True(Checked("loc09_MG_DressCrafting_WIN"));

@@ -91,7 +91,7 @@ public class ZoomToolTests
         Click("ClickOar_3");
         Host.Run(0.5f);
         Assert.True(Checked("loc18_zt_oar_third_click"));
-        Assert.Empty(Inventory());
+        Assert.Equal(new[] { "Item_oar_full" }, Inventory());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -116,7 +116,7 @@ public class ZoomToolTests
     [Fact]
     public void HelmetGrownWithThePotionIsTakenAndThePotionKeptForTheSword()
     {
-        var zoom = OpenTool("Loc_06", "Item_littleHelmet_zt", new[] { "Item_growth_potion" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
+        var zoom = OpenTool("Loc_06", "Item_helmet", new[] { "Item_growth_potion" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
         Assert.IsType<ZT_Helmet>(zoom);
         Assert.Equal(0.5f, Host.Find("Helmet").transform.localScale.x);
         Click("Item_growth_potion");
@@ -134,7 +134,7 @@ public class ZoomToolTests
     [Fact]
     public void SwordGrownFirstLeavesThePotionForTheHelmet()
     {
-        var zoom = OpenTool("Loc_06", "Item_littleSword_zt", new[] { "Item_growth_potion", "Item_littleHelmet_zt" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
+        var zoom = OpenTool("Loc_06", "Item_littleSword_zt", new[] { "Item_growth_potion", "Item_helmet" }, "loc06_Dialog_BBT_End_Add_Item_brideCasket_zt");
         Assert.IsType<ZT_Sword>(zoom);
         Click("Item_growth_potion");
         Click("USE_ItemGrowthPotion");
@@ -142,8 +142,8 @@ public class ZoomToolTests
         Host.Run(6f);                                   // the sword grows and is taken after 4.5 s
         Assert.True(Checked("loc06_ZT_Sword_add_item_sword"));
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
-        Assert.Equal(new[] { "Item_growth_potion", "Item_littleHelmet_zt", "Item_sword" }, Inventory());
-        Click("Item_littleHelmet_zt");
+        Assert.Equal(new[] { "Item_growth_potion", "Item_helmet", "Item_sword" }, Inventory());
+        Click("Item_helmet");
         Host.Run(0.5f);
         Click("Item_growth_potion");
         Click("USE_ItemGrowthPotion");

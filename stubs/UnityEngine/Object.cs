@@ -111,6 +111,8 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o) return !ReferenceEquals(o, null) && map.TryGetValue(o, out Object c) ? c : value;
+            // An event's listener on a component of the copied tree calls the copy's component, as Unity's does.
+            if (value is Delegate d && d.Target is Object t && map.TryGetValue(t, out Object target)) return Delegate.CreateDelegate(d.GetType(), target, d.Method);
             if (value is Array array)
             {
                 Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
