@@ -15,7 +15,6 @@ namespace UnityEngine
 	{
 		public float time;
 		public string functionName;
-		public int intParameter;
 	}
 
 	public class AnimationClip : Object
@@ -39,18 +38,11 @@ namespace UnityEngine
 		{
 			for (; target != null; target = target.parent)
 			{
-				bool sent = false;
-				foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-				{
-					if (Host.FindMethod(script.GetType(), evt.functionName, 0) != null)
-						Host.Send(script, evt.functionName);
-					else if (Host.FindMethod(script.GetType(), evt.functionName, 1) != null)
-						Host.Send(script, evt.functionName, evt.intParameter);
-					else
-						continue;
-					sent = true;
-				}
-				if (sent)
+				List<MonoBehaviour> receivers = target.GetComponents<MonoBehaviour>()
+					.Where(script => Host.FindMethod(script.GetType(), evt.functionName, 0) != null).ToList();
+				foreach (MonoBehaviour script in receivers)
+					Host.Send(script, evt.functionName);
+				if (receivers.Count > 0)
 					return;
 			}
 		}
