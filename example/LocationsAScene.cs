@@ -164,7 +164,7 @@ public static partial class Scenes
         LocItem(drawerZones, "ITEM_cristal", "Item_cristal_1", new Vector2(0, -1), drawer.AddItemCristal, "loc02_zm01_add_Item_Cristal_1");
 
         var table = LocZoom<Loc_02_z3_Table>(zooms, zones, "zm_03", "zn_03_2", new Vector2(2, -1), "loc02_zm03_add_Item_PianoKeys", "loc02_zm03_used_Item_SunLock",
-            "loc07_ZT_Coin_used_Item_metal_sponge");
+            "loc02_zm03_add_Item_metal_sponge");
         GameObject tableZones = LocChild(table.gameObject, "Zones");
         GameObject tableImages = LocChild(table.gameObject, "Images");
         LocImage(tableImages, "box_1", true);
@@ -189,9 +189,8 @@ public static partial class Scenes
         LocSet(table, "LockWinNum", new[] { 1, 2, 3, 0 });
         LocItem(tableZones, "ITEM_sun_lock", "Item_sun_lock", new Vector2(0, 1), table.AddItemSunLock, "loc02_zm03_used_Item_SunLock");
         LocItem(tableZones, "ITEM_piano_keys", "Item_piano_keys", new Vector2(2, 1), table.AddItemPianoKeys, "loc02_zm03_add_Item_PianoKeys");
-        // The sponge for Loc_07's coin (loc02_zm03_add_Item_metal_sponge): no handler of the table records its taking, so
-        // it is spent once the coin tool has used it.
-        LocItem(tableZones, "ITEM_metal_sponge", "Item_metal_sponge", new Vector2(-2, 0), null, "loc07_ZT_Coin_used_Item_metal_sponge");
+        // The sponge for Loc_07's coin.
+        LocItem(tableZones, "ITEM_metal_sponge", "Item_metal_sponge", new Vector2(-2, 0), table.AddItemMetalSponge, "loc02_zm03_add_Item_metal_sponge");
         LocZone<ActionZoneBase>(tableZones, "Click_Mirror", new Vector2(-2, 2), table.ClickMirrorBbt).glintEnabled = false;
         LocZone<ActionZoneBase>(tableZones, "Click_NotCode", new Vector2(2, 2), table.ClickNotCodeBbt).glintEnabled = false;
 

@@ -168,19 +168,21 @@ public static partial class Scenes
         LocSwitcher(zones, "GO_Loc_14", "Loc_14", LbAt(zones));
         LocSwitcher(zones, "GO_Loc_16", "Loc_16", LbAt(zones));
 
-        var vine = LbZoom<Loc_15_z1_school_vine>(scene, "zm_01", "zn_01", "loc15_zm01_used_item_torch");
+        var vine = LbZoom<Loc_15_z1_school_vine>(scene, "zm_01", "zn_01", "loc15_zm01_used_item_torch", "loc15_zm01_add_item_lamp");
         LbImages(vine.gameObject, "fence1", "-fence2", "z1_main", "z1_onFire", "-z1_fire_bucket_handle");
         GameObject vineZones = LbZones(vine.gameObject);
         LbZone(vineZones, "USE_fire_bucket_handle", vine.UseItemFireBucketHandle, "loc15_zm01_used_fire_bucket_handle");
         LocItem(vineZones, "ITEM_fire_bucket", "Item_fire_bucket", LbAt(vineZones), vine.AddItemFireBucket, "loc15_zm01_add_item_fire_bucket");
         LbZone(vineZones, "USE_lit_torch", vine.UseItemTorch, "loc15_zm01_used_item_torch");
+        LocItem(vineZones, "ITEM_lamp", "Item_lamp", LbAt(vineZones), vine.AddItemLamp, "loc15_zm01_add_item_lamp");
 
-        var golf = LbZoom<Loc_15_z2_golf>(scene, "zm_02", "zn_02", "loc15_zm02_used_item_bugspray", "loc15_zm02_add_item_button", "loc15_zm02_add_item_flag");
+        var golf = LbZoom<Loc_15_z2_golf>(scene, "zm_02", "zn_02", "loc15_zm02_used_item_bugspray", "loc15_zm02_add_item_button", "loc15_zm02_add_item_flag", "loc15_zm02_add_item_lamp");
         LbImages(golf.gameObject, "z2_bugs", "flag");
         GameObject golfZones = LbZones(golf.gameObject);
         LbZone(golfZones, "USE_bugspray", golf.UseItemBugspray, "loc15_zm02_used_item_bugspray");
         LocItem(golfZones, "ITEM_button", "Item_button", LbAt(golfZones), golf.AddItemButton, "loc15_zm02_add_item_button");
         LocItem(golfZones, "ITEM_flag", "Item_flag", LbAt(golfZones), golf.AddItemFlag, "loc15_zm02_add_item_flag");
+        LocItem(golfZones, "ITEM_lamp", "Item_lamp", LbAt(golfZones), golf.AddItemLamp, "loc15_zm02_add_item_lamp");
 
         var car = LbZoom<Loc_15_z3_car>(scene, "zm_03", "zn_03", "loc15_zm03_click_lever");
         LbImages(car.gameObject, "z3_locker first position", "z3_rope", "z3_door", "z3_fg_rope", "z3_item_handle");

@@ -57,6 +57,14 @@ public class Loc_02_z3_Table : ZoomBase
         }
     }
 
+    public void AddItemMetalSponge()
+    {
+        if (!Gamepoint.Checked("loc02_zm03_add_Item_metal_sponge"))
+        {
+            Gamepoint.Check("loc02_zm03_add_Item_metal_sponge");
+        }
+    }
+
     /// <summary>
     /// Fades out the lock sprite and sets the flag before checking the partner flag, so the zoom
     /// closes on the second of the two steps.

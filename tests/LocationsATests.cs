@@ -204,7 +204,8 @@ public class LocationsATests : IDisposable
         Assert.True(Checked("loc02_zm03_win_Case"));
         Click("ITEM_piano_keys", 1.5f);
         Click("ITEM_sun_lock", 1.5f);
-        Click("ITEM_metal_sponge", 1.5f);              // for Loc_07's coin: the table stays open until the coin has it
+        Click("ITEM_metal_sponge", 1.5f);              // for Loc_07's coin
+        Assert.True(Checked("loc02_zm03_add_Item_metal_sponge"));
         Close();
         Assert.Equal("hint_to_zone zn_01", Hint());
         Click("zn_01", 0.5f);

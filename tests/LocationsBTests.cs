@@ -249,6 +249,7 @@ public class LocationsBTests
         Click("zn_01", 0.5f);
         Use("Item_fire_bucket_handle", "USE_fire_bucket_handle");
         Click("ITEM_fire_bucket", 1.5f);
+        Click("ITEM_lamp", 1.5f);
         Use("Item_lit_torch", "USE_lit_torch", 4.5f);
         Assert.True(Checked("loc15_zm01_used_item_torch"));
         Assert.True(Shown("fence2"));
@@ -259,7 +260,10 @@ public class LocationsBTests
         Use("Item_bugspray", "USE_bugspray");
         Click("ITEM_button", 1.5f);
         Click("ITEM_flag", 1.5f);
+        Click("ITEM_lamp", 1.5f);
         Assert.True(Checked("loc15_zm02_used_item_bugspray"));
+        Assert.True(Checked("loc15_zm01_add_item_lamp") && Checked("loc15_zm02_add_item_lamp"));
+        Assert.Equal(2, UIController.Instance.UIInventoryController._slots.Single(s => s.Item != null && s.Item.name == "Item_lamp").Item._currentCount);
 
         Click("GO_HO", 2.5f);
         foreach (string zone in new[] { "CLICK_1_newspaper1", "CLICK_1_newspaper2", "knife", "orange", "ITEM_cap", "ITEM_bird", "ITEM_orange_half" }) { Click(zone); Host.Run(0.6f); }
@@ -278,7 +282,7 @@ public class LocationsBTests
         Click("ITEM_handle", 1.5f);
         Click("CLICK_lever", 1f);
         Assert.Equal("Loc_15_anim_car", Host.FindComponent(typeof(Loc_15)).GetComponent<Animation>().LastPlayed);
-        Assert.Equal(new[] { "Item_coin25", "Item_rope", "Item_fire_bucket", "Item_button", "Item_flag", "Item_photo_parts", "Item_cart_handle", "Item_cabinet_handle" }, Held());
+        Assert.Equal(new[] { "Item_coin25", "Item_rope", "Item_fire_bucket", "Item_lamp", "Item_button", "Item_flag", "Item_photo_parts", "Item_cart_handle", "Item_cabinet_handle" }, Held());
         Assert.Empty(Host.Errors);
     }
 

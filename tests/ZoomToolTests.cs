@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -51,6 +53,12 @@ public class ZoomToolTests
     {
         var zoom = OpenTool("Loc_07", "Item_coin_zt", new[] { "Item_metal_sponge" }, "loc02_zm03_add_Item_metal_sponge");
         Assert.IsType<ZT_Coin>(zoom);
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        UIHintController.Instance.ButtonHint();         // the sponge taken from Loc_02's table is what the coin needs
+        Console.SetOut(console);
+        Assert.Contains("hint_item Item_metal_sponge to_zone USE_ItemMetalSponge", log.ToString());
         Click("Item_metal_sponge");
         Click("USE_ItemMetalSponge");
         Assert.True(Checked("loc07_ZT_Coin_used_Item_metal_sponge"));
