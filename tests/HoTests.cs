@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.Scripts;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>Hidden-object scenes of each kind, played by clicks on their items.</summary>
 public class HoTests
@@ -28,11 +29,6 @@ public class HoTests
     static void NoErrors()
     {
         Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
-    }
-
-    static bool Checked(string gamepoint)
-    {
-        return GamepointManager.Instance.Checked(gamepoint);
     }
 
     static object Field(object target, string name)

@@ -30,9 +30,7 @@ public class Hud2SoundTextTests
     {
         World.Start();
         World.Load<Frog>("Frog");
-        var printed = new System.IO.StringWriter();
-        System.Console.SetOut(printed);
-        Frog.Description("Board");
+        Assert.Contains("_curText = Find the objects shown on the board.", World.Printed(() => Frog.Description("Board")));
         Input.mousePosition = new Vector3(100, 1040, 0);             // a press beside Skip
         Input.PressMouseButton(0);
         Host.Run(0.1f);
@@ -40,8 +38,6 @@ public class Hud2SoundTextTests
         Input.mousePosition = new Vector3(1800, 1040, 0);            // Skip, 20-60 px below the top right
         Input.PressMouseButton(0);
         Host.Run(0.1f);
-        System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Contains("_curText = Find the objects shown on the board.", printed.ToString());
         Assert.True(Frog.win);
         Assert.Empty(Host.Errors);
     }

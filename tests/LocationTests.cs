@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 
 /// <summary>Location play in Loc_07: entering, zones, items and the inventory, zooms, moving on.</summary>
 public class LocationTests
@@ -22,21 +23,9 @@ public class LocationTests
 
     static UIInventoryController Inventory { get { return UIController.Instance.UIInventoryController; } }
 
-    static void Click(string name, float seconds = 0.1f)
-    {
-        GameObject go = Host.Find(name);
-        Assert.True(go != null, "no active object " + name);
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
-    static string[] Held() { return Inventory._slots.Where(s => s.Item != null).Select(s => s.Item.name).ToArray(); }
-
     static string Saved() { return File.ReadAllText(Path.Combine(Constants.SavePath, "Anna.xml")); }
 
     static Profile SavedProfile() { return Profile.LoadXML("Anna"); }
-
-    static bool Checked(string gamepoint) { return GamepointManager.Instance.Checked(gamepoint); }
 
     // ---- entering ----
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>Locations Loc_01 to Loc_10 played to their last step, zone by zone, with the hints along the way.</summary>
 public class LocationsATests : IDisposable
@@ -33,14 +34,6 @@ public class LocationsATests : IDisposable
     }
 
     static UIInventoryController Inventory { get { return UIController.Instance.UIInventoryController; } }
-
-    static void Click(string name, float seconds = 0.1f)
-    {
-        GameObject go = Host.Find(name);
-        Assert.True(go != null, "no active object " + name);
-        Host.Click(go);
-        Host.Run(seconds);
-    }
 
     /// <summary>Picks the item up from the inventory and clicks it on the zone.</summary>
     static void Use(string item, string zone, float seconds = 0.1f)
@@ -81,10 +74,6 @@ public class LocationsATests : IDisposable
         UIController.Instance.UiZoomController.ButtonCloseZoom();
         Host.Run(seconds);
     }
-
-    static bool Checked(string gamepoint) { return GamepointManager.Instance.Checked(gamepoint); }
-
-    static string[] Held() { return Inventory._slots.Where(s => s.Item != null).Select(s => s.Item.name).ToArray(); }
 
     /// <summary>Asks for a hint (its charge refilled) and returns the zone or item the marker was sent to.</summary>
     string Hint()

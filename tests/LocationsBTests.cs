@@ -1,8 +1,7 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>Loc_11 to Loc_20 played to their last step, each through its zones, items and hints.</summary>
 public class LocationsBTests
@@ -21,14 +20,6 @@ public class LocationsBTests
         return World.Load<T>(typeof(T).Name, 1.2f);
     }
 
-    static void Click(string name, float seconds = 0.1f)
-    {
-        GameObject go = Host.Find(name);
-        Assert.True(go != null, "no active object " + name);
-        Host.Click(go);
-        Host.Run(seconds);
-    }
-
     /// <summary>Carries the held item to the zone and clicks it there.</summary>
     static void Use(string item, string zone, float seconds = 0.1f)
     {
@@ -37,24 +28,11 @@ public class LocationsBTests
         Click(zone, seconds);
     }
 
-    static string[] Held() { return UIController.Instance.UIInventoryController._slots.Where(s => s.Item != null).Select(s => s.Item.name).ToArray(); }
-
-    static bool Checked(string gamepoint) { return GamepointManager.Instance.Checked(gamepoint); }
-
     /// <summary>What the hint button points at (the editor's hint key, which needs no charge): the zone the hint
     /// flies to, as the hint controller logs it.</summary>
     static string Hint()
     {
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            UIHintController.Instance.DebugHint();
-            Host.Run(0.1f);
-        }
-        finally { Console.SetOut(console); }
-        string line = log.ToString().Split('\n').Last(l => l.StartsWith("hint_"));
+        string line = Printed(() => { UIHintController.Instance.DebugHint(); Host.Run(0.1f); }).Split('\n').Last(l => l.StartsWith("hint_"));
         string zone = line.Split(' ').Last().Trim();
         Assert.True(Host.Find(zone) != null, "the hint points at no active zone: " + line);
         return zone;

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static World;
 using Xunit.Abstractions;
 
 /// <summary>The mini-games, each played in its own scene by the clicks and handlers its pieces' events call.</summary>
@@ -9,8 +10,6 @@ public class MinigameTests
 {
     readonly ITestOutputHelper _out;
     public MinigameTests(ITestOutputHelper output) { _out = output; }
-
-    static bool Checked(string gamepoint) { return GamepointManager.Instance.Checked(gamepoint); }
 
     static T Enter<T>(string scene, params string[] gamepoints) where T : Component
     {

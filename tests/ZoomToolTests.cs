@@ -1,18 +1,14 @@
-using System;
-using System.IO;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
+using static World;
 
 /// <summary>The zoom tools: opened by a click on their inventory item, played through their close-up.</summary>
 public class ZoomToolTests
 {
     readonly ITestOutputHelper _out;
     public ZoomToolTests(ITestOutputHelper output) { _out = output; }
-
-    static bool Checked(string gamepoint) { return GamepointManager.Instance.Checked(gamepoint); }
 
     /// <summary>Enters the location with these items in the saved inventory, then clicks the tool item.</summary>
     static ZoomBase OpenTool(string scene, string tool, string[] items, params string[] gamepoints)
@@ -37,11 +33,6 @@ public class ZoomToolTests
         Host.Frame();
     }
 
-    static List<string> Inventory()
-    {
-        return UIController.Instance.UIInventoryController._slots.Where(s => s.Item != null).Select(s => s.Item.name).ToList();
-    }
-
     void Clean()
     {
         foreach (string e in Host.Errors) _out.WriteLine(e);
@@ -53,20 +44,16 @@ public class ZoomToolTests
     {
         var zoom = OpenTool("Loc_07", "Item_coin_zt", new[] { "Item_metal_sponge" }, "loc02_zm03_add_Item_metal_sponge");
         Assert.IsType<ZT_Coin>(zoom);
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        UIHintController.Instance.ButtonHint();         // the sponge taken from Loc_02's table is what the coin needs
-        Console.SetOut(console);
-        Assert.Contains("hint_item Item_metal_sponge to_zone USE_ItemMetalSponge", log.ToString());
+        // the sponge taken from Loc_02's table is what the coin needs
+        Assert.Contains("hint_item Item_metal_sponge to_zone USE_ItemMetalSponge", Printed(() => UIHintController.Instance.ButtonHint()));
         Click("Item_metal_sponge");
         Click("USE_ItemMetalSponge");
         Assert.True(Checked("loc07_ZT_Coin_used_Item_metal_sponge"));
-        Assert.DoesNotContain("Item_metal_sponge", Inventory());
+        Assert.DoesNotContain("Item_metal_sponge", Held());
         Assert.Null(UIController.Instance.UIInventoryController.CurrentPickedObject);
         Host.Run(4.5f);                                 // the cleaning clip takes the coin at its end
         Assert.True(Checked("loc07_ZT_Coin_add_Item_coin"));
-        Assert.Equal(new[] { "Item_coin" }, Inventory());
+        Assert.Equal(new[] { "Item_coin" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -82,7 +69,7 @@ public class ZoomToolTests
         Host.Run(2.5f);
         Assert.True(Checked("loc01_zt01_add_item_unicorn_head"));
         Assert.True(Checked("loc01_zt01_add_item_PowderBox"));
-        Assert.Equal(new[] { "Item_unicorn_head", "Item_puffbox_opened" }, Inventory());
+        Assert.Equal(new[] { "Item_unicorn_head", "Item_puffbox_opened" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -98,7 +85,7 @@ public class ZoomToolTests
         Click("ClickOar_3");
         Host.Run(0.5f);
         Assert.True(Checked("loc18_zt_oar_third_click"));
-        Assert.Equal(new[] { "Item_oar_full" }, Inventory());
+        Assert.Equal(new[] { "Item_oar_full" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -115,7 +102,7 @@ public class ZoomToolTests
         Host.Run(2.5f);
         Assert.True(Checked("loc08_ZT_Magnet_add_LongMagnet"));
         Assert.True(Checked("loc07_ZT_Magnet_add_LongMagnet"));
-        Assert.Equal(new[] { "Item_longMagnet" }, Inventory());
+        Assert.Equal(new[] { "Item_longMagnet" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -133,7 +120,7 @@ public class ZoomToolTests
         Host.Run(4.5f);                                 // the growth clip gives control back and takes the helmet
         Assert.True(UIController.Instance.controlEnabled);
         Assert.True(Checked("loc06_ZT_Helmet_add_item_helmet"));
-        Assert.Equal(new[] { "Item_growth_potion", "Item_helmet" }, Inventory());
+        Assert.Equal(new[] { "Item_growth_potion", "Item_helmet" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -149,14 +136,14 @@ public class ZoomToolTests
         Host.Run(6f);                                   // the sword grows and is taken after 4.5 s
         Assert.True(Checked("loc06_ZT_Sword_add_item_sword"));
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
-        Assert.Equal(new[] { "Item_growth_potion", "Item_helmet", "Item_sword" }, Inventory());
+        Assert.Equal(new[] { "Item_growth_potion", "Item_helmet", "Item_sword" }, Held());
         Click("Item_helmet");
         Host.Run(0.5f);
         Click("Item_growth_potion");
         Click("USE_ItemGrowthPotion");
         Assert.True(Checked("loc06_ZT_Helmet_used_item_growth_potion"));
         Host.Run(1.5f);
-        Assert.DoesNotContain("Item_growth_potion", Inventory());
+        Assert.DoesNotContain("Item_growth_potion", Held());
         Clean();
     }
 
@@ -177,7 +164,7 @@ public class ZoomToolTests
         Host.Run(2.5f);
         Assert.True(Checked("loc06_ZT_Bride_add_Item_silverPowder"));
         Assert.True(Checked("loc05_ZT_Bride_add_Item_silverPowder"));
-        Assert.Equal(new[] { "Item_silverPowder" }, Inventory());
+        Assert.Equal(new[] { "Item_silverPowder" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -199,7 +186,7 @@ public class ZoomToolTests
         Host.Run(5.5f);                                 // the sponge clip gives control back and takes the flute
         Assert.True(UIController.Instance.controlEnabled);
         Assert.True(Checked("loc05_ZT_Flute_Cleaning_add_Item_MusicViolin"));
-        Assert.Equal(new[] { "Item_music_flute" }, Inventory());
+        Assert.Equal(new[] { "Item_music_flute" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
@@ -213,7 +200,7 @@ public class ZoomToolTests
         Click("Item_net");
         Click("USE_Item_hoopNet");
         Host.Run(1.5f);
-        Assert.Contains("Item_net", Inventory());
+        Assert.Contains("Item_net", Held());
         foreach (string thing in things)
         {
             Assert.False(Checked("loc10_ZT_bigBasket_add_item_FullBasket"));
@@ -223,7 +210,7 @@ public class ZoomToolTests
         }
         Host.Run(1.5f);
         Assert.True(Checked("loc10_ZT_bigBasket_add_item_FullBasket"));
-        Assert.Equal(new[] { "Item_net", "Item_fullBasket" }, Inventory());
+        Assert.Equal(new[] { "Item_net", "Item_fullBasket" }, Held());
         Assert.Null(UIController.Instance.UiZoomController.CurrentOpenedZoom);
         Clean();
     }
