@@ -15,6 +15,7 @@ public class AmbientAudioSource : MonoBehaviourEx
     [HideInInspector]
 	public float _fadeTime;
     private float _volume;
+    private Coroutine _timerCyclic;
 
 	/// <summary>
 	/// Fixed-interval variant. A repeatAfter within 0.01 of zero means one continuous loop, faded
@@ -45,7 +46,7 @@ public class AmbientAudioSource : MonoBehaviourEx
         {
             AddTimer(startDelay, () =>
             {
-                StartCoroutine(TimerCyclic());
+                _timerCyclic = StartCoroutine(TimerCyclic());
             });
         }
 	}
@@ -60,6 +61,7 @@ public class AmbientAudioSource : MonoBehaviourEx
 		AudioManager.Instance.ambientAudioSources.Add(this);
 		
 		_audioName = audioName;
+        _audioSource.volume = 0f;
 		_audioSource.clip = Resources.Load(audioName, typeof( AudioClip )) as AudioClip;
         _audioSource.outputAudioMixerGroup = AudioManager.Instance.audioMixer.FindMatchingGroups("Ambient")[0];
         _repeatMin = repeatMin;
@@ -68,15 +70,15 @@ public class AmbientAudioSource : MonoBehaviourEx
         _volume = volume;
         AddTimer(startDelay, () =>
                                    {
-                                       StartCoroutine(TimerCyclic());
+                                       _timerCyclic = StartCoroutine(TimerCyclic());
                                    });
 	}
 	
 	internal void DeleteAmbientAudioSource()
 	{
-        if (_repeatAfter != 0f)
+        if (_timerCyclic != null)
         {
-        StopCoroutine(TimerCyclic());
+        StopCoroutine(_timerCyclic);
         }
         _audioSource.loop = false;
         // Fade out over one second, then leave the manager list and destroy both source and

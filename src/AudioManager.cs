@@ -54,11 +54,6 @@ public class AudioManager : MonoBehaviourEx
                 i.DeleteAmbientAudioSource();
                 Instance.ambientAudioSources.Remove(i);
                 i._audioSource.loop = false;
-                i._audioSource.DOFade(0f, i._fadeTime).OnComplete(() =>
-                                                      {
-                    Destroy(i._audioSource);
-                    Destroy(i);
-                });
                 break;
 			}
 		}
@@ -143,7 +138,7 @@ public class AudioManager : MonoBehaviourEx
 		Instance._musicAudioSource.DOFade(0f, _musicChangeFadeTime).OnComplete(() =>
 			                                                                { 
             _enableToChange = true;
-            Instance._musicAudioSource.clip = Resources.Load(_playlist[0]) as AudioClip;
+            Instance._musicAudioSource.clip = Resources.Load(_playlist[Instance._currentMusicNum]) as AudioClip;
             Instance._currentMusic = _playlist[Instance._currentMusicNum];
             Instance._musicAudioSource.Play();
             Instance._musicAudioSource.DOFade(1f, _musicChangeFadeTime);
@@ -188,7 +183,10 @@ public class AudioManager : MonoBehaviourEx
 			Instance._musicAudioSource = Instance.gameObject.AddComponent<AudioSource>();
 			Instance._musicAudioSource.outputAudioMixerGroup = Instance.audioMixer.FindMatchingGroups("Music")[0];
 			Instance._currentMusicNum = 0;
-			Instance.PlayMusic();
+			if (_playlist.Count > 0)
+			{
+				Instance.PlayMusic();
+			}
 			var profile = ProfileManager.Instance.CurrentProfile;
             if (profile != null)
             {
@@ -234,7 +232,6 @@ public class AudioManager : MonoBehaviourEx
 			{
 				return;
 			}
-			Instance.ForcePlayMusic();
 			if (_forceMusicChange)
 			{
 		    	Instance.ForcePlayMusic();

@@ -31,8 +31,8 @@ public class SoundAudioSource : MonoBehaviourEx
             _audioSource.outputAudioMixerGroup = AudioManager.Instance.audioMixer.FindMatchingGroups("Effects")[0];
         }
 		_audioSource.Play();
-	    // The cleanup delay reads clip.length, so a failed Resources.Load throws here.
-	    AddTimer(_audioSource.clip.length, () =>
+	    // The cleanup delay is the clip's length; a clip that failed to load is removed on the next frame.
+	    AddTimer(_audioSource.clip != null ? _audioSource.clip.length : 0f, () =>
 	        {
 	            DeleteSoundAudioSource();
 	        });

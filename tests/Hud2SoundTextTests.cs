@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -60,6 +62,16 @@ public class Hud2SoundTextTests
         Assert.Same(manager, AudioManager.Instance);
         Assert.Single(Host.Roots(), g => g.GetComponent<AudioManager>() != null);
         Assert.True(music.isPlaying);
+        Assert.Empty(Host.Errors);
+
+        // A first scene whose manager has an empty playlist plays nothing but still sets the profile's volumes.
+        World.Start();
+        ProfileManager.Instance.CreateNewProfile("Anna");
+        ProfileManager.Instance.CurrentProfile.music_volume = -20f;
+        Host.LoadScene("Loc_07");
+        ((List<string>)typeof(AudioManager).GetField("_playlist", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Host.FindComponent(typeof(AudioManager)))).Clear();
+        Host.Run(0.2f);
+        Assert.True(AudioManager.Instance.audioMixer.GetFloat("MusicVolume", out float volume) && volume == -20f);
         Assert.Empty(Host.Errors);
     }
 
