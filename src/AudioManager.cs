@@ -227,7 +227,8 @@ public class AudioManager : MonoBehaviourEx
 			{
 				source.DeleteAmbientAudioSource();
 			}	
-			// If the current track is in the new playlist, it keeps playing without a change.
+			// If the current track is in the new playlist, it keeps playing without a change. Else
+			// the track changes at once when forced, or the new playlist starts when it ends.
 			if (_playlist.Any(i => Instance._currentMusic == i))
 			{
 				return;
