@@ -10,6 +10,8 @@ public class UIBBTController : MonoBehaviourEx
 {
     public CanvasGroup bbt; 
     [SerializeField] Text _bbtText;
+    // Counts the bubbles shown, so the timer of an earlier bubble does not hide a later one.
+    int _bbtShown;
     public void ShowItemNotFullBBT()
     {
         ShowBBT("id_NotFullItem");
@@ -68,17 +70,18 @@ public class UIBBTController : MonoBehaviourEx
         // Seconds of display per character for long texts, e.g. 50 characters stay 50 * 0.12 = 6
         // seconds.
         float _bbtShowTime = 0.12f;
+        int shown = ++_bbtShown;
         // Texts under 20 characters get a fixed 2 seconds, since 19 * 0.12 would be under 2.3 and
         // short ones would vanish too fast.
         if (_bbtText.text.Length < 20)
              bbt.DOFade(1, 0.5f).OnComplete(() => 
             {
-                AddTimer(2f, () => HideBBT());                
+                AddTimer(2f, () => { if (shown == _bbtShown) HideBBT(); });
             });
         else
             bbt.DOFade(1, 0.5f).OnComplete(() =>
             {
-                AddTimer(_bbtText.text.Length*_bbtShowTime, () => HideBBT());
+                AddTimer(_bbtText.text.Length*_bbtShowTime, () => { if (shown == _bbtShown) HideBBT(); });
             });
     }
 

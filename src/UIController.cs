@@ -286,8 +286,9 @@ public class UIController : MonoBehaviourEx
 
     void OnApplicationFocus(bool focusStatus)
     {
-        //not paused, but get focus = true
-        if (!paused && focusStatus)
+        //not paused: losing the focus pauses, so the game does not run on in the background, and
+        //getting it back pauses too
+        if (!paused)
         {
             TogglePause();
         }

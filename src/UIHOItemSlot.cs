@@ -50,12 +50,17 @@ public class UIHOItemSlot : MonoBehaviour
                 _anim.Play("hoDefaultController_show");
                 _currentHOItem = value;
                 // Only inactive items get the not-found colour and a handler turning it to the
-                // found colour on activation. Each assignment of an inactive item adds another
-                // handler, and none is removed when the slot changes item.
+                // found colour on activation; the handler acts only while the slot still shows that
+                // item. Active items get the found colour.
                 if (!_currentHOItem.Active)
                 {
                     _itemNameText.color = UIController.Instance.UIHOController.NotFoundWordColor;
-                    _currentHOItem.OnActivate += () => { _itemNameText.color = UIController.Instance.UIHOController.FoundWordColor; };
+                    HOItemDefault item = _currentHOItem;
+                    _currentHOItem.OnActivate += () => { if (_currentHOItem == item) _itemNameText.color = UIController.Instance.UIHOController.FoundWordColor; };
+                }
+                else
+                {
+                    _itemNameText.color = UIController.Instance.UIHOController.FoundWordColor;
                 }
                 _currentHOItem.CurrentItemSlot = this;
                 // TextId() result is shown as is; ChangeLabelText re-reads it, e.g. after a

@@ -89,8 +89,8 @@ public class UIHintController : MonoBehaviourEx
 			}
 		}
 		
-		// In skip mode the button shows skip progress first. The hint check below then runs in the
-		// same frame and can overwrite that progress with the hint's own value.
+		// In skip mode the button shows skip progress. The hint check below still runs to make the
+		// hint ready, but shows its own progress only outside skip mode.
 		if (_hintBtn.isSkip)
 		{
 			if(_skipRechargePercentage < 1f)
@@ -107,7 +107,7 @@ public class UIHintController : MonoBehaviourEx
 		// once, because _hintReady stays true until a hint is used.
 		if (_hintRechargePercentage < 1f)
 		{
-			_hintBtn.SetHintProgress(_hintRechargePercentage);
+			if (!_hintBtn.isSkip) _hintBtn.SetHintProgress(_hintRechargePercentage);
 		}
 		else if (!_hintReady)
 		{

@@ -266,14 +266,14 @@ public class UIInventoryController : MonoBehaviour
             UIController.Instance.UIInventoryController._lockBtnOff.SetActive(false);
         }
         Opened = true;
-        // On 4:3 screens the bar is narrowed to 484 wide and the slots are laid out again with an
-        // 84 step. Example: slot 0 sits at -242+32 = -210, slot 1 at -126.
+        // On 4:3 screens the bar is narrowed to 484 wide and the slots are laid out again with the
+        // 83 step that scrolling uses. Example: slot 0 sits at -242+32 = -210, slot 1 at -127.
         if (AspectRatio.GetAspectRatio(Screen.width, Screen.height) == new Vector2(4, 3))
         {
             _collectedItemsHolder.sizeDelta = new Vector2(484, 64);
             for (int i = 0; i < _slots.Count; i++)
             {
-                _slots[i].SlotTransform.anchoredPosition = new Vector2(-_collectedItemsHolder.sizeDelta.x / 2 + 32 + i * 84, _slots[i].SlotTransform.anchoredPosition.y);
+                _slots[i].SlotTransform.anchoredPosition = new Vector2(-_collectedItemsHolder.sizeDelta.x / 2 + 32 + i * 83, _slots[i].SlotTransform.anchoredPosition.y);
             }
         }
         // Must run after any 4:3 relayout, so the targets are the final positions and Update does

@@ -66,7 +66,9 @@ public class UIInventoryItem : DraggableObjectBase
         // throws.
         var args = e as Profile.ZTEventArgs;
 
-        _zoomToolPlus.SetActive( args.enable );
+        // The tool starts as not available; the check below shows the plus for one that is, and
+        // hides both markers when they are switched off.
+        _zoomToolPlus.SetActive( false );
         _zoomToolPlusDisabled.SetActive( args.enable );
 
         CheckZoomToolAvaliable( false );

@@ -9,8 +9,8 @@ using UnityEngine.UI;
 public class UIMGController : MonoBehaviour
 {
     /// <summary>
-    /// Kept across entries: a call to MinigameEnter with no WinEvent leaves the previous callback
-    /// in place, so Skip can invoke a stale action.
+    /// Set on each entry: a call to MinigameEnter with no WinEvent clears the previous callback, so
+    /// Skip never invokes another mini-game's action.
     /// </summary>
     protected Action _winEvent;
 
@@ -109,10 +109,7 @@ public class UIMGController : MonoBehaviour
     /// </summary>
     public virtual void MinigameEnter(string text = "", Action WinEvent = null, int _countCheck = 4)
     {
-        if (WinEvent != null)
-        {
-            _winEvent = WinEvent;
-        }
+        _winEvent = WinEvent;
 
         UIController.Instance.UiButtons.ButtonShowMap(false);
 
@@ -139,13 +136,17 @@ public class UIMGController : MonoBehaviour
             _storyGameobject.SetActive(true);
             _standartGameobject.SetActive(false);
             
-            // Indices past _countCheck are only ever deactivated here, never reactivated, so a
-            // later entry with a higher count still shows the reduced set.
+            // Indices past _countCheck are deactivated and the others activated again, so a later
+            // entry with a higher count shows its full set.
             for (int i = 0; i < _pageCheckGameobject.Length; i++)
             {
                 if (i > _countCheck-1)
                 {
                     _pageCheckGameobject[i].SetActive(false);
+                }
+                else
+                {
+                    _pageCheckGameobject[i].SetActive(true);
                 }
             }
         }

@@ -121,7 +121,7 @@ public class UIMap : MonoBehaviourEx
                 blockGo = false;
             });
         }
-        else
+        else if (Application.loadedLevelName == locationName)
         {
             UIController.Instance.UIBBTController.ShowBBT("id_im_here_map");
         }        

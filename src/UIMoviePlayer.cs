@@ -39,6 +39,8 @@ public class UIMoviePlayer : MonoBehaviourEx
     {
         WWW videoStreamer = new WWW(url);
         _movieTexture = videoStreamer.movie;
+        // Stored as in StartVideo, so a manual skip and the natural end call this callback.
+        _callBackSkip = callback;
         // wait until it is readey to play
         while (!videoStreamer.movie.isReadyToPlay)
         {
@@ -61,12 +63,13 @@ public class UIMoviePlayer : MonoBehaviourEx
     }
 
     /// <summary>
-    /// Runs from the button and from FindEnd; it stops FindEnd, so after a manual skip the callback
-    /// does not run a second time.
+    /// Runs from the button and from FindEnd; it stops FindEnd and the movie, so after a manual skip
+    /// the callback does not run a second time.
     /// </summary>
     public void SkipButton()
     {
         StopAllCoroutines();
+        _movieTexture.Stop();
         _skipButton.gameObject.SetActive(false);
         if (UIController.Instance)
         {
@@ -74,9 +77,10 @@ public class UIMoviePlayer : MonoBehaviourEx
             {
                 UIController.Instance.ScreenFader.FadeOut();
                 _rawImage.gameObject.SetActive(false);
-                // The texture reference is cleared before UnloadUnusedAssets so the movie can be
+                // The texture references are cleared before UnloadUnusedAssets so the movie can be
                 // released.
                 _rawImage.texture = null;
+                _movieTexture = null;
                 Resources.UnloadUnusedAssets();
                 if (_callBackSkip != null)
                 {

@@ -242,6 +242,14 @@ public class HudTests
         Assert.Contains("Loc_09", ProfileManager.Instance.CurrentProfile.Locations);
         Assert.Equal("Loc_08", Application.loadedLevelName);
         Assert.False(UIHintController.Instance._hintBtn.isSkip);
+
+        // The fountain is entered with no win action: Skip must not run the door's again.
+        var fountain = World.Load<Loc_03_MG_Fountain>("Loc_03_MG_Fountain", 0.5f);
+        UIHintController.Instance._lastSkipTime = DateTime.UtcNow.AddMinutes(-10);
+        Host.Frame();
+        fountain.Skip();
+        Host.Run(2f);
+        Assert.Equal("Loc_03_MG_Fountain", Application.loadedLevelName);
         Assert.Empty(Host.Errors);
     }
 

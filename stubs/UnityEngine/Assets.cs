@@ -78,7 +78,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A film of duration seconds: playing from Play until that much Time.time has passed.
+	/// A film of duration seconds: playing from Play until that much Time.time has passed or Stop.
 	/// </summary>
 	public class MovieTexture : Texture
 	{
@@ -104,6 +104,11 @@ namespace UnityEngine
 			if (!isPlaying)
 				_startTime = Time.time;
 			_playing = true;
+		}
+
+		public void Stop()
+		{
+			_playing = false;
 		}
 	}
 }
