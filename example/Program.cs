@@ -14,7 +14,7 @@ using UnityEngine.UI;
 ///   set Name value           sets a toggle, slider or input field, as the player does before its handler runs
 ///   mouse X Y                moves the mouse there and presses the left button
 ///   key K                    presses the key K (a KeyCode name)
-///   focus                    the window gets the focus again (OnApplicationFocus)
+///   focus                    the window loses the focus and gets it again (OnApplicationFocus)
 ///   show Name                prints the object's text, colour and alpha
 ///   wait S                   runs S seconds of frames
 ///   quit                     Application.Quit
@@ -48,7 +48,7 @@ public static class Program
             case "wait": Host.Run(float.Parse(words[1], Invariant)); return;
             case "quit": Application.Quit(); return;
             case "show": Show(words[1]); return;
-            case "focus": Host.Focus(true); break;
+            case "focus": Host.Focus(false); Host.Focus(true); break;
             case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
             case "mouse":
                 Input.mousePosition = new Vector3(float.Parse(words[1], Invariant), float.Parse(words[2], Invariant), 0);

@@ -286,9 +286,8 @@ public class UIController : MonoBehaviourEx
 
     void OnApplicationFocus(bool focusStatus)
     {
-        //not paused: losing the focus pauses, so the game does not run on in the background, and
-        //getting it back pauses too
-        if (!paused)
+        //not paused, but lost focus = false
+        if (!paused && !focusStatus)
         {
             TogglePause();
         }

@@ -23,7 +23,7 @@ public class UIHODiffController : MonoBehaviour
     private string _styleOpening = string.Empty;
     private string _styleClosing = string.Empty;
 
-    void Start()
+    void Awake()
     {
         this._styleOpening = string.Empty;
         this._styleClosing = string.Empty;
@@ -40,8 +40,8 @@ public class UIHODiffController : MonoBehaviour
 
     public void SetCount(int count)
     {
-        // The style tags built in Start are not applied here; the count is shown as plain text.
-        this._textField.text = _firstTextPart + count + _secondTextPart;
+        // The count is wrapped in the style tags built in Awake.
+        this._textField.text = _firstTextPart + this._styleOpening + count + this._styleClosing + _secondTextPart;
     }
 
     string HexConverter(Color32 c)

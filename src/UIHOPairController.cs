@@ -28,7 +28,7 @@ public class UIHOPairController : MonoBehaviour
     /// Builds rich-text tags around the count; closing tags are added in reverse order so
     /// &lt;b&gt;&lt;i&gt; closes as &lt;/i&gt;&lt;/b&gt;.
     /// </summary>
-    void Start()
+    void Awake()
     {
         _styleOpening = string.Empty;
         _styleClosing = string.Empty;
@@ -59,8 +59,8 @@ public class UIHOPairController : MonoBehaviour
 
     public void SetCount(int count)
     {
-        // The count is joined as plain text; the style tags from Start are not applied here.
-        _textField.text = _firstTextPart + count + _secondTextPart;
+        // The count is wrapped in the style tags built in Awake.
+        _textField.text = _firstTextPart + _styleOpening + count + _styleClosing + _secondTextPart;
     }
 
     string HexConverter(Color32 c)

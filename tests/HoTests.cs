@@ -170,21 +170,21 @@ public class HoTests
         GamepointManager.Instance.Check("loc05_zm01_add_Item_little_boot");
         Enter<Loc_06_HO>("Loc_06_HO");
         var panel = UIController.Instance.UIHOPairController;
-        Assert.Equal("Find 12 pairs on the scene.", Shown(panel));
+        Assert.Equal("Find <color=#FFEB04FF>12</color> pairs on the scene.", Shown(panel));
 
         Click("Pair0_a");
         Click("Pair1_a");
-        Assert.Equal("Find 12 pairs on the scene.", Shown(panel));
+        Assert.Equal("Find <color=#FFEB04FF>12</color> pairs on the scene.", Shown(panel));
         Click("Pair1_b");
         Assert.True(Checked("Loc_06_HO1"));
-        Assert.Equal("Find 11 pairs on the scene.", Shown(panel));
+        Assert.Equal("Find <color=#FFEB04FF>11</color> pairs on the scene.", Shown(panel));
         Hog hog = ProfileManager.Instance.CurrentProfile.Hogs.Single(h => h.hogId == "loc06_HO_02");
         Assert.Equal(new[] { "Pair1_a", "Pair1_b" }, hog.itemsId);
 
         World.Load<Loc_06>("Loc_06");
         Enter<Loc_06_HO>("Loc_06_HO");
         Assert.Null(Host.Find("Pair1_a"));
-        Assert.Equal("Find 11 pairs on the scene.", Shown(UIController.Instance.UIHOPairController));
+        Assert.Equal("Find <color=#FFEB04FF>11</color> pairs on the scene.", Shown(UIController.Instance.UIHOPairController));
         for (int p = 0; p < 12; p++) if (p != 1) { Click("Pair" + p + "_a"); Click("Pair" + p + "_b"); }
         Assert.True(Checked("loc06_HO_02_WIN"));
         Host.Run(3f);
@@ -239,14 +239,14 @@ public class HoTests
         World.Start();
         ProfileManager.Instance.CreateNewProfile("Anna");
         Enter<HODifference>("HODifference");
-        Assert.Equal("Find 4 pairs on the scene.", Shown(UIController.Instance.UIHODiffController));
+        Assert.Equal("Find <color=#FFEB04FF>4</color> pairs on the scene.", Shown(UIController.Instance.UIHODiffController));
         Click("Difference_2");
-        Assert.Equal("Find 3 pairs on the scene.", Shown(UIController.Instance.UIHODiffController));
+        Assert.Equal("Find <color=#FFEB04FF>3</color> pairs on the scene.", Shown(UIController.Instance.UIHODiffController));
         Assert.Equal("HOItem_diffItemFound", Host.Find("PickedItem").GetComponent<Animator>().CurrentState);
 
         Enter<HODifference>("HODifference");
         Assert.Null(Host.Find("Difference_2"));
-        Assert.Equal("Find 3 pairs on the scene.", Shown(UIController.Instance.UIHODiffController));
+        Assert.Equal("Find <color=#FFEB04FF>3</color> pairs on the scene.", Shown(UIController.Instance.UIHODiffController));
         foreach (int i in new[] { 1, 3, 4 }) Click("Difference_" + i);
         Assert.True(Checked("HODifference_01_WIN"));
         NoErrors();
