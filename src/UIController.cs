@@ -321,8 +321,9 @@ public class UIController : MonoBehaviourEx
         yield return info;
         string linkText = info.text;
         ProfileManager.Instance.CurrentProfile = Profile.LoadXMLforSaveLoader(linkText);
-        // The current UI is destroyed and a fresh one is made from the prefab, so the loaded
-        // profile is read again in Start.
+        // The current UI is destroyed at the end of the frame, so Instance is still set below and
+        // the loaded scene's own UI takes its place and reads the loaded profile in Start; the
+        // prefab is made only when there is no UI at all.
         if (Instance)
         {
             Destroy(Instance.gameObject);
