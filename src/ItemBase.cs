@@ -36,9 +36,9 @@ public class ItemBase : ActionZoneBase {
 		foreach (GameObject obj in _fadeIntList) {
 			RunAction (Actions.FadeIn.Create(UIController.Instance.UIInventoryController.ItemPickFadeTime), obj);
 		}
-		// With a delay the zone is spent at once and the item is spawned later; this branch spawns
-		// even when _item is null.
-		if (timeBeforeDrop > 0F) {
+		// With a delay the zone is spent at once and the item is spawned later; a zone without an
+		// item does nothing, with or without a delay.
+		if (timeBeforeDrop > 0F && _item != null) {
 			_zoneMethod.Invoke ();
 			Active = false;
 			AddTimer(timeBeforeDrop, delegate {

@@ -634,7 +634,7 @@ public class Loc_01_Minigame : MinigameBase
 
 	/// <summary>
 	/// Skip turns the remaining pages one at a time, 1.5 s apart to match TurnPage's input lock. It
-	/// then forces all page flags and shows the final spread.
+	/// then forces all page and step flags and shows the final spread.
 	/// </summary>
 	public override void StorySkip()
 	{
@@ -683,6 +683,10 @@ public class Loc_01_Minigame : MinigameBase
 					Gamepoint.Check("loc01_mg01_page02");
 					Gamepoint.Check("loc01_mg01_page03");
 					Gamepoint.Check("loc01_mg01_page04");
+					// The step flags too, so the hint goes on to the flowers and key of the last
+					// spread instead of a step of a hidden page.
+					for (int i = 1; i <= 12; i++)
+						Gamepoint.Check("loc01_mg01_page01_" + i.ToString("00"));
 	
 					// All pages and zones are turned off first, so only the fourth spread stays
 					// active whatever page the skip began on.

@@ -231,8 +231,8 @@ public class Loc_02_z3_Table : ZoomBase
 
     #region Hint
     /// <summary>
-    /// The first two hints are exclusive, but the code-lock and sun-lock checks are independent, so
-    /// more than one hint call can fire on a single request.
+    /// One chain: the first step still open gets the hint, in the order piano keys, casket part,
+    /// code lock, sun lock.
     /// </summary>
     protected override void Hint(object sender, EventArgs e)
     {
@@ -245,14 +245,13 @@ public class Loc_02_z3_Table : ZoomBase
             UIHintController.Instance.HintInventory("Item_cascet_part", "USE_cascet_part");
         }
 
-        if (!Gamepoint.Checked("loc02_zm03_win_Case") && Gamepoint.Checked("loc02_zm01_used_Item_CascetPart"))
+        else if (!Gamepoint.Checked("loc02_zm03_win_Case") && Gamepoint.Checked("loc02_zm01_used_Item_CascetPart"))
         {
             UIHintController.Instance.Hint("Click_code_2");
         }
 
-        // Any state other than solved-but-sun-lock-unused falls through to the close-zoom bubble,
-        // even after an earlier hint was shown.
-        if (Gamepoint.Checked("loc02_zm03_win_Case") && !Gamepoint.Checked("loc02_zm03_used_Item_SunLock"))
+        // The sun lock is the last step; with none left the close-zoom bubble shows.
+        else if (Gamepoint.Checked("loc02_zm03_win_Case") && !Gamepoint.Checked("loc02_zm03_used_Item_SunLock"))
         {
             UIHintController.Instance.Hint("ITEM_sun_lock");
         }

@@ -136,16 +136,15 @@ public class Loc_05 : LocationBase
             AudioManager.Instance.CreateSoundAudioSource("audio/Location_5_use_mirror", 0.8f);
 
 
-            // Runs the fade and speech once per entry in the mirror fader list, so the bubble is
-            // requested once for each fader.
+            // Every mirror fader fades in; the glass and the speech run once.
             AddTimer(1f, () =>
             {
                 foreach (ObjectFader objectFaderIn in _objectFaderInMirror)
                 {
                     objectFaderIn.FadeInByTime(0.5f);
-                    FadeIn("glass_portal", 0.5f);
-                    UIController.Instance.UIBBTController.ShowBBT("id_loc05_GO_Portal");
                 }
+                FadeIn("glass_portal", 0.5f);
+                UIController.Instance.UIBBTController.ShowBBT("id_loc05_GO_Portal");
             });
 
 

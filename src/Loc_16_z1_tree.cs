@@ -66,9 +66,9 @@ public class Loc_16_z1_tree : ZoomBase
 			}
 		}
 
-		// Runs on any call once both flags are set, so the full-jerrycan swap can be scheduled
-		// again on later clicks.
-		if (GamepointManager.Instance.Checked("loc16_zm01_used_item_hose") && GamepointManager.Instance.Checked("loc16_zm01_used_item_jerrycan") ) {
+		// Runs on any call once both flags are set and the gas is not yet taken, so the
+		// full-jerrycan swap can be scheduled again on later clicks until then.
+		if (GamepointManager.Instance.Checked("loc16_zm01_used_item_hose") && GamepointManager.Instance.Checked("loc16_zm01_used_item_jerrycan") && !GamepointManager.Instance.Checked("loc16_zm01_add_item_gas")) {
 			this.AddTimer (1.5f, () => {
 				this.FadeIn ("z1_jerrycan_full", 0.5f);
 				this.FadeOut ("z1_jerrycan_empty", 0.5f);

@@ -57,7 +57,7 @@ public class Loc_17_z3_ParkingGate : ZoomBase {
 				UIController.Instance.controlEnabled = true;
 			});
 		} else if (!this.Gamepoint.Checked ("loc17_zm03_used_Item_gateShard2")) {
-			UIController.Instance.UIBBTController.ShowBBT ("id_loc17_zm03_used_Item_gateShard3");
+			UIController.Instance.UIBBTController.ShowBBT ("id_loc17_zm03_used_Item_gateShard2");
 		}
 		
 	}

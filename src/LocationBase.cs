@@ -119,7 +119,7 @@ public class LocationBase : MonoBehaviourEx {
 	protected ActionZoneBase Zone(string name) {
 		GameObject item = null;
 		foreach (GameObject obj in _zonesInScene) {
-			if (obj.name == name) {
+			if (obj != null && obj.name == name) {
 				item = obj;
 			}
 		}

@@ -148,7 +148,7 @@ public class UIHintController : MonoBehaviourEx
 		// If several zones share the name, the last match wins.
 		foreach (var zone in LocationBase.Instance.gameObject.GetComponent<LocationBase>()._zonesInScene)
 		{
-			if (zone.name == zone02)
+			if (zone != null && zone.name == zone02)
 			{
 				trans1 = zone.transform;
 			}

@@ -49,7 +49,7 @@ public class ZoomBase : MonoBehaviourEx
         // There is no break, so if names repeat, the last matching zone wins. Returns null when no
         // zone has that name.
         foreach (var z in LocationBase.Instance._zonesInScene)
-            if (z.name == name)
+            if (z != null && z.name == name)
                 zone = z;
 
         if (zone != null)

@@ -110,6 +110,14 @@ public class LocationTests
         Assert.False(Host.Find("ITEM_Cristal").GetComponent<ItemBase>().Active);
         Assert.Equal(0f, Host.Find("ITEM_Cristal").GetComponent<SpriteRenderer>().color.a);
         Assert.Equal("Item_cristal_2", SavedProfile().InventoryList.Single().itemName);
+
+        // A zone with a drop delay but no item gives nothing and is not spent, as one without a delay.
+        Click("zn_03", 0.5f);
+        ItemBase key = Host.Find("ITEM_SouvenirKey").GetComponent<ItemBase>();
+        key._item = null;
+        typeof(ItemBase).GetField("timeBeforeDrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(key, 0.5f);
+        Click("ITEM_SouvenirKey", 1f);
+        Assert.True(key.Active);
         Assert.Empty(Host.Errors);
     }
 

@@ -128,6 +128,7 @@ public class LocationsATests : IDisposable
         Click("GO_MG", 2f);
         Assert.Equal("Loc_01_Minigame", Application.loadedLevelName);
         SkipMinigameStory();
+        Assert.Equal("hint_to_zone ITEM_flowers", Hint());               // not a step of the pages skipped
         Click("ITEM_key", 0.5f);
         Click("ITEM_flowers", 3f);
         Assert.Equal("Loc_01", Application.loadedLevelName);
@@ -188,10 +189,12 @@ public class LocationsATests : IDisposable
         Assert.Equal("hint_to_zone zn_03_2", Hint());
         Click("zn_03_2", 0.5f);
         Use("Item_cascet_part", "USE_cascet_part");
+        Assert.Equal("hint_to_zone ITEM_piano_keys", Hint());           // one hint a request, no close-zoom bubble besides
+        Assert.NotEqual("id_close_zoom", Host.Find("_bbtText").GetComponent<UnityEngine.UI.Text>().text);
+        Click("ITEM_piano_keys", 1.5f);
         Assert.Equal("hint_to_zone Click_code_2", Hint());
         foreach (int dial in new[] { 0, 1, 1, 2, 2, 2, 3, 3, 3, 3 }) Click("CombinationLock_" + dial);
         Assert.True(Checked("loc02_zm03_win_Case"));
-        Click("ITEM_piano_keys", 1.5f);
         Click("ITEM_sun_lock", 1.5f);
         Click("ITEM_metal_sponge", 1.5f);              // for Loc_07's coin
         Assert.True(Checked("loc02_zm03_add_Item_metal_sponge"));

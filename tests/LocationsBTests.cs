@@ -287,6 +287,9 @@ public class LocationsBTests
         Use("Item_jerrycan", "USE_hose_and_jerrycan", 2.5f);
         Assert.True(Shown("z1_jerrycan_full"));
         Click("ITEM_gas", 1.5f);
+        ((Loc_16_z1_tree)Host.FindComponent(typeof(Loc_16_z1_tree))).Use_item_hose_and_jerrycan();   // the tree's zone once more
+        Host.Run(2.5f);
+        Assert.False(Shown("z1_jerrycan_full"));
 
         Click("zn_02", 0.5f);
         Use("Item_photo_parts", "USE_photo_parts", 1.5f);
@@ -467,7 +470,7 @@ public class LocationsBTests
         Click("zn_03", 0.5f);
         Use("Item_gate_shard_3", "USE_gate_shard_3", 0.6f);
         Use("Item_gate_shard_1", "USE_gate_shard_2", 0.6f);
-        Assert.Equal("Another piece of the key belongs here.", Bubble());
+        Assert.Equal("One more piece of the key belongs here.", Bubble());
         Assert.False(Checked("loc17_zm03_used_Item_gateShard2"));
         Click("USE_gate_shard_1", 0.6f);
         Assert.False(Checked("loc17_ParkingGate_opened"));
