@@ -33,6 +33,11 @@ public class DragAndDrop : MonoBehaviourEx
         CheckForDisabled();
 	}
 
+    void OnDestroy()
+    {
+        GamepointManager.Instance.CheckGamepoint -= OnCheck;
+    }
+
     void OnCheck(object sender, System.EventArgs e)
     {
         CheckForEnabled();

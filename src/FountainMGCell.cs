@@ -71,6 +71,7 @@ public class FountainMGCell : MonoBehaviour
 
     public void SetInitialState()
     {
+        StopCoroutine("CurrentAnim");
         IsReserved = false;
         if (lightbulb != null)
         {

@@ -152,7 +152,6 @@ public class FountainMGController : BaseMGController
             return;
         AudioManager.Instance.CreateSoundAudioSource("audio/FountainMG_error", 0.8f);
         StartPosMg();
-        StartCoroutine(RestartDelay());
         list.Clear();
         for (int i = 0; i < maxY; i++)
         {
@@ -317,11 +316,11 @@ public class FountainMGController : BaseMGController
         {
             for (int j = 0; j < 5; j++)
             {
-                FountainMGCell newCell = new FountainMGCell();
+                Transform cell = Instantiate(cellPrefab).transform;
+                FountainMGCell newCell = cell.GetComponent<FountainMGCell>();
                 newCell.CurrentX = j;
                 newCell.CurrentY = i;
 
-                Transform cell = Instantiate(cellPrefab).transform;
                 cell.SetParent(gridHolder);
                 cell.localPosition = GetPosForCell(newCell);
                 cell.name = "cell " + i + " " + j;

@@ -23,15 +23,18 @@ public class HOText : HOBase
 			return _currentStage;
 		}
 
-		// Setting a stage updates the UI and restarts its looping narration by deleting any
-		// earlier source first.
+		// Setting a stage updates the UI and starts its narration, fading out the earlier stage's
+		// narration first.
 		set
 		{
+			if (_currentStage != null && _currentStage.AudioText)
+			{
+				AudioManager.Instance.DeleteSoundAudioSource("audio/" + _currentStage.AudioText.name);
+			}
 			_currentStage = value;
 			UIController.Instance.UIHOTextController.SetStage(_currentStage);
 			if (CurrentStage.AudioText)
 			{
-				AudioManager.Instance.DeleteSoundAudioSource("audio/" + CurrentStage.AudioText.name);
 				AudioManager.Instance.CreateSoundAudioSource("audio/" + CurrentStage.AudioText.name, 1f, true);
 			}
 		}

@@ -18,8 +18,8 @@ public class Loc_04_Piano : MinigameBase
             AudioManager.Instance.CreateRepeatableAudioSource("audio/ambience_add_tension_1", 20, 30, 0.0f, 10f, 1.0f);
         });
         // On reload the flags are replayed: if the rake was taken and both keys were already used,
-        // the piano game restarts without asking for any item again.
-        if (Gamepoint.Checked("loc04_MG_Piano_add_Item_rake") && Gamepoint.Checked("loc04_MG_Piano_used_Item_key_piano") && Gamepoint.Checked("loc04_MG_Piano_used_Item_piano_keys") )
+        // the piano game restarts without asking for any item again, unless it was already won.
+        if (!Gamepoint.Checked("loc04_MG_Piano_WIN") && Gamepoint.Checked("loc04_MG_Piano_add_Item_rake") && Gamepoint.Checked("loc04_MG_Piano_used_Item_key_piano") && Gamepoint.Checked("loc04_MG_Piano_used_Item_piano_keys") )
         {
             PianoController.Instance.StartMG();
         }

@@ -225,17 +225,16 @@ public class Loc_05_HO : HODefault
 
     /// <summary>
     /// Any clicked collider name becomes a flag "loc05_HO_01_" + name, e.g. "item_bell" sets
-    /// loc05_HO_01_item_bell. It is set after 1 s, so the CheckParticl call below still sees the
-    /// old state.
+    /// loc05_HO_01_item_bell. It is set after 1 s, and the particles are checked then.
     /// </summary>
     public void setVarItemsHO(string name)
     {
         BlockClick(_timeBlockClick);
         AddTimer(1f, () => {
             Gamepoint.Check("loc05_HO_01_" + name);  
+            CheckParticl();
         }
         );
-        CheckParticl();
         
     }
     public void setVarItemsHoMirror_part6()

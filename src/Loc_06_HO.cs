@@ -182,9 +182,9 @@ public class Loc_06_HO : LocationBase
                             }
                             else if (Gamepoint.Checked("loc06_HO_01_SetStage_6_Item_1") && Gamepoint.Checked("loc06_HO_01_SetStage_6_Item_2"))
                             {
-                                // Stage 7 uses a single flag. When it is set, every stage item is
-                                // hidden and CurrentStage is not assigned here.
-                                if (!Gamepoint.Checked("loc06_HO_01_SetStage_7_Item_1"))
+                                // Stage 7 uses a single flag. When it is set and the round is won,
+                                // every stage item is hidden and CurrentStage is not assigned here.
+                                if (!Gamepoint.Checked("loc06_HO_01_SetStage_7_Item_1") || !Gamepoint.Checked("loc06_HO_01_WIN"))
                                 {
                                     _hotext.CurrentStage = _hotext.GetStage(6);
                                     _stageItem[0].SetActive(false);

@@ -37,8 +37,8 @@ public class PianoController : BaseMGController
         {
             Destroy(gameObject);
         }
-        // With all three gamepoints checked, the hint is skipped.
-        if(GamepointManager.Instance.Checked("loc04_MG_Piano_add_Item_rake")&& GamepointManager.Instance.Checked("loc04_MG_Piano_used_Item_key_piano") && GamepointManager.Instance.Checked("loc04_MG_Piano_used_Item_piano_keys"))
+        // With all three gamepoints checked and the game not won, the hint is skipped.
+        if(!GamepointManager.Instance.Checked("loc04_MG_Piano_WIN") && GamepointManager.Instance.Checked("loc04_MG_Piano_add_Item_rake")&& GamepointManager.Instance.Checked("loc04_MG_Piano_used_Item_key_piano") && GamepointManager.Instance.Checked("loc04_MG_Piano_used_Item_piano_keys"))
         {
             UIHintController.Instance.Skip();
         }

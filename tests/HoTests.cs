@@ -111,7 +111,12 @@ public class HoTests
         Enter<Loc_06_HO>("Loc_06_HO");
         Assert.StartsWith("A <color=#FFEB04FF>rose</color>", Shown(UIController.Instance.UIHOTextController));
         Assert.Null(Host.Find("Stage1_Item1"));
-        for (int s = 2; s <= 7; s++) { Click("Stage" + s + "_Item1"); Click("Stage" + s + "_Item2"); }
+        var text = (HOText)Host.FindComponent(typeof(HOText));
+        text.GetStage(2).AudioText = AudioClip.CreateBlank("stage3_voice", 1f);
+        for (int s = 2; s <= 3; s++) { Click("Stage" + s + "_Item1"); Click("Stage" + s + "_Item2"); }
+        Host.Run(0.5f);                                 // stage 4 is on: stage 3's narration fades out
+        Assert.True(AudioManager.Instance.soundAudioSources.Single(a => a._audioName == "audio/stage3_voice")._audioSource.volume < 1f);
+        for (int s = 4; s <= 7; s++) { Click("Stage" + s + "_Item1"); Click("Stage" + s + "_Item2"); }
         Assert.True(Checked("loc06_HO_01_WIN"));
         Host.Run(3f);
         Assert.Equal("Loc_06", Application.loadedLevelName);
@@ -380,6 +385,11 @@ public class HoTests
         ProfileManager.Instance.CreateNewProfile("Anna");
         for (int s = 1; s <= 6; s++) { GamepointManager.Instance.Check("loc06_HO_01_SetStage_" + s + "_Item_1"); GamepointManager.Instance.Check("loc06_HO_01_SetStage_" + s + "_Item_2"); }
         GamepointManager.Instance.Check("loc06_HO_01_SetStage_7_Item_1");
+        Enter<Loc_06_HO>("Loc_06_HO");                 // its first item found, the round not won: the last stage is on again
+        var text = (HOText)Host.FindComponent(typeof(HOText));
+        Assert.Same(text.GetStage(6), text.CurrentStage);
+        Assert.True(Host.Find("Stage7_Item2") != null && Host.Find("Stage6_Item2") == null);
+        GamepointManager.Instance.Check("loc06_HO_01_WIN");
         Enter<Loc_06_HO>("Loc_06_HO");
         for (int s = 1; s <= 7; s++) Assert.Null(Host.Find("Stage" + s + "_Item1"));
         NoErrors();
@@ -415,8 +425,7 @@ public class HoTests
         Assert.True(Checked("loc05_HO_01_used_item_hammer"));
         Assert.Null(UIController.Instance.UIInventoryController.CurrentPickedObject);
 
-        // A shard's found item lights its particle at the next click (the flag is set a second later); placing the
-        // shard puts it out.
+        // A shard's found item lights its particle a second later, with its flag; placing the shard puts it out.
         MouseUpOn("ITEM_item_spider");
         Assert.True(Checked("loc05_HO_01_ITEM_item_spider"));
         MouseUpOn("ITEM_item_bell");

@@ -48,8 +48,11 @@ public class MinigameTests
         Enter<Loc_03_MG_Fountain>("Loc_03_MG_Fountain");
         Click("Arrow_Right");
         Host.Run(0.6f);
-        // every arrow turned a quarter: the one that showed Right now shows Down
-        Click("Arrow_Right");
+        Click("Restart");                               // back at the start, and the next move stays
+        Click("Arrow_Up");                              // every arrow turned a quarter: Up now shows Right
+        Host.Run(2f);
+        // a quarter more: the one that showed Up now shows Down
+        Click("Arrow_Up");
         Host.Run(2f);
         Assert.True(Checked("loc03_MG_Fountain_Win"));
         Host.Run(3f);
@@ -76,6 +79,9 @@ public class MinigameTests
         Host.Run(3f);
         Assert.Equal("Loc_04", Application.loadedLevelName);
         Assert.Contains("Loc_06", ProfileManager.Instance.CurrentProfile.Locations);
+        World.Load<Loc_04_Piano>("Loc_04_MG_Piano", 0.6f);    // back after the win: the game does not start again
+        Assert.False(UIController.Instance.UIMGController.gameObject.activeSelf);
+        Assert.False(Host.Find("Piano_Key_1").transform.Find("PressedState").gameObject.activeSelf);
         Clean();
     }
 
