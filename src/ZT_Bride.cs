@@ -99,18 +99,15 @@ public class ZT_Bride : ZoomBase
             base.FadeIn("zt_n_u", 0.5f);
             base.FadeIn("zt_n_d", 0.5f);
             base.Gamepoint.Check("loc06_ZT_Bride_used_item_Item_brideBottom");
+            // The top flag is set together with the bottom one, so a single use completes both
+            // parts.
+            base.Gamepoint.Check("loc06_ZT_Bride_used_item_Item_brideTop");
             UIController.Instance.UIInventoryController.CurrentPickedObject.DestroyItem();
             AudioManager.Instance.CreateSoundAudioSource("audio/ZT_cascet_use_part", 0.8f, false, 0f, 0f, 0f);
             base.AddTimer(1f, delegate
             {
                 AudioManager.Instance.CreateSoundAudioSource("audio/ZT_cascet_open", 0.8f, false, 0f, 0f, 0f);
             });
-        }
-        else if (base.CursorItem("Item_brideTop") && base.Gamepoint.Checked("loc06_ZT_Bride_used_item_Item_brideBottom"))
-        {
-            // The top part goes in once the bottom part is in place.
-            base.Gamepoint.Check("loc06_ZT_Bride_used_item_Item_brideTop");
-            UIController.Instance.UIInventoryController.CurrentPickedObject.DestroyItem();
         }
         else if (base.CursorItem("Item_brideTop"))
         {
