@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 
 public class Loc_02_z3_Table : ZoomBase

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Main room of location five: restores scene state from saved Gamepoint flags on load, handles the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Globe close-up: the globe opens to reveal a mirror piece and a little boot, and scissors free

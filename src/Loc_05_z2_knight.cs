@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Knight close-up: placing both the sword and the helmet reveals the fingers that hold the mirror

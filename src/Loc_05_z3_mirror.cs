@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Mirror close-up where the silver powder is applied; this is one of the two places that can open
