@@ -61,7 +61,7 @@ public class ZT_Bride : ZoomBase
     {
         // Hints apply only while this close-up is the one open; the name comparison ties the hint
         // to this object.
-        if ((bool)UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
+        if (UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
         {
             // The branches follow story order, so the first step not yet done is the one hinted.
             if (base.Gamepoint.Checked("loc05_zm01_add_brideBottom") && !base.Gamepoint.Checked("loc06_ZT_Bride_used_item_Item_brideBottom"))

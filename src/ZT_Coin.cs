@@ -48,7 +48,7 @@ public class ZT_Coin : ZoomBase
 
     protected override void Hint(object sender, EventArgs e)
     {
-        if ((bool)UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
+        if (UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
         {
             if (base.Gamepoint.Checked("loc02_zm03_add_Item_metal_sponge") && !base.Gamepoint.Checked("loc07_ZT_Coin_used_Item_metal_sponge"))
             {

@@ -35,7 +35,7 @@ public class ZT_PowderBox : ZoomBase
 
     protected override void Hint(object sender, EventArgs e)
     {
-        if ((bool)UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
+        if (UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
         {
             if (!base.Gamepoint.Checked("loc01_zt01_open"))
             {

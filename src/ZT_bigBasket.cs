@@ -105,7 +105,7 @@ public class ZT_bigBasket : ZoomBase
 
     protected override void Hint(object sender, EventArgs e)
     {
-        if ((bool)UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
+        if (UIController.Instance.UiZoomController.CurrentOpenedZoom && base.gameObject && UIController.Instance.UiZoomController.CurrentOpenedZoom.gameObject.name == base.gameObject.name)
         {
             if (base.Gamepoint.Checked("loc08_HO_WIN_Add_Item_candlelighter") && !base.Gamepoint.Checked("loc10_ZT_bigBasket_used_Item_candleLighter"))
             {
