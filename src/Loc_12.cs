@@ -1,12 +1,8 @@
-using System;
-
 /// <summary>
 /// Loc_12 hands out the hidden-object rewards on entry.
 /// </summary>
 public class Loc_12 : LocationBase
 {
-    private static Action tf;
-
     public Loc_12()
     {
     }

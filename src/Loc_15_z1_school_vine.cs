@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -7,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class Loc_15_z1_school_vine : ZoomBase
 {
-    private static Action tr;
-
     public Loc_15_z1_school_vine()
     {
     }
