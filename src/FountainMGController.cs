@@ -134,7 +134,7 @@ public class FountainMGController : BaseMGController
         // Indexed [CurrentX, CurrentY]. Every child of gridHolder needs a FountainMGCell with X in
         // 0..4 and Y in 0..6, or indexing throws. A repeated coordinate overwrites the earlier
         // cell.
-        gridMatrix = new FountainMGCell[5, 7];
+        gridMatrix = new FountainMGCell[maxX, maxY];
         foreach (Transform child in gridHolder)
         {
             child.GetComponent<FountainMGCell>().SetInitialState();
@@ -312,9 +312,9 @@ public class FountainMGController : BaseMGController
     [ContextMenu("GenerateGrid")]
     void GenerateCellGrid()
     {
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < maxY; i++)
         {
-            for (int j = 0; j < 5; j++)
+            for (int j = 0; j < maxX; j++)
             {
                 Transform cell = Instantiate(cellPrefab).transform;
                 FountainMGCell newCell = cell.GetComponent<FountainMGCell>();
