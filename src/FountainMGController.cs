@@ -333,7 +333,6 @@ public class FountainMGController : BaseMGController
     /// </summary>
     public Vector3 GetPosForCell(FountainMGCell cell)
     {
-        var pos = new Vector3(-193 + cell.CurrentX * 60f, 256 - cell.CurrentY * 80, 0);
-        return pos;
+        return new Vector3(-193 + cell.CurrentX * 60f, 256 - cell.CurrentY * 80, 0);
     }
 }
