@@ -34,7 +34,7 @@ public class UICutsceneController : MonoBehaviourEx
     public void StartCutscene(string cutsceneName, System.Action callback = null)
     {
         UIController.Instance.GlintEnabled = false;
-        _currentCutscene = Instantiate(Resources.Load<Cutscene>("Prefabs/Cutscenes/" + cutsceneName) as Cutscene);
+        _currentCutscene = Instantiate(Resources.Load<Cutscene>("Prefabs/Cutscenes/" + cutsceneName));
         _currentCallback = callback;
         // Waits 0.1 seconds so the new cutscene has initialised its steps and flags before they
         // are read.
