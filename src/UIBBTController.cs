@@ -21,8 +21,8 @@ public class UIBBTController : MonoBehaviourEx
     {
         // Random.Range with int bounds excludes the upper bound, so 0..4 maps onto the five cases;
         // adding a message means raising the 5.
-        int num = Random.Range(0, 5);
-        switch (num)
+        int message = Random.Range(0, 5);
+        switch (message)
         {
             case 0:
                 ShowBBT("id_ShowWrongItemBBT_1");
@@ -45,8 +45,8 @@ public class UIBBTController : MonoBehaviourEx
     public void ShowDisabledZoneBBT()
     {
         // Upper bound is exclusive, giving 0..2 for the three messages.
-        int num = Random.Range(0, 3);
-        switch (num)
+        int message = Random.Range(0, 3);
+        switch (message)
         {
             case 0:
                 ShowBBT("id_ShowDisabledZoneBBT_1");
