@@ -46,14 +46,13 @@ public class AudioManager : MonoBehaviourEx
 	public void DeleteAmbientAudioSource (string name)
 	{
         // Only the first source with a matching name is handled, because of the break.
-        foreach (var obj in Instance.ambientAudioSources)
+        foreach (var source in Instance.ambientAudioSources)
 		{
-            var i = obj;
-			if (i._audioName == name)
+			if (source._audioName == name)
 			{
-                i.DeleteAmbientAudioSource();
-                Instance.ambientAudioSources.Remove(i);
-                i._audioSource.loop = false;
+                source.DeleteAmbientAudioSource();
+                Instance.ambientAudioSources.Remove(source);
+                source._audioSource.loop = false;
                 break;
 			}
 		}
@@ -91,17 +90,16 @@ public class AudioManager : MonoBehaviourEx
 	
 	public void DeleteSoundAudioSource (string name)
 	{
-        foreach (var obj in Instance.soundAudioSources)
+        foreach (var source in Instance.soundAudioSources)
 		{
-            var i = obj;
-			if (i._audioName == name)
+			if (source._audioName == name)
 			{
-                i._audioSource.DOFade(0f, 1f).OnComplete(() =>
+                source._audioSource.DOFade(0f, 1f).OnComplete(() =>
                     {
-                    i.DeleteSoundAudioSource();
-                    Instance.soundAudioSources.Remove(i);
-                    Destroy(i._audioSource);
-                    Destroy(i);
+                    source.DeleteSoundAudioSource();
+                    Instance.soundAudioSources.Remove(source);
+                    Destroy(source._audioSource);
+                    Destroy(source);
 				});
 				break;
 			}
