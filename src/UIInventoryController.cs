@@ -404,12 +404,12 @@ public class UIInventoryController : MonoBehaviour
         }
     }
 
-    public void AddToInventory(ProfileInventoryItem i, int slotIndex)
+    public void AddToInventory(ProfileInventoryItem savedItem, int slotIndex)
     {
         // Rebuilds a saved item from its prefab, which must sit at
         // Resources/Prefabs/Items/<itemName>; a missing prefab throws when its components are
         // read.
-        UnityEngine.Object item = Resources.Load("Prefabs/Items/" + i.itemName, typeof(GameObject));
+        UnityEngine.Object item = Resources.Load("Prefabs/Items/" + savedItem.itemName, typeof(GameObject));
         GameObject itemGo = Instantiate(item) as GameObject;
         // The name has "(Clone)" removed because stacking and the zoom-tool checks match items by
         // GameObject name.
@@ -421,7 +421,7 @@ public class UIInventoryController : MonoBehaviour
 
         _slots[slotIndex].Item = itemInInventory;
 
-        itemInInventory._currentCount = i.count;
+        itemInInventory._currentCount = savedItem.count;
         // The counter is shown only for more than one copy, as "current/max", for example "2/3".
         if (itemInInventory._currentCount > 1)
         {
