@@ -79,9 +79,8 @@ public class AudioManager : MonoBehaviourEx
 	}
 
 	/// <summary>
-	/// Form used by the zoom-tool scripts, which always pass 0 for the last three values (by their
-	/// place probably a delay and fade times; nothing names them). SoundAudioSource has no delay or
-	/// fades, so they are not applied.
+	/// Form used by the zoom-tool scripts, which always pass 0 for the delay and the fade times.
+	/// SoundAudioSource has no delay or fades, so they are not applied.
 	/// </summary>
 	public void CreateSoundAudioSource(string audioName, float volume, bool dialog, float delay, float fadeIn, float fadeOut)
 	{

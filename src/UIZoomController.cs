@@ -26,8 +26,8 @@ public class UIZoomController : MonoBehaviourEx
     public ZoomBase CurrentOpenedZoom { get; private set; }
 
     /// <summary>
-    /// position is where the zoom was opened from (the switcher or the tool item); the stand-in
-    /// draws nothing, so the zoom simply appears in its own place.
+    /// position is where the zoom was opened from (the switcher or the tool item); it is not used,
+    /// so the zoom simply appears in its own place.
     /// </summary>
     public void ZoomTo(ZoomBase zoom, Vector3 position, bool withBorder, bool withCloseButton = true)
     {
