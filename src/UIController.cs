@@ -319,8 +319,8 @@ public class UIController : MonoBehaviourEx
     {
         var info = new WWW(url);
         yield return info;
-        string linkText = info.text;
-        ProfileManager.Instance.CurrentProfile = Profile.LoadXMLforSaveLoader(linkText);
+        string saveText = info.text;
+        ProfileManager.Instance.CurrentProfile = Profile.LoadXMLforSaveLoader(saveText);
         // The current UI is destroyed at the end of the frame, so Instance is still set below and
         // the loaded scene's own UI takes its place and reads the loaded profile in Start; the
         // prefab is made only when there is no UI at all.
