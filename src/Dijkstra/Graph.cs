@@ -16,9 +16,9 @@ namespace Dijkstra
 
         public void AddNode(string name, bool avaliable)
         {
-            Node x = new Node(name, avaliable);
+            Node node = new Node(name, avaliable);
             // A duplicate name throws, because Dictionary.Add rejects existing keys.
-            Nodes.Add(name, x);
+            Nodes.Add(name, node);
         }
 
         public void AddConnection(string fromNode, string toNode, bool twoWay, string firstZone, string secondZone)
