@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_12_HO1 : HODefault
 {
-    public Loc_12_HO1()
-    {
-    }
-
     public override void Start()
     {
         base.Start();

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_13_MG : LocationBase
 {
-    public Loc_13_MG()
-    {
-    }
-
     private void Start()
     {
         base.Start();

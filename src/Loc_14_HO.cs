@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_14_HO : LocationBase
 {
-    public Loc_14_HO()
-    {
-    }
-
     private void Start()
     {
         base.Start();

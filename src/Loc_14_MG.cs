@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_14_MG : LocationBase
 {
-    public Loc_14_MG()
-    {
-    }
-
     private void Start()
     {
         base.Start();

@@ -22,10 +22,6 @@ public class Loc_15_HO1 : HODefault
     [SerializeField]
     private List<Transform> _birdHouseZone;
 
-    public Loc_15_HO1()
-    {
-    }
-
     public override void Start()
     {
         base.Start();

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_16_HO : LocationBase
 {
-    public Loc_16_HO()
-    {
-    }
-
     private void Start()
     {
         base.Start();
