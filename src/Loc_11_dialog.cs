@@ -12,10 +12,6 @@ public class Loc_11_dialog : ZoomBase
     [SerializeField]
     private Animator _animator;
 
-    public Loc_11_dialog()
-    {
-    }
-
     /// <summary>
     /// Ends the first queen dialog, hands over the piano key, locks Loc_11 in pathfinding and sends
     /// the player to Loc_03. Screen fade, control re-enable and the zoom fader reset must all

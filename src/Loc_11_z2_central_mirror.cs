@@ -10,10 +10,6 @@ public class Loc_11_z2_central_mirror : ZoomBase
     [SerializeField]
     private GameObject _particle;
 
-    public Loc_11_z2_central_mirror()
-    {
-    }
-
     public void UseCristal()
     {
         if (CursorItem("Item_cristal_1"))

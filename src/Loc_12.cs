@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_12 : LocationBase
 {
-    public Loc_12()
-    {
-    }
-
     private void Start()
     {
         base.Start();

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_12_z1_power_box : ZoomBase
 {
-    public Loc_12_z1_power_box()
-    {
-    }
-
     public void CLICK_z1_open()
     {
         FadeIn("z1_open", 0.5f);

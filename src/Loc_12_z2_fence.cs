@@ -5,10 +5,6 @@ public class Loc_12_z2_fence : ZoomBase
 {
     public ItemBase _boardsForDrope;
 
-    public Loc_12_z2_fence()
-    {
-    }
-
     public void USE_item_naildrawer()
     {
         if (CursorItem("Item_naildrawer"))

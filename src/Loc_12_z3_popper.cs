@@ -4,10 +4,6 @@
 /// </summary>
 public class Loc_12_z3_popper : ZoomBase
 {
-    public Loc_12_z3_popper()
-    {
-    }
-
     public void UseItemSpring()
     {
         if (CursorItem("Item_spring"))

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_13 : LocationBase
 {
-    public Loc_13()
-    {
-    }
-
     private void Start()
     {
         base.Start();

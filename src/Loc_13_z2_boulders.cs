@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_13_z2_boulders : ZoomBase
 {
-    public Loc_13_z2_boulders()
-    {
-    }
-
     public void Use_item_jack()
     {
         // The flag carries a loc12 prefix although it is set here; other code must use the same

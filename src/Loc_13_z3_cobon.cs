@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_13_z3_cobon : ZoomBase
 {
-    public Loc_13_z3_cobon()
-    {
-    }
-
     public void ADD_Item_garden_trimmer()
     {
         FadeOut("z3_garden_trimmer", 0.5f);

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_13_z4_machine : ZoomBase
 {
-    public Loc_13_z4_machine()
-    {
-    }
-
     public void ADD_Item_crossbowbolt()
     {
         FadeOut("z4_crossbowbolt", 0.5f);

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_14 : LocationBase
 {
-    public Loc_14()
-    {
-    }
-
     private void Start()
     {
         base.Start();

@@ -7,10 +7,6 @@ public class Loc_14_z1_worktable : ZoomBase
 {
     public ItemBase _oldTorchForDrop;
 
-    public Loc_14_z1_worktable()
-    {
-    }
-
     public void ADD_Item_coin50()
     {
         FadeOut("z1_add_item_coin50", 0.5f);

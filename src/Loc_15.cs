@@ -9,10 +9,6 @@ public class Loc_15 : LocationBase
     [SerializeField]
     private ItemBase _ropeForDrop;
 
-    public Loc_15()
-    {
-    }
-
     private void Start()
     {
         base.Start();

@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class Loc_15_z1_school_vine : ZoomBase
 {
-    public Loc_15_z1_school_vine()
-    {
-    }
-
     public void UseItemTorch()
     {
         if (CursorItem("Item_lit_torch"))

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Loc_15_z2_golf : ZoomBase
 {
-    public Loc_15_z2_golf()
-    {
-    }
-
     public void AddItemLamp()
     {
         Gamepoint.Check("loc15_zm02_add_item_lamp");

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_15_z3_car : ZoomBase
 {
-    public Loc_15_z3_car()
-    {
-    }
-
     public void UseItemThreadLoop()
     {
         if (CursorItem("Item_thread_loop"))

@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_15_z4_light : ZoomBase
 {
-    public Loc_15_z4_light()
-    {
-    }
-
     public void AddItemRazor()
     {
         Gamepoint.Check("loc15_zm04_add_item_razor");

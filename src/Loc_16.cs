@@ -3,10 +3,6 @@
 /// </summary>
 public class Loc_16 : LocationBase
 {
-    public Loc_16()
-    {
-    }
-
     private void Start()
     {
         base.Start();
