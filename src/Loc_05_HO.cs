@@ -101,10 +101,10 @@ public class Loc_05_HO : HODefault
     /// Only one shard may be placed per lock window; _once stays set until a BlockClick timer
     /// clears it. Input is off for 1.2 s, the placing time.
     /// </summary>
-    public void ClickRegionMirror(string mame)   {
+    public void ClickRegionMirror(string objName)   {
         foreach (ClickItemsInteractive item in _ClickItemsMirror)
         {
-            if (item._clickObjName == mame && !_once)
+            if (item._clickObjName == objName && !_once)
             {
                 UIController.Instance.controlEnabled = false;
                 item._gameObj.gameObject.GetComponent<SpriteRenderer>().sortingOrder = _sortingOrder;
